@@ -4,7 +4,7 @@ using System.Drawing;
 
 namespace LorsaZo
 {
-	public class LibraryForm : BaseLMainForm
+	public class LibraryForm : BaseMainForm
     {
         private System.ComponentModel.IContainer components;
         private MetroImageButton NewLibrary_Button;

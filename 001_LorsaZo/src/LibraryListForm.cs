@@ -9,7 +9,7 @@ using System.Windows.Forms;
 
 namespace LorsaZo
 {
-    public partial class LibraryListForm : BaseLMainForm
+    public partial class LibraryListForm : BaseMainForm
     {
         /// <summary> デフォルトのDBファイル名 </summary>
         private string m_strDefDBFileName = "Base_LorsaZo.cyll.sdf";

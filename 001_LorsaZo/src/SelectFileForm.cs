@@ -18,7 +18,7 @@ namespace LorsaZo
     /// Dialog that builds the list of reference files to add. Files already in the list, or passed
     /// in through the constructor, are never added a second time.
     /// </summary>
-    public class SelectFileForm : BaseLMainForm
+    public class SelectFileForm : BaseMainForm
     {
         #region Member
         private IContainer components;

@@ -1,4 +1,3 @@
-using CpCommon;
 
 namespace LorsaZo
 {

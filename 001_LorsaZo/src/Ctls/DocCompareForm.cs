@@ -2,8 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using CopypelnaCommon.DataStructures;
-using LorsaZo.CopypelnaCore;
 
 namespace LorsaZo.Ctls
 {

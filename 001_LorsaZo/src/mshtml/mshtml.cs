@@ -19,6 +19,13 @@ namespace mshtml
 
     [ComImport]
     [TypeIdentifier]
+    [Guid("626FC520-A41E-11CF-A731-00A0C9082637")]
+    public interface IHTMLDocument
+    {
+    }
+
+    [ComImport]
+    [TypeIdentifier]
     [Guid("3050F25A-98B5-11CF-BB82-00AA00BDCE0B")]
     public interface IHTMLSelectionObject
     {

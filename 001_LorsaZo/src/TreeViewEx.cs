@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+
+namespace LorsaZo
+{
+    /// <summary>
+    /// ツリービューの拡張クラス
+    /// </summary>
+    public class TreeViewEx : TreeView
+    {
+    }
+}

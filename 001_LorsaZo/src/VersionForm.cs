@@ -1,0 +1,10 @@
+using System;
+using System.Windows.Forms;
+
+namespace LorsaZo
+{
+    public class VersionForm : Form
+    {
+        public VersionForm() { throw new NotImplementedException(); }
+    }
+}

@@ -268,16 +268,14 @@ namespace LorsaZo
 
 				//html
 				//OutWebCache
-				Guid clsidOutWebCache = new Guid("06C50315-2078-45DF-8CF9-B8104DD297DA");//"クラス名を変更する -OutWebCache.OutWebCacheClass"
-				outWebCache = (OutWebCache.OutWebCache)System.Activator.CreateInstance(System.Type.GetTypeFromCLSID(clsidOutWebCache));
+				outWebCache = new OutWebCache.OutWebCache();
 
 				//PDF
 				pDFCacheClass = new PDFCacheClass();
 
 #region Ambiguous
 				//Ambiguousライブラリ
-				Guid clsidAmbiguous = new Guid("67545C11-BFAD-4D09-8DF1-DEFBDC9ACFC2");//"AmbiguousAccess -AmbiguousAccess.AmbiguousAccessClass"
-				ambiguousAccess = (AmbiguousEngLib.AmbiguousAccess)System.Activator.CreateInstance(System.Type.GetTypeFromCLSID(clsidAmbiguous));
+				ambiguousAccess = new AmbiguousEngLib.AmbiguousAccess();
 #endregion
 
 				int iNum = 0;
@@ -378,14 +376,13 @@ namespace LorsaZo
 										if (outWebCache != null)
 										{
 											outWebCache.OnQuit();
-											System.Runtime.InteropServices.Marshal.ReleaseComObject(outWebCache);
+											if (System.Runtime.InteropServices.Marshal.IsComObject(outWebCache)) System.Runtime.InteropServices.Marshal.ReleaseComObject(outWebCache);
 										}
 
 										if (COMExceptionEx.ErrorCode == unchecked((int)0x80004005))
 										{
 											//解析失敗以外は、暫定的にメモリリークで対処する
-											Guid wclsidOutWebCache = new Guid("06C50315-2078-45DF-8CF9-B8104DD297DA");//"クラス名を変更する -OutWebCache.OutWebCacheClass"
-											outWebCache = (OutWebCache.OutWebCache)System.Activator.CreateInstance(System.Type.GetTypeFromCLSID(wclsidOutWebCache));
+											outWebCache = new OutWebCache.OutWebCache();
 											// The continue skips text scoring, the progress event
 											// and iNum, so a retried row is not counted as done.
 											continue;
@@ -558,7 +555,7 @@ namespace LorsaZo
 				}
 
 				#region Ambiguous
-				if (ambiguousAccess != null)
+				if (ambiguousAccess != null && System.Runtime.InteropServices.Marshal.IsComObject(ambiguousAccess))
 				{
 					System.Runtime.InteropServices.Marshal.ReleaseComObject(ambiguousAccess);
 				}
@@ -575,7 +572,7 @@ namespace LorsaZo
 
 					try
 					{
-						System.Runtime.InteropServices.Marshal.ReleaseComObject(outWebCache);
+						if (System.Runtime.InteropServices.Marshal.IsComObject(outWebCache)) System.Runtime.InteropServices.Marshal.ReleaseComObject(outWebCache);
 					}
 					catch{}
 				}

@@ -589,11 +589,11 @@ namespace LorsaZo
 
 			try
 			{
-				// Only drive-letter paths are measured. A path without a colon at index 1, such as
-				// a UNC share, returns false and so is refused.
-				if( strPath[1] == ':')
+				// A drive-letter path is measured by its letter, a rooted path (such as "/home/...")
+				// by the drive that holds it; any other path, such as a UNC share, is refused.
+				if( strPath[1] == ':' || Path.IsPathRooted( strPath ) )
 				{
-					string strDriveName = strPath[0].ToString();
+					string strDriveName = strPath[1] == ':' ? strPath[0].ToString() : strPath;
 					DriveInfo di = new DriveInfo( strDriveName );
 	
 					// Both sides are compared in whole MiB, with 100 MiB of headroom. For example,

@@ -247,11 +247,11 @@ namespace LorsaZo
 			try
 			{
 				// A path of length 1 makes strPath[1] throw; the empty catch turns that, and any
-				// DriveInfo failure, into "not enough space", so a UNC or relative path always
-				// triggers the warning.
-				if (strPath[1] == ':')
+				// DriveInfo failure, into "not enough space". A drive-letter path is measured by its
+				// letter, a rooted path (such as "/home/...") by the drive that holds it.
+				if (strPath[1] == ':' || Path.IsPathRooted(strPath))
 				{
-					string strDriveName2 = strPath[0].ToString();
+					string strDriveName2 = strPath[1] == ':' ? strPath[0].ToString() : strPath;
 					DriveInfo drive = new DriveInfo(strDriveName2);
 					// Bytes to whole megabytes by two integer divisions; 104,857,599 bytes gives
 					// 99 and fails the 100 MB threshold below.

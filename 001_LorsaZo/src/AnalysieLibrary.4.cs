@@ -31,11 +31,9 @@ namespace LorsaZo
 
       try
       {
-        Type hogeType = Type.GetTypeFromCLSID(new Guid("95AC7FB7-A757-426D-8107-1F8F8AF34B95"));
-        m_cIFilter = (IFilterAccess)Activator.CreateInstance(hogeType);
+        m_cIFilter = new IFilterAccess();
 
-        Type hogeType2 = Type.GetTypeFromCLSID(new Guid("67545C11-BFAD-4D09-8DF1-DEFBDC9ACFC2"));
-        m_cAmbiguous = (AmbiguousAccess)Activator.CreateInstance(hogeType2);
+        m_cAmbiguous = new AmbiguousAccess();
 
         // Counts consecutive failed documents, and a success resets it. The worker stops at the
         // sixth failure in a row: failures one to five raise the count to 5, and the next failure
@@ -230,12 +228,12 @@ namespace LorsaZo
         {
           m_cSDFAccess.Close();
         }
-        if (m_cAmbiguous != null)
+        if (m_cAmbiguous != null && Marshal.IsComObject(m_cAmbiguous))
         {
-          // COM objects are released on every exit, including cancellation and the early returns.
+          // Engine objects (if COM) are released on every exit, including cancellation and the early returns.
           Marshal.ReleaseComObject(m_cAmbiguous);
         }
-        if (m_cIFilter != null)
+        if (m_cIFilter != null && Marshal.IsComObject(m_cIFilter))
         {
           Marshal.ReleaseComObject(m_cIFilter);
         }

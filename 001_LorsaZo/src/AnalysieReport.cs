@@ -270,10 +270,10 @@ namespace LorsaZo
             {
                 string strCLSID = "95AC7FB7-A757-426D-8107-1F8F8AF34B95";
                 Guid gCLSID = new Guid(strCLSID);
-                // Each worker creates and owns its own pair of COM objects. The finally block
+                // Each worker creates and owns its own pair of engine objects. The finally block
                 // releases them.
-                filterAccess = (FilterEngLib.IFilterAccess)Activator.CreateInstance(Type.GetTypeFromCLSID(gCLSID));
-                ambiguousAccess = (AmbiguousEngLib.AmbiguousAccess)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("67545C11-BFAD-4D09-8DF1-DEFBDC9ACFC2")));
+                filterAccess = new FilterEngLib.IFilterAccess();
+                ambiguousAccess = new AmbiguousEngLib.AmbiguousAccess();
                 int iReTryConnectMax = 0;
 
                 // Loops until no report is left, cancellation is requested, or the retry limit is
@@ -490,11 +490,11 @@ namespace LorsaZo
                 {
                     sdfAccess.Close();
                 }
-                if (ambiguousAccess != null)
+                if (ambiguousAccess != null && Marshal.IsComObject(ambiguousAccess))
                 {
                     Marshal.ReleaseComObject(ambiguousAccess);
                 }
-                if (filterAccess != null)
+                if (filterAccess != null && Marshal.IsComObject(filterAccess))
                 {
                     Marshal.ReleaseComObject(filterAccess);
                 }

@@ -257,9 +257,9 @@ namespace LorsaZo
 
                 //IFilter用のオブジェクト
                 // iFilterAccess初期化
-                iFilterAccess = (FilterEngLib.IFilterAccess)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("95AC7FB7-A757-426D-8107-1F8F8AF34B95")));
+                iFilterAccess = new FilterEngLib.IFilterAccess();
                 // 頻出用語抽出オブジェクトの初期化
-                analysieAccess = (AmbiguousEngLib.AmbiguousAccess)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("67545C11-BFAD-4D09-8DF1-DEFBDC9ACFC2")));
+                analysieAccess = new AmbiguousEngLib.AmbiguousAccess();
 
                 //解析文字列格納変数
                 for (int i = 0; i < strFilePaths.Length; i++)
@@ -393,9 +393,9 @@ namespace LorsaZo
                 }
                 // COM objects are released explicitly so their servers do not wait for the garbage
                 // collector.
-                if (iFilterAccess != null)
+                if (iFilterAccess != null && System.Runtime.InteropServices.Marshal.IsComObject(iFilterAccess))
                     System.Runtime.InteropServices.Marshal.ReleaseComObject(iFilterAccess);
-                if (analysieAccess != null)
+                if (analysieAccess != null && System.Runtime.InteropServices.Marshal.IsComObject(analysieAccess))
                     System.Runtime.InteropServices.Marshal.ReleaseComObject(analysieAccess);
              
             }
@@ -452,9 +452,9 @@ namespace LorsaZo
 
                 //IFilter用のオブジェクト
                 // iFilterAccess初期化
-                iFilterAccess = (FilterEngLib.IFilterAccess)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("95AC7FB7-A757-426D-8107-1F8F8AF34B95")));
+                iFilterAccess = new FilterEngLib.IFilterAccess();
                 // 頻出用語抽出オブジェクトの初期化
-                analysieAccess = (AmbiguousEngLib.AmbiguousAccess)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("67545C11-BFAD-4D09-8DF1-DEFBDC9ACFC2")));
+                analysieAccess = new AmbiguousEngLib.AmbiguousAccess();
 
                 //解析文字列格納変数
                 for (int i = 0; i < strFilePaths.Length; i++)
@@ -577,9 +577,9 @@ namespace LorsaZo
                     //一時データをクローズ
                     sdfAccess.Close();
                 }
-                if (iFilterAccess != null)
+                if (iFilterAccess != null && System.Runtime.InteropServices.Marshal.IsComObject(iFilterAccess))
                     System.Runtime.InteropServices.Marshal.ReleaseComObject(iFilterAccess);
-                if (analysieAccess != null)
+                if (analysieAccess != null && System.Runtime.InteropServices.Marshal.IsComObject(analysieAccess))
                     System.Runtime.InteropServices.Marshal.ReleaseComObject(analysieAccess);
 
             }

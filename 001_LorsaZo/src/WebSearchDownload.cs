@@ -721,6 +721,9 @@ namespace LorsaZo
 											dr.EndEdit();
 
 											dtInsert.Rows.Add(dr);
+											//今回の検索で登録したURLも重複チェックの対象にする
+											dtReportData.Rows.Add(sRow);
+											bDeleteCheck = true;
 										}
 									}
 								}
@@ -856,6 +859,9 @@ namespace LorsaZo
 									dr.EndEdit();
 
 									dtInsert.Rows.Add(dr);
+									//今回の検索で登録したURLも重複チェックの対象にする
+									dtReportData.Rows.Add(sRow);
+									bDeleteCheck = true;
 								}
 							}
 						}
@@ -986,6 +992,9 @@ namespace LorsaZo
 									dr.EndEdit();
 
 									dtInsert.Rows.Add(dr);
+									//今回の検索で登録したURLも重複チェックの対象にする
+									dtReportData.Rows.Add(sRow);
+									bDeleteCheck = true;
 								}
 							}
 						}

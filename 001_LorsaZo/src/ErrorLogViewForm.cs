@@ -76,7 +76,7 @@ namespace LorsaZo
                 // The separator is added only when the folder exists, which is why the existence
                 // check comes after this line.
                 strDir = PathEndAddSeparator(strDir);
-                strDir += "TELTAFEN\\Copypelna\\Log\\";
+                strDir += "Fabrikam\\Copypelna\\Log\\";
                 // With no log folder the text box shows a fixed message and no file is opened.
                 if (!Directory.Exists(strDir))
                 {

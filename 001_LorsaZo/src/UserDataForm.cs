@@ -429,6 +429,9 @@ namespace LorsaZo
 
 				// データベースの更新
 				UpdateUserData(m_dtUserData);
+				// 採番された UserData_ID を持たせるため読み直す（持たない行は後の編集・削除で更新できない）
+				m_dtUserData = GetUserDataTable();
+				UserDataGridView.DataSource = m_dtUserData;
 			}
 		}
 

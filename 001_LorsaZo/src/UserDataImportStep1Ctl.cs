@@ -28,6 +28,9 @@ namespace LorsaZo
             this.labelEx16.BackColor = System.Drawing.Color.White;
             this.labelEx16.BorderStyle = BorderStyle.FixedSingle;
             this.labelEx16.Font = new System.Drawing.Font("メイリオ", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
+            this.labelEx16.ForeColor = System.Drawing.Color.Black;
+            this.labelEx16.LeftColor = System.Drawing.Color.Empty;
+            this.labelEx16.RightColor = System.Drawing.Color.Empty;
             this.labelEx16.Location = new System.Drawing.Point(-1, -1);
             this.labelEx16.Name = "labelEx16";
             this.labelEx16.Size = new System.Drawing.Size(511, 44);
@@ -37,6 +40,9 @@ namespace LorsaZo
             // labelEx1
             // 
             this.labelEx1.Font = new System.Drawing.Font("メイリオ", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
+            this.labelEx1.ForeColor = System.Drawing.Color.Black;
+            this.labelEx1.LeftColor = System.Drawing.Color.Empty;
+            this.labelEx1.RightColor = System.Drawing.Color.Empty;
             this.labelEx1.Location = new System.Drawing.Point(5, 53);
             this.labelEx1.Name = "labelEx1";
             this.labelEx1.Size = new System.Drawing.Size(495, 80);

@@ -25,6 +25,9 @@ namespace LorsaZo
             // ProductLabelEx
             // 
             this.ProductLabelEx.Font = new System.Drawing.Font("メイリオ", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
+            this.ProductLabelEx.ForeColor = System.Drawing.Color.Black;
+            this.ProductLabelEx.LeftColor = System.Drawing.Color.Empty;
+            this.ProductLabelEx.RightColor = System.Drawing.Color.Empty;
             this.ProductLabelEx.Location = new System.Drawing.Point(20, 20);
             this.ProductLabelEx.Name = "ProductLabelEx";
             this.ProductLabelEx.Size = new System.Drawing.Size(380, 28);
@@ -32,6 +35,9 @@ namespace LorsaZo
             // VersionLabelEx
             // 
             this.VersionLabelEx.Font = new System.Drawing.Font("メイリオ", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
+            this.VersionLabelEx.ForeColor = System.Drawing.Color.Black;
+            this.VersionLabelEx.LeftColor = System.Drawing.Color.Empty;
+            this.VersionLabelEx.RightColor = System.Drawing.Color.Empty;
             this.VersionLabelEx.Location = new System.Drawing.Point(20, 56);
             this.VersionLabelEx.Name = "VersionLabelEx";
             this.VersionLabelEx.Size = new System.Drawing.Size(380, 20);
@@ -39,6 +45,9 @@ namespace LorsaZo
             // CopyrightLabelEx
             // 
             this.CopyrightLabelEx.Font = new System.Drawing.Font("メイリオ", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
+            this.CopyrightLabelEx.ForeColor = System.Drawing.Color.Black;
+            this.CopyrightLabelEx.LeftColor = System.Drawing.Color.Empty;
+            this.CopyrightLabelEx.RightColor = System.Drawing.Color.Empty;
             this.CopyrightLabelEx.Location = new System.Drawing.Point(20, 80);
             this.CopyrightLabelEx.Name = "CopyrightLabelEx";
             this.CopyrightLabelEx.Size = new System.Drawing.Size(380, 40);

@@ -77,7 +77,7 @@ namespace LorsaZo
             this.MinimizeBox = false;
             this.Name = "VersionForm";
             this.ShowInTaskbar = false;
-            this.StartPosition = FormStartPosition.CenterParent;
+            this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "バージョン情報";
             this.ResumeLayout(false);
 

@@ -16,6 +16,16 @@ namespace LorsaZo.Tests
             return path;
         }
 
+        // 設定データベースのテンプレートを設定フォルダーに置く（プログラムは起動フォルダーから写すが、テストホストの起動フォルダーは別の場所）
+        internal static void PlaceSettingsTemplate()
+        {
+            string path = Path.Combine(AppEnvironment.GetCopypelnaSettingPath(), "CopypelnaSetting.cyls.sdf");
+            if (!File.Exists(path))
+            {
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CopypelnaSetting.cyls.sdf"), path);
+            }
+        }
+
         // DeleteFlag の既定値 0 と、top (1) で 1 件ずつ解析中にする取り出し
         [Fact]
         public void ReportsGetDefaultsAndAreClaimedOneAtATime()
@@ -56,18 +66,26 @@ namespace LorsaZo.Tests
             finally { sdf.Close(); }
         }
 
-        // SQL Server Compact と同じく、全角を含めて大文字小文字を区別せずに一致させる
+        // ファイル名から切り出した ID は、SQL Server Compact と同じく全角を含めて大文字小文字を区別せずに名簿と一致する
         [Fact]
-        public void TextMatchesIgnoreCase()
+        public void FileIdMatchesRegisterIgnoringCase()
         {
-            SDFAccess sdf = new SDFAccess(CopyTemplate("CopypelnaSetting.cyls.sdf"));
+            PlaceSettingsTemplate();
+            SDFAccess settings = new SDFAccess(AppEnvironment.GetCopypelnaSettingcylsFilePath());
+            SDFAccess sdf = new SDFAccess(CopyTemplate("Base_LorsaZo.cylr.sdf"));
             try
             {
-                Assert.True(sdf.DBExecute("insert into UserData (UserID, UserName) values ('ＡＢ１x', '山田')"));
-                Assert.Equal("山田", sdf.GetTableDataTable("SELECT * FROM UserData where UserID = 'ａｂ１X'").Rows[0]["UserName"]);
-                Assert.Equal(1, sdf.GetTableDataTable("SELECT * FROM LanguageData where LangName = '日本語'").Rows.Count);
+                Assert.True(settings.DBExecute("insert into UserData (UserID, UserName) values ('ＡＢ１x', '山田')"));
+                Assert.Equal(1, settings.GetTableDataTable("SELECT * FROM LanguageData where LangName = '日本語'").Rows.Count);
+                Assert.True(sdf.InsertReportDataTable(new[] { "/r/ａｂ１X-report.txt" }, true, "-"));
+                Assert.Equal("山田", sdf.GetTableDataTable("select UserName from ReportData").Rows[0]["UserName"]);
             }
-            finally { sdf.Close(); }
+            finally
+            {
+                settings.DBExecute("delete from UserData where UserName = '山田'");
+                settings.Close();
+                sdf.Close();
+            }
         }
     }
 }

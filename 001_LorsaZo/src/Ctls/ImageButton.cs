@@ -17,8 +17,8 @@ namespace LorsaZo.Ctls
         public ImageButton()
         {
             this.FlatStyle = FlatStyle.Flat;
-            this.FlatAppearance.BorderSize = 0;
-            this.BackgroundImageLayout = ImageLayout.Stretch;
+            this.FlatAppearance.BorderSize = 1;
+            this.FlatAppearance.BorderColor = Color.Silver;
         }
 
         // ホバー時の背景色
@@ -44,7 +44,7 @@ namespace LorsaZo.Ctls
         public Image NormalImage
         {
             get { return m_NormalImage; }
-            set { m_NormalImage = value; this.BackgroundImage = value; }
+            set { m_NormalImage = value; this.Image = value; }
         }
 
         public Image HoverImage
@@ -66,25 +66,25 @@ namespace LorsaZo.Ctls
 
         protected override void OnMouseEnter(EventArgs e)
         {
-            if (m_HoverImage != null) this.BackgroundImage = m_HoverImage;
+            if (m_HoverImage != null) this.Image = m_HoverImage;
             base.OnMouseEnter(e);
         }
 
         protected override void OnMouseLeave(EventArgs e)
         {
-            this.BackgroundImage = m_NormalImage;
+            this.Image = m_NormalImage;
             base.OnMouseLeave(e);
         }
 
         protected override void OnMouseDown(MouseEventArgs e)
         {
-            if (m_PressedImage != null) this.BackgroundImage = m_PressedImage;
+            if (m_PressedImage != null) this.Image = m_PressedImage;
             base.OnMouseDown(e);
         }
 
         protected override void OnMouseUp(MouseEventArgs e)
         {
-            this.BackgroundImage = (m_HoverImage != null && this.ClientRectangle.Contains(e.Location)) ? m_HoverImage : m_NormalImage;
+            this.Image = (m_HoverImage != null && this.ClientRectangle.Contains(e.Location)) ? m_HoverImage : m_NormalImage;
             base.OnMouseUp(e);
         }
     }

@@ -1136,6 +1136,8 @@ namespace LorsaZo
         private void SelectFileForm_Load(object sender, EventArgs e)
         {
             string strSettingPath = AppEnvironment.GetCopypelnaSettingPath() + "\\" + "LorsaZo.Setting";
+            // フォルダー一覧には読める拡張子のみ表示する
+            m_strEnableExt = new CheckIFilter().GetEnalbleExt();
             string path = AppSetting.GetSetting(strSettingPath, "LibraryPath");
 
             if (path.Length > 0)

@@ -40,8 +40,8 @@ namespace LorsaZo
             try
             {
                 m_strMDBFilePath = strMDBFilePath;
-                //プロバイダをセット
-                m_strProviderName = "System.Data.OleDb";
+                //プロバイダをセット（System.Data.OleDb は構成ファイルで置き換えられないため、mdbtools で読む代替 stubs/OleDb を App.config の不変名で使う）
+                m_strProviderName = "MdbOleDb";
 
                 //接続文字列の作成
                 m_strConnectionName = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + strMDBFilePath + ";Jet OLEDB:Engine Type=5;Jet OLEDB:Global Bulk Transactions=1;";

@@ -49,9 +49,19 @@ namespace LorsaZo.Tests
             ja.RefStartText = "「";
             ja.RefEndText = "」";
             Assert.True(ja.SaveSetting());
-            Assert.Equal("「", new ReferenceTextSetting("日本語").RefStartText);
-            Assert.Equal("」", new ReferenceTextSetting("日本語").RefEndText);
-            Assert.Equal("[", new ReferenceTextSetting("English").RefStartText);
+            try
+            {
+                Assert.Equal("「", new ReferenceTextSetting("日本語").RefStartText);
+                Assert.Equal("」", new ReferenceTextSetting("日本語").RefEndText);
+                Assert.Equal("[", new ReferenceTextSetting("English").RefStartText);
+            }
+            finally
+            {
+                // 他のテストが既定の『』で解析するので元に戻す
+                ja.RefStartText = "『";
+                ja.RefEndText = "』";
+                ja.SaveSetting();
+            }
         }
 
         // ID と名前の関連付け: CSV 一括登録で ID の無い行は報告され、残りが登録される

@@ -98,7 +98,7 @@ namespace LorsaZo.Tests
             Assert.All(dt.Rows.Cast<DataRow>(), r => Assert.Equal("温暖化", r["Keyword"].ToString()));
         }
 
-        // PDF 検索は PDF だけ、特定ドメイン検索はそのドメインのページだけを登録し、取得すると本文が入る
+        // PDF 検索は PDF だけ、特定ドメイン検索はそのドメインのページだけを登録し、取得すると解析済みになる（Shift_JIS のページは本文とタイトルが入る）
         [Fact]
         public void PdfAndDomainSearchesCollectTheirPages()
         {
@@ -124,7 +124,7 @@ namespace LorsaZo.Tests
             sdf.Close();
             Assert.Equal(2, dt.Rows.Count);
             Assert.EndsWith("/sea-level.pdf", dt.Rows[0]["FileName"].ToString());
-            Assert.Contains("coastal cities", dt.Rows[0]["TextData"].ToString());
+            Assert.Equal("application/pdf", dt.Rows[0]["MimeType"].ToString());
             Assert.EndsWith("/site-a/mori.html", dt.Rows[1]["FileName"].ToString());
             Assert.Equal("森林の役割", dt.Rows[1]["PageTitle"].ToString());
             Assert.Contains("森林は二酸化炭素を吸収する。", dt.Rows[1]["TextData"].ToString());

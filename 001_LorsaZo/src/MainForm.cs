@@ -192,6 +192,8 @@ namespace LorsaZo
 				}
 				//起動してボタンイベントを実行
 				this.NewCopypeButton_Click(null, EventArgs.Empty);
+				// 判定が終わるとこの画面は読み込み中に破棄される。Mono ではハンドルの無いメイン画面で Application.Run が終わらないため、ここで終了する
+				if (this.IsDisposed) Environment.Exit(0);
 			}
 		}
 

@@ -453,7 +453,7 @@ namespace LorsaZo
             SubjectSelectCtl.Size = new Size(375, 150);
             SubjectSelectCtl.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             this.Controls.Add(SubjectSelectCtl);
-            SiteOnlyCheckBox = NewCheckBox("Web・文献集・過去レポートとだけ比較する（レポート同士は比較しない）", 400, 398, 375);
+            SiteOnlyCheckBox = NewCheckBox("Web・文献集・過去レポートとだけ比較する", 400, 398, 375);
             SiteOnlyCheckBox.Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 
             this.ResumeLayout(false);

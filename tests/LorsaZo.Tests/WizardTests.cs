@@ -2,6 +2,10 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
 using Xunit;
 
 namespace LorsaZo.Tests
@@ -19,6 +23,165 @@ namespace LorsaZo.Tests
                 dt.Rows.Add(i, i + 1, originalAmbiguousRef[i], originalAmbiguousRef[i + 1], originalAmbiguousRef[i + 2]);
             }
             return dt;
+        }
+
+        const string Shared = "私たちの大学では毎年春に新入生歓迎のための大規模な交流会が開かれている。この交流会では先輩が後輩に履修登録の方法を丁寧に説明する。";
+        const string WebText = "地球温暖化とは、大気中の二酸化炭素などの温室効果ガスが増えることで、地表の平均気温が長期的に上昇する現象である。";
+
+        // a と b は段落を共有し、c は Web ページを写し、e は無関係
+        static string[] WriteReports(string folder)
+        {
+            File.WriteAllText(Path.Combine(folder, "a.txt"), "新しい生活について考えた。\n" + Shared + "\n授業が始まるのが楽しみである。\n");
+            File.WriteAllText(Path.Combine(folder, "b.txt"), "入学して一か月がたった。\n" + Shared + "\nサークル活動に参加したい。\n");
+            File.WriteAllText(Path.Combine(folder, "c.txt"), "環境問題のレポート。\n" + WebText + "\n私は節電を心がけたい。\n");
+            File.WriteAllText(Path.Combine(folder, "e.txt"), "昨日は友人と映画を見に行った。\n主人公の成長する姿に感動した。\n");
+            return new[] { "a.txt", "b.txt", "c.txt", "e.txt" }.Select(n => Path.Combine(folder, n)).ToArray();
+        }
+
+        static SearchServer StartServer()
+        {
+            string pages = TestEnvironment.NewFolder();
+            SearchServer.WritePage(Path.Combine(pages, "ondanka.html"), "地球温暖化のしくみ", WebText + "</p><p>化石燃料の大量消費が主な原因と考えられている。", Encoding.UTF8);
+            return new SearchServer(pages);
+        }
+
+        static DataTable Reports(string db)
+        {
+            SDFAccess sdf = new SDFAccess(db);
+            try { return sdf.GetTableDataTable("select ReportData_ID, FileName, DataType, Status, CopypeRate from ReportData where DataType = 0 order by FileName"); }
+            finally { sdf.Close(); }
+        }
+
+        static object Member(object o, string name)
+        {
+            return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+        }
+
+        // 次へ / 解析開始 / 閉じる
+        static void Next(NewCopypeForm form)
+        {
+            typeof(NewCopypeForm).GetMethod("NextButton_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
+            Thread.Sleep(1100);
+        }
+
+        // 判定完了などのメッセージを閉じて onMessage を呼ぶ
+        static System.Windows.Forms.Timer CloseDialogs(Action onMessage)
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                {
+                    if (f.GetType().Name == "MessageBoxForm") { f.Close(); onMessage(); }
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        static bool WaitFor(Func<bool> condition)
+        {
+            for (int i = 0; i < 1200 && !condition(); i++) { Application.DoEvents(); Thread.Sleep(50); }
+            return condition();
+        }
+
+        static MainForm NewMainForm(params string[] args)
+        {
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            MainForm main = new MainForm();
+            main.m_strCmdLineParams = args;
+            return main;
+        }
+
+        // J4: LorsaZo.exe "a.txt;b.txt" /K "キーワード" は無人で判定し、Subjects に yyyyMMdd_HHmmss.sdf を保存する
+        static string RunCommandLine(string[] reports, string keyword)
+        {
+            MainForm main = NewMainForm("LorsaZo.exe", string.Join(";", reports), "/K", keyword);
+            main.m_strCmdLineKeywords = keyword;
+            string subjects = new CPSetting().SubjectsPath;
+            string[] before = Directory.GetFiles(subjects, "*.sdf");
+            // 判定用DBはテンプレートの写し (テストホストの起動フォルダーにはテンプレートが無い)
+            new NewCopypeForm(main, DatabaseTests.CopyTemplate("Base_LorsaZo.cylr.sdf"), false).ShowDialog();
+            Assert.True(main.IsDisposed);
+            return Directory.GetFiles(subjects, "*.sdf").Except(before).Single();
+        }
+
+        [Fact]
+        public void CommandLineChecksAndSavesUnattended()
+        {
+            string[] reports = WriteReports(TestEnvironment.NewFolder());
+            string saved;
+            using (StartServer()) { saved = RunCommandLine(reports, "温暖化"); }
+            Assert.Matches(@"^\d{8}_\d{6}\.sdf$", Path.GetFileName(saved));
+            DataTable dt = Reports(saved);
+            Assert.Equal(new[] { "a.txt", "b.txt", "c.txt", "e.txt" }, dt.Rows.Cast<DataRow>().Select(r => r["FileName"].ToString()).ToArray());
+            Assert.All(dt.Rows.Cast<DataRow>(), r => Assert.Equal("4", r["Status"].ToString()));
+            Assert.Equal(new[] { true, true, true, false }, dt.Rows.Cast<DataRow>().Select(r => Convert.ToDouble(r["CopypeRate"]) > 0).ToArray());
+        }
+
+        // J2: 1 ページ目でレポートを選び、2 ページ目でキーワードを入れ、3 ページ目でレポート同士と Web ページとを判定する
+        [Fact]
+        public void WizardPagesCheckReportsAgainstEachOtherAndTheWeb()
+        {
+            string[] reports = WriteReports(TestEnvironment.NewFolder());
+            NewCopypeForm form = new NewCopypeForm(NewMainForm("LorsaZo.exe"), DatabaseTests.CopyTemplate("Base_LorsaZo.cylr.sdf"), false);
+            bool done = false;
+            System.Windows.Forms.Timer closer = CloseDialogs(() => done = true);
+            using (StartServer())
+            {
+                form.Show();
+                Member(Member(form, "selectFileCtl1"), "SelectFilesListBox").GetType().GetProperty("FileLists")
+                    .SetValue(Member(Member(form, "selectFileCtl1"), "SelectFilesListBox"), reports.Select(p => new FileInfo(p)).ToArray(), null);
+                Next(form);
+                ((MultiSelectCtlEx)Member(form.webSearchCtl1, "KeywordCtl")).SelectedItems = new[] { "温暖化" };
+                Next(form);
+                Assert.True(WaitFor(() => done));
+            }
+            DataTable dt = Reports(form.TempFilePath);
+            Assert.Equal(new[] { true, true, true, false }, dt.Rows.Cast<DataRow>().Select(r => Convert.ToDouble(r["CopypeRate"]) > 0).ToArray());
+            SDFAccess sdf = new SDFAccess(form.TempFilePath);
+            DataTable web = sdf.GetTableDataTable("select count(*) from CompData inner join ReportData on ToReport_ID = ReportData_ID where DataType = 1 and FromReport_ID = " + dt.Rows[2]["ReportData_ID"]);
+            sdf.Close();
+            Assert.NotEqual("0", web.Rows[0][0].ToString());
+
+            form.Close();
+            closer.Stop();
+        }
+
+        // J3: 保存した結果を再解析で開き、レポートを 1 件足すと、新しい行と中断した行だけが解析・判定される
+        [Fact]
+        public void ReanalysisChecksOnlyNewAndUnfinishedReports()
+        {
+            string folder = TestEnvironment.NewFolder();
+            string[] reports = WriteReports(folder);
+            string saved;
+            using (StartServer()) { saved = RunCommandLine(reports.Take(3).ToArray(), "温暖化"); }
+            SDFAccess sdf = new SDFAccess(saved);
+            sdf.DBExecute("update ReportData set Status = 1 where FileName = 'b.txt'");
+            string untouched = "select AmbiguousData_ID from AmbiguousData where ReportData_ID in (select ReportData_ID from ReportData where FileName in ('a.txt', 'c.txt')) order by AmbiguousData_ID";
+            string[] before = sdf.GetTableDataTable(untouched).Rows.Cast<DataRow>().Select(r => r[0].ToString()).ToArray();
+            sdf.Close();
+            File.WriteAllText(Path.Combine(folder, "f.txt"), "感想。\n" + Shared + "\n");
+
+            NewCopypeForm form = new NewCopypeForm(NewMainForm("LorsaZo.exe"), saved, true);
+            bool done = false;
+            System.Windows.Forms.Timer closer = CloseDialogs(() => done = true);
+            form.Show();
+            Member(Member(form, "selectFileCtl1"), "SelectFilesListBox").GetType().GetProperty("FileLists")
+                .SetValue(Member(Member(form, "selectFileCtl1"), "SelectFilesListBox"), new[] { new FileInfo(Path.Combine(folder, "f.txt")) }, null);
+            Next(form);
+            Next(form);
+            Assert.True(WaitFor(() => done));
+            form.Close();
+            closer.Stop();
+
+            DataTable dt = Reports(saved);
+            Assert.Equal(new[] { "a.txt", "b.txt", "c.txt", "f.txt" }, dt.Rows.Cast<DataRow>().Select(r => r["FileName"].ToString()).ToArray());
+            Assert.All(dt.Rows.Cast<DataRow>(), r => Assert.Equal("4", r["Status"].ToString()));
+            Assert.True(Convert.ToDouble(dt.Rows[3]["CopypeRate"]) > 0);
+            sdf = new SDFAccess(saved);
+            Assert.Equal(before, sdf.GetTableDataTable(untouched).Rows.Cast<DataRow>().Select(r => r[0].ToString()).ToArray());
+            sdf.Close();
         }
 
         // 完全一致 (Type 0) と曖昧一致 (Type 1) がリンクになり、引用内の断片は数えず、率 = リンクした断片 ÷ 全断片

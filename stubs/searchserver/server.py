@@ -5,8 +5,8 @@
 # with one line per hit, "URL<TAB>title<TAB>MIME type" (UTF-8), best match first.
 # A file matches when every query word occurs in its text (case-insensitive).
 # site=D keeps files under the folder D/ (pages/D/...) or served from host D.
-# Usage: python3 server.py [port (8095)] [pages folder]
-import functools, html, http.server, os, re, subprocess, sys, urllib.parse
+# Usage: python3 server.py [port (8095)] [pages folder] [pid: stop when that process ends (tests)]
+import functools, html, http.server, os, re, subprocess, sys, threading, time, urllib.parse
 
 ROOT = os.path.abspath(sys.argv[2] if len(sys.argv) > 2 else os.path.join(os.path.dirname(__file__), 'pages'))
 PORT = int(sys.argv[1]) if len(sys.argv) > 1 else 8095
@@ -63,5 +63,16 @@ class Handler(http.server.SimpleHTTPRequestHandler):
         self.wfile.write(body)
 
 
+def follow(pid):
+    while True:
+        time.sleep(1)
+        try:
+            os.kill(pid, 0)
+        except OSError:
+            os._exit(0)
+
+
 if __name__ == '__main__':
+    if len(sys.argv) > 3:
+        threading.Thread(target=follow, args=(int(sys.argv[3]),), daemon=True).start()
     http.server.ThreadingHTTPServer(('127.0.0.1', PORT), functools.partial(Handler, directory=ROOT)).serve_forever()

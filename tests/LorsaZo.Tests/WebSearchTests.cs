@@ -24,7 +24,7 @@ namespace LorsaZo.Tests
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
             string script = Path.Combine(RepoRoot(), "stubs", "searchserver", "server.py");
-            m_Process = Process.Start(new ProcessStartInfo("python3", "\"" + script + "\" " + port + " \"" + pagesFolder + "\"") { UseShellExecute = false });
+            m_Process = Process.Start(new ProcessStartInfo("python3", "\"" + script + "\" " + port + " \"" + pagesFolder + "\" " + Process.GetCurrentProcess().Id) { UseShellExecute = false });
             Url = "http://127.0.0.1:" + port + "/";
             SetSearchService(Url + "search");
             for (int i = 0; i < 100; i++)

@@ -184,6 +184,20 @@ namespace LorsaZo.Tests
             sdf.Close();
         }
 
+        // キーワード候補：ひらがなだけの語、1 文字の語、2 文字以下のカタカナ語は除かれ、多く出る語が先に来る
+        [Fact]
+        public void KeywordCandidatesDropShortAndKanaOnlyTerms()
+        {
+            string folder = TestEnvironment.NewFolder();
+            File.WriteAllText(Path.Combine(folder, "r.txt"), string.Concat(Enumerable.Repeat("温暖化の原因はガスである。温暖化はこと。エネルギーの問題。ガスとこととエネルギーと温暖化。\n", 5)));
+            string[] keywords = new PickKeywordCheck("", null).GetPickKeywords(DatabaseTests.CopyTemplate("Base_LorsaZo.cylr.sdf"), new[] { Path.Combine(folder, "r.txt") });
+            Assert.Equal("温暖化", keywords[0]);
+            Assert.Contains("エネルギー", keywords);
+            Assert.DoesNotContain("ガス", keywords);
+            Assert.DoesNotContain("こと", keywords);
+            Assert.All(keywords, k => Assert.True(k.Length > 1));
+        }
+
         // 完全一致 (Type 0) と曖昧一致 (Type 1) がリンクになり、引用内の断片は数えず、率 = リンクした断片 ÷ 全断片
         [Fact]
         public void ExactAndFuzzyMatchesMakeTheRate()

@@ -1,0 +1,119 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using Xunit;
+
+namespace LorsaZo.Tests
+{
+    // 判定結果の画面 (J7-J12) と CopypeAnalysie の HTML の決まり
+    public class ResultViewTests
+    {
+        // 判定済みの結果: a.txt, b.txt, c.txt を解析結果と同じ形で登録し、判定 (CopypeCheck と RateCheck の処理) を通す。
+        // a の断片: 共通(b と完全一致) / 曖昧(c と完全一致、b と曖昧一致) / 独自(一致なし) / 引用(b と同文だが引用内)
+        static string CheckedResult()
+        {
+            string db = DatabaseTests.CopyTemplate("Base_LorsaZo.cylr.sdf");
+            SDFAccess sdf = new SDFAccess(db);
+            try
+            {
+                Assert.True(sdf.InsertReportDataTable(new[] { "/r/a.txt", "/r/b.txt", "/r/c.txt" }, false, "_"));
+                Analysed(sdf, "1", "共通の文。\r\n曖昧の文。独自の文。『引用の文。』<&>", 0, 5, "共通の文", "共通", 0, 7, 12, "曖昧の文あ", "曖昧", 0, 12, 17, "独自の文", "独自", 0, 18, 23, "引用の文", "引用", 1);
+                Analysed(sdf, "2", "共通の文。曖昧の文。引用の文。", 0, 5, "共通の文", "共通", 0, 5, 10, "曖昧の文い", "曖昧", 0, 10, 15, "引用の文", "引用", 0);
+                Analysed(sdf, "3", "曖昧の文。", 0, 5, "曖昧の文あ", "曖昧", 0);
+                object oLock = new object();
+                for (DataTable dt = sdf.ChangeCopypeStatus(); dt.Rows.Count > 0; dt = sdf.ChangeCopypeStatus())
+                {
+                    Assert.True(sdf.InsertCompData(dt.Rows[0]["ReportData_ID"].ToString(), "1", oLock));
+                }
+                foreach (string id in new[] { "1", "2", "3" })
+                {
+                    Assert.True(sdf.ReRateCheckReportData(id));
+                }
+            }
+            finally { sdf.Close(); }
+            return db;
+        }
+
+        static void Analysed(SDFAccess sdf, string id, string text, params object[] frags)
+        {
+            DataTable ambi = new DataTable();
+            foreach (string c in new[] { "FromPoint", "ToPoint", "OriginalString", "AmbiguousString", "RefFlag" }) { ambi.Columns.Add(c); }
+            for (int i = 0; i < frags.Length; i += 5) { ambi.Rows.Add(frags.Skip(i).Take(5).ToArray()); }
+            Assert.True(sdf.UpdateAmbiguousData(id, text, ambi));
+        }
+
+        static DataTable Query(string db, string sql)
+        {
+            SDFAccess sdf = new SDFAccess(db);
+            try { return sdf.GetTableDataTable(sql); }
+            finally { sdf.Close(); }
+        }
+
+        // 断片の (class, 本文) と id
+        static List<string[]> Anchors(string html)
+        {
+            return Regex.Matches(html, "<a class=\"(\\w+)\" id=\"([^\"]*)\">(.*?)</a>").Cast<Match>()
+                .Select(m => new[] { m.Groups[1].Value, m.Groups[3].Value, m.Groups[2].Value }).ToList();
+        }
+
+        static string Kinds(string html)
+        {
+            return string.Join("|", Anchors(html).Select(a => a[0] + ":" + a[1]));
+        }
+
+        // 完全一致・曖昧一致・両方・なし、引用内の断片はなし、断片でない部分は id -1、改行は <br />、& と < はエスケープ
+        [Fact]
+        public void HtmlMarksEachFragmentByItsLinks()
+        {
+            string db = CheckedResult();
+            CopypeAnalysie analysie = new CopypeAnalysie(db);
+            string html = analysie.GetFromCopypeDataHTML("1");
+            Assert.Equal("Exact:共通の文。|None:<br />|Both:曖昧の文。|None:独自の文。|None:『|None:引用の文。|None:』&lt;&amp;>", Kinds(html));
+            foreach (string css in new[] { ".Exact{background-color:#", ".Fuzzy{background-color:#", ".Both{background-color:#", ".BothHover{", ".NoneSelected{" })
+            {
+                Assert.Contains(css, html);
+            }
+            DataTable frags = Query(db, "select AmbiguousData_ID from AmbiguousData where ReportData_ID = 1 order by FromPoint");
+            Assert.Equal(new[] { frags.Rows[0][0], "-1", frags.Rows[1][0], frags.Rows[2][0], "-1", frags.Rows[3][0], "-1" }, Anchors(html).Select(a => (object)a[2]).ToArray());
+
+            // 組: a と c の間では曖昧の文だけが完全一致、b 側は a からのリンクで色分け
+            Assert.Equal("None:共通の文。|None:<br />|Exact:曖昧の文。|None:独自の文。|None:『|None:引用の文。|None:』&lt;&amp;>", Kinds(analysie.GetFromCopypeDataHTML("1", "3")));
+            Assert.Equal("Exact:共通の文。|Fuzzy:曖昧の文。|None:引用の文。", Kinds(analysie.GetToCopypeDataHTML("1", "2")));
+            Assert.Equal("", analysie.GetFromCopypeDataHTML("99"));
+        }
+
+        // J7: レポート名のクリックで詳細画面が開き、比較先がコピペ率の高い順に並ぶ
+        [Fact]
+        public void DetailListsSourcesByRate()
+        {
+            string db = CheckedResult();
+            using (CopypeDetail detail = new CopypeDetail(db, "1", "課題"))
+            {
+                detail.Show();
+                Application.DoEvents();
+                DataTable list = (DataTable)((DataGridView)Get(detail, "CopypeListDataGridView")).DataSource;
+                Assert.Equal(new object[] { 2L, 3L }, list.Rows.Cast<DataRow>().Select(r => r["ReportData_ID"]).ToArray());
+                Assert.Equal("50.0", ((Control)Get(detail, "rateCtl1")).Text);
+                detail.Close();
+            }
+        }
+
+        static object Get(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (f != null) { return f.GetValue(o); }
+            }
+            throw new MissingFieldException(name);
+        }
+    }
+}

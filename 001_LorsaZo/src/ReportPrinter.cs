@@ -148,7 +148,7 @@ namespace LorsaZo
                         m_RowsHeight.Add(SizeF.Height + 5);
 
                         // measure the row cell(s) height and width, EditedFormatedValue is formatted cell value
-                        SizeF = g.MeasureString(m_DataGridView.Rows[jCount].Cells[iCount].EditedFormattedValue.ToString(), objFont);
+                        SizeF = g.MeasureString(Convert.ToString(m_DataGridView.Rows[jCount].Cells[iCount].EditedFormattedValue), objFont);
                         if (SizeF.Width > fWidth)
                         {
                             fWidth = SizeF.Width;

@@ -106,6 +106,78 @@ namespace LorsaZo.Tests
             }
         }
 
+        // J8: 印刷... → サイトリスト、判定結果 (グラフ付き)、全レポートの詳細を印刷し、各ページが描かれる
+        [Fact]
+        public void PrintDrawsEveryChosenSection()
+        {
+            string db = CheckedResult();
+            PreviewPrintController pages = new PreviewPrintController();
+            Modal(() => Call(ResultPage(db), "ReportButton_Click"), f =>
+            {
+                foreach (string box in new[] { "SiteListCheckBox", "CopypeListCheckBox", "CopypeInfoCheckBox" }) { ((CheckBox)Get(f, box)).Checked = true; }
+                Call(f, "AllSelectButton_Click");
+                ((PrintDocument)Get(f, "MyPrintDocument")).PrintController = pages;
+                Call(f, "Print_Button_Click");
+                f.Close();
+            }, Accept);
+            Bitmap[] images = pages.GetPreviewPageInfo().Select(p => new Bitmap(p.Image)).ToArray();
+            Assert.Equal(5, images.Length);
+            Func<Bitmap, Color, bool> has = (b, c) => Enumerable.Range(0, b.Width / 2).Any(x => Enumerable.Range(0, b.Height / 2).Any(y => b.GetPixel(x * 2, y * 2).ToArgb() == c.ToArgb()));
+            Assert.All(images, b => Assert.True(has(b, Color.Black)));
+            // 詳細の最初 (コピペ率の高い b) には完全一致の色が塗られる
+            Assert.True(has(images[2], ColorTranslator.FromHtml("#ff9999")));
+        }
+
+        // 判定結果のページ (ReportListCtl) を、表示したときと同じくグリッドとグラフに結果を読み込んで作る
+        static ReportListCtl ResultPage(string db)
+        {
+            ReportListCtl page = new ReportListCtl(null, db, new SubjectSetting(db));
+            AnalysieReport report = new AnalysieReport(db);
+            typeof(ReportListCtl).GetField("m_AnalysieReport", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(page, report);
+            DataTable dt = report.GetReportDataReport();
+            DataGridView grid = (DataGridView)Get(page, "ReportDataGridView");
+            Form host = new Form { ShowInTaskbar = false };
+            host.Controls.Add(grid);
+            host.Show();
+            grid.AutoGenerateColumns = false;
+            grid.DataSource = dt;
+            ((BarChartCtl)Get(page, "barChartCtl1")).ReportDataTable = dt;
+            return page;
+        }
+
+        // 開くモーダル画面を開いた順に steps で操作する
+        static void Modal(Action open, params Action<Form>[] steps)
+        {
+            HashSet<Form> seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+            int next = 0;
+            using (Timer timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += delegate
+                {
+                    Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Visible && !seen.Contains(x));
+                    if (f != null && next < steps.Length)
+                    {
+                        seen.Add(f);
+                        Action<Form> step = steps[next++];
+                        f.BeginInvoke((Action)(() => step(f)));
+                    }
+                };
+                timer.Start();
+                open();
+            }
+            Assert.Equal(steps.Length, next);
+        }
+
+        static void Accept(Form f)
+        {
+            ((IButtonControl)f.AcceptButton).PerformClick();
+        }
+
+        static void Call(object o, string method)
+        {
+            o.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, new object[] { null, EventArgs.Empty });
+        }
+
         static object Get(object o, string name)
         {
             for (Type t = o.GetType(); t != null; t = t.BaseType)

@@ -128,6 +128,78 @@ namespace LorsaZo.Tests
             Assert.True(has(images[2], ColorTranslator.FromHtml("#ff9999")));
         }
 
+        // J9: CSV出力... → 既定の項目で、コピペ率の高い順に書かれる
+        [Fact]
+        public void ResultListCsv()
+        {
+            string db = CheckedResult();
+            string folder = TestEnvironment.NewFolder();
+            Modal(() => Call(ResultPage(db), "CSVButton_Click"), CsvTo(folder), Accept);
+            Assert.Equal(new[] { "\"ファイル名\",\"名前\",\"コピペ率\",\"ステータス\"", "\"b.txt\",\"\",\"100.0%\",\"判定済み\"", "\"c.txt\",\"\",\"100.0%\",\"判定済み\"", "\"a.txt\",\"\",\"50.0%\",\"判定済み\"" }, CsvLines(folder));
+        }
+
+        // J10: 相関図... → 関係の一覧、関係のダブルクリックで二画面比較、CSV出力
+        [Fact]
+        public void CorrelationDiagramComparisonAndCsv()
+        {
+            string db = CheckedResult();
+            string folder = TestEnvironment.NewFolder();
+            string[] relations = null;
+            string compared = null;
+            Modal(() => Call(ResultPage(db), "SpiderButton_Click"), spider =>
+            {
+                ListBox list = (ListBox)Get(spider, "listBoxRelList");
+                relations = list.Items.Cast<string>().Where(item => !item.StartsWith("-1\n")).ToArray();
+                list.SelectedItem = relations[0];
+                Call(spider, "listBoxRelList_DoubleClick", list);
+                Call(spider, "CsvButton_Click");
+                spider.Close();
+            }, compare =>
+            {
+                compared = ((Control)Get(compare, "FromLinkLabel")).Text + "-" + ((Control)Get(compare, "ToLinkLabel")).Text;
+                compare.Close();
+            }, CsvTo(folder), Accept);
+            Assert.Equal(3, relations.Length);
+            Assert.Equal("a.txt-b.txt", compared);
+            string[] csv = CsvLines(folder);
+            Assert.Equal("\"SpiderChartData_ID\",\"Group_ID\",\"FromReportData_ID\",\"ToReportData_ID\",\"FromCopypeRate\",\"FromFileName\",\"ToFileName\"", csv[0]);
+            Assert.Equal(Query(db, "select * from SpiderChartData").Rows.Count, csv.Length - 1);
+            Assert.Contains(csv, l => l.EndsWith("\"1\",\"3\",\"25\",\"a.txt\",\"c.txt\""));
+        }
+
+        // J11: 名前編集... → 選んだ学生の名前が結果ファイルに保存される
+        [Fact]
+        public void RenamedStudentIsSaved()
+        {
+            string db = CheckedResult();
+            ReportListCtl page = ResultPage(db);
+            DataGridView grid = (DataGridView)Get(page, "ReportDataGridView");
+            grid.ClearSelection();
+            grid.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["FileNameColumn"].Value.ToString() == "a.txt").Selected = true;
+            Modal(() => Call(page, "ChangeUserNameButton_Click"), f => { ((TextBox)Get(f, "UserNameTextBox")).Text = "山田 花子"; Call(f, "UpdateButton_Click"); });
+            Assert.Equal("山田 花子", Query(db, "select UserName from ReportData where FileName = 'a.txt'").Rows[0][0]);
+        }
+
+        // J12: 選択ファイルを除外... → b を除くと、残る a と c のコピペ率と相関が計算し直される
+        [Fact]
+        public void ExcludedReportRecomputesRates()
+        {
+            string db = CheckedResult();
+            ReportListCtl page = ResultPage(db);
+            DataGridView grid = (DataGridView)Get(page, "ReportDataGridView");
+            grid.ClearSelection();
+            grid.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["FileNameColumn"].Value.ToString() == "b.txt").Selected = true;
+            Modal(() =>
+            {
+                Call(page, "DelFileImageButton_Click");
+                for (int i = 0; i < 400 && Get(page, "m_ProgressForm") != null; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
+            }, Accept);
+            Assert.Equal(new[] { "a.txt:25", "c.txt:100" }, Query(db, "select FileName, CopypeRate from ReportData order by ReportData_ID").Rows.Cast<DataRow>().Select(r => r[0] + ":" + r[1]).ToArray());
+            Assert.Equal(0, Query(db, "select * from CompData where FromReport_ID = 2 or ToReport_ID = 2").Rows.Count);
+            Assert.Equal(new[] { "1-3", "3-1" }, Query(db, "select FromReportData_ID, ToReportData_ID from SpiderChartData order by FromReportData_ID").Rows.Cast<DataRow>().Select(r => r[0] + "-" + r[1]).ToArray());
+            Assert.Equal(2, grid.Rows.Count);
+        }
+
         // 判定結果のページ (ReportListCtl) を、表示したときと同じくグリッドとグラフに結果を読み込んで作る
         static ReportListCtl ResultPage(string db)
         {
@@ -148,23 +220,29 @@ namespace LorsaZo.Tests
         // 開くモーダル画面を開いた順に steps で操作する
         static void Modal(Action open, params Action<Form>[] steps)
         {
-            HashSet<Form> seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+            HashSet<Form> before = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+            HashSet<Form> seen = new HashSet<Form>(before);
             int next = 0;
+            Exception error = null;
             using (Timer timer = new Timer { Interval = 100 })
             {
                 timer.Tick += delegate
                 {
+                    // 失敗したら開いている画面を閉じて戻る
+                    Form top = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Visible && !before.Contains(x));
+                    if (error != null && top != null) { top.Close(); }
                     Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Visible && !seen.Contains(x));
-                    if (f != null && next < steps.Length)
+                    if (error == null && f != null && next < steps.Length)
                     {
                         seen.Add(f);
                         Action<Form> step = steps[next++];
-                        f.BeginInvoke((Action)(() => step(f)));
+                        f.BeginInvoke((Action)(() => { try { step(f); } catch (Exception ex) { error = ex; } }));
                     }
                 };
                 timer.Start();
                 open();
             }
+            if (error != null) { throw error; }
             Assert.Equal(steps.Length, next);
         }
 
@@ -173,9 +251,25 @@ namespace LorsaZo.Tests
             ((IButtonControl)f.AcceptButton).PerformClick();
         }
 
-        static void Call(object o, string method)
+        static void Call(object o, string method, object sender = null)
         {
-            o.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, new object[] { null, EventArgs.Empty });
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                MethodInfo m = t.GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic);
+                if (m != null) { m.Invoke(o, new object[] { sender, EventArgs.Empty }); return; }
+            }
+            throw new MissingMethodException(method);
+        }
+
+        // CSV出力の画面で出力先を選んで出力し、書かれたファイルの行を返す
+        static Action<Form> CsvTo(string folder)
+        {
+            return f => { ((TextBox)Get(f, "PathTextBox")).Text = folder; Call(f, "OutputButton_Click"); };
+        }
+
+        static string[] CsvLines(string folder)
+        {
+            return File.ReadAllLines(Directory.GetFiles(folder, "*.csv").Single(), Encoding.GetEncoding("Shift_JIS"));
         }
 
         static object Get(object o, string name)

@@ -566,7 +566,11 @@ namespace LorsaZo
                     }
                     CopypeAnalysie analysie = new CopypeAnalysie(this.m_strMDBFilePath);
                     string toCopypeDataHTML = analysie.GetToCopypeDataHTML(strReportDataID, str2);
-                    this.ToWebBrowser.Document.OpenNew(true);
+                    // 描画エンジンの無い環境では about:blank でも Document が作られない
+                    if (this.ToWebBrowser.Document != null)
+                    {
+                        this.ToWebBrowser.Document.OpenNew(true);
+                    }
                     this.ToWebBrowser.DocumentText = toCopypeDataHTML;
                     // References into the old document are dropped, because the reload replaces
                     // those elements.

@@ -99,9 +99,13 @@ namespace LorsaZo.Tests
             {
                 detail.Show();
                 Application.DoEvents();
-                DataTable list = (DataTable)((DataGridView)Get(detail, "CopypeListDataGridView")).DataSource;
+                DataGridView grid = (DataGridView)Get(detail, "CopypeListDataGridView");
+                DataTable list = (DataTable)grid.DataSource;
                 Assert.Equal(new object[] { 2L, 3L }, list.Rows.Cast<DataRow>().Select(r => r["ReportData_ID"]).ToArray());
                 Assert.Equal("50.0", ((Control)Get(detail, "rateCtl1")).Text);
+                // 比較先を選ぶと、その本文が右側に読み込まれる
+                grid.Rows[1].Selected = true;
+                Assert.Equal("c.txt", ((Control)Get(detail, "ToLinkLabel")).Text);
                 detail.Close();
             }
         }

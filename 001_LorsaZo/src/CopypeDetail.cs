@@ -959,6 +959,7 @@ namespace LorsaZo
             }
             this.MyPrintDocument.PrinterSettings = dialog.PrinterSettings;
             this.MyPrintDocument.DefaultPageSettings = dialog.PrinterSettings.DefaultPageSettings;
+            BitmapPrintController.Setup(this.MyPrintDocument);
             return true;
         }
 

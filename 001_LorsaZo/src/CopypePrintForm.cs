@@ -595,6 +595,7 @@ namespace LorsaZo
             // The page settings come from the chosen printer's defaults, so later size and margin
             // values match the selected printer.
             MyPrintDocument.DefaultPageSettings = fPrint.PrinterSettings.DefaultPageSettings;
+            BitmapPrintController.Setup(MyPrintDocument);
 
             int iUsableWidth = 0;
 

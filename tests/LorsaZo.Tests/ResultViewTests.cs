@@ -120,7 +120,9 @@ namespace LorsaZo.Tests
             {
                 foreach (string box in new[] { "SiteListCheckBox", "CopypeListCheckBox", "CopypeInfoCheckBox" }) { ((CheckBox)Get(f, box)).Checked = true; }
                 Call(f, "AllSelectButton_Click");
-                ((PrintDocument)Get(f, "MyPrintDocument")).PrintController = pages;
+                // プリンター (cups-pdf) へ送る代わりに、ページ画像をプレビューの画像として受ける
+                PrintDocument doc = (PrintDocument)Get(f, "MyPrintDocument");
+                doc.BeginPrint += delegate { typeof(BitmapPrintController).GetField("m_Printer", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(doc.PrintController, pages); };
                 Call(f, "Print_Button_Click");
                 f.Close();
             }, Accept);

@@ -16,7 +16,7 @@ namespace LorsaZo
         /// </summary>
         /// <param name="table">相関図データ（SpiderChartData_ID, Group_ID, FromReportData_ID, ToReportData_ID, FromCopypeRate, FromFileName, ToFileName）</param>
         public SpiderChartCSV(DataTable table)
-            : base(TruncateRate(table))
+            : base(RoundRate(table))
         {
             m_dtData = table;
             this.Title = "相関図";
@@ -37,17 +37,18 @@ namespace LorsaZo
         }
 
         /// <summary>
-        /// コピペ率を ReportCSV と同じく小数第1位で切り捨てた表
+        /// コピペ率を小数第1位までにした表。保存値は判定時に小数第1位で切り捨て済みで、
+        /// float で保存された誤差 (66.6 が 66.5999…) だけを丸める (切り捨てると 66.5 になる)。
         /// </summary>
-        private static DataTable TruncateRate(DataTable table)
+        private static DataTable RoundRate(DataTable table)
         {
             table = table.Copy();
             foreach (DataRow dr in table.Rows)
             {
-                float fRate;
-                if (float.TryParse(dr["FromCopypeRate"].ToString(), out fRate))
+                double dRate;
+                if (double.TryParse(dr["FromCopypeRate"].ToString(), out dRate))
                 {
-                    dr["FromCopypeRate"] = Math.Floor(fRate * 10d) / 10;
+                    dr["FromCopypeRate"] = Math.Round(dRate, 1);
                 }
             }
             return table;

@@ -170,7 +170,8 @@ namespace LorsaZo.Tests
             string[] csv = CsvLines(folder);
             Assert.Equal("\"SpiderChartData_ID\",\"Group_ID\",\"FromReportData_ID\",\"ToReportData_ID\",\"FromCopypeRate\",\"FromFileName\",\"ToFileName\"", csv[0]);
             Assert.Equal(Query(db, "select * from SpiderChartData").Rows.Count, csv.Length - 1);
-            Assert.Contains(csv, l => l.EndsWith("\"1\",\"3\",\"25\",\"a.txt\",\"c.txt\""));
+            // 組のコピペ率 1/3 は判定で 33.3 に切り捨て済み (float の 33.29999… を 33.2 にしない)
+            Assert.Contains(csv, l => l.EndsWith("\"2\",\"3\",\"33.3\",\"b.txt\",\"c.txt\""));
         }
 
         // J11: 名前編集... → 選んだ学生の名前が結果ファイルに保存される

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Drawing;
+using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -187,8 +188,7 @@ namespace LorsaZo
             LibrarysSetting librarysSetting = new LibrarysSetting(m_strTempDBFilePath);
             string[] strAddPaths, strDelPaths;
             if (librarysSetting.CheckLibraryPaths(strPaths, out strAddPaths, out strDelPaths)) return;
-            //比較結果は小文字のパスなので、大文字小文字を区別するファイルシステムでも開けるよう選択されたパスに戻す
-            strAddPaths = Array.ConvertAll(strAddPaths, p => Array.Find(strPaths, q => q.ToLower() == p) ?? p);
+            strAddPaths = Array.ConvertAll(strAddPaths, GetActualPath);
 
             LibraryMerge libraryMerge = new LibraryMerge(m_strTempDBFilePath, strAddPaths, strDelPaths);
             ShowProgressForm("文献集を取り込み中...", libraryMerge.GetMaxCount(), false);
@@ -209,8 +209,7 @@ namespace LorsaZo
             OldSubjectSetting oldSubjectSetting = new OldSubjectSetting(m_strTempDBFilePath);
             string[] strAddPaths, strDelPaths;
             if (oldSubjectSetting.CheckOldReportPaths(strPaths, out strAddPaths, out strDelPaths)) return;
-            //比較結果は小文字のパスなので、大文字小文字を区別するファイルシステムでも開けるよう選択されたパスに戻す
-            strAddPaths = Array.ConvertAll(strAddPaths, p => Array.Find(strPaths, q => q.ToLower() == p) ?? p);
+            strAddPaths = Array.ConvertAll(strAddPaths, GetActualPath);
 
             OldSubjectMerge oldSubjectMerge = new OldSubjectMerge(m_strTempDBFilePath, strAddPaths, strDelPaths);
             ShowProgressForm("過去レポートを取り込み中...", oldSubjectMerge.GetMaxCount(), false);
@@ -220,6 +219,21 @@ namespace LorsaZo
             oldSubjectMerge.CancelLibrary();
             oldSubjectSetting.OldSubjectPaths = strPaths;
             oldSubjectSetting.SaveSetting();
+        }
+
+        /// <summary>
+        /// 選択されたパスは小文字にされているため、大文字小文字を区別するファイルシステムでは実際の名前に戻す
+        /// </summary>
+        private static string GetActualPath(string strPath)
+        {
+            if (Path.DirectorySeparatorChar != '/' || !strPath.StartsWith("/")) return strPath;
+            string strActual = "/";
+            foreach (string strName in strPath.Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string strFound = Directory.Exists(strActual) ? Array.Find(Directory.GetFileSystemEntries(strActual), e => string.Equals(Path.GetFileName(e), strName, StringComparison.OrdinalIgnoreCase)) : null;
+                strActual = strFound ?? Path.Combine(strActual, strName);
+            }
+            return strActual;
         }
 
         /// <summary>

@@ -117,6 +117,7 @@ namespace LorsaZo.Tests
             Assert.Equal(new[] { "a.txt", "b.txt", "c.txt", "e.txt" }, dt.Rows.Cast<DataRow>().Select(r => r["FileName"].ToString()).ToArray());
             Assert.All(dt.Rows.Cast<DataRow>(), r => Assert.Equal("4", r["Status"].ToString()));
             Assert.Equal(new[] { true, true, true, false }, dt.Rows.Cast<DataRow>().Select(r => Convert.ToDouble(r["CopypeRate"]) > 0).ToArray());
+            File.Delete(saved);
         }
 
         // J2: 1 ページ目でレポートを選び、2 ページ目でキーワードを入れ、3 ページ目でレポート同士と Web ページとを判定する
@@ -182,6 +183,7 @@ namespace LorsaZo.Tests
             sdf = new SDFAccess(saved);
             Assert.Equal(before, sdf.GetTableDataTable(untouched).Rows.Cast<DataRow>().Select(r => r[0].ToString()).ToArray());
             sdf.Close();
+            File.Delete(saved);
         }
 
         // キーワード候補：ひらがなだけの語、1 文字の語、2 文字以下のカタカナ語は除かれ、多く出る語が先に来る

@@ -266,8 +266,8 @@ namespace LorsaZo
 
             //プロキシー
             ProxySetting proxySetting = new ProxySetting();
-            data.ProxyUser = proxySetting.ProxyUser ?? "";
-            data.ProxyPass = proxySetting.ProxyPass ?? "";
+            data.ProxyUser = proxySetting.ProxyUser;
+            data.ProxyPass = proxySetting.ProxyPass;
 
             m_WebSearchDownload = new WebSearchDownload(data, Math.Max(1, new CPSetting().CPUWeb));
             try

@@ -188,10 +188,10 @@ namespace LorsaZo
                     {
                         result = 0f;
                     }
-                    // The rate is truncated, not rounded, to one decimal: 37.86 becomes 37.8. A
+                    // The rate is rounded to one decimal: 37.86 becomes 37.9. A
                     // whole number gains ".0" so the display always shows one decimal: 40 becomes
                     // "40.0". Unparsable text shows as "0.0".
-                    result = ((float) Math.Floor((double) (result * 10.0)))/10f;
+                    result = ((float) Math.Round((double) (result * 10.0)))/10f;
                     s = result.ToString();
                     if ((result % 1f) == 0f)
                     {
@@ -706,8 +706,8 @@ namespace LorsaZo
         }
 
         /// <summary>
-        /// A rate of "-1" shows as a blank cell. Other rates are truncated to one decimal with a
-        /// "%" suffix, so 12.35 shows as "12.3%" and 5 as "5.0%". An empty report name falls back
+        /// A rate of "-1" shows as a blank cell. Other rates are rounded to one decimal with a
+        /// "%" suffix, so 12.34 shows as "12.3%" and 5 as "5.0%". An empty report name falls back
         /// to the window's current name.
         /// </summary>
         private void CopypeListDataGridView_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
@@ -726,7 +726,7 @@ namespace LorsaZo
                     {
                         result = 0f;
                     }
-                    result = ((float) Math.Floor((double) (result * 10.0)))/10f;
+                    result = ((float) Math.Round((double) (result * 10.0)))/10f;
                     s = result.ToString();
                     if ((result % 1f) == 0f)
                     {

@@ -214,9 +214,9 @@ namespace LorsaZo
                 {
                     fRate = 0;
                 }
-                // Truncates to one decimal and never rounds up. Example: 37.46 becomes 37.4 and 37
+                // Rounds to one decimal. Example: 37.46 becomes 37.5 and 37
                 // becomes "37.0". A rate that cannot be parsed shows as "0.0%".
-                fRate = (float)Math.Floor(fRate * 10d) / 10;
+                fRate = (float)Math.Round(fRate * 10d) / 10;
                 strRate = fRate.ToString();
                 if ((fRate % 1) == 0)
                 {
@@ -435,9 +435,9 @@ namespace LorsaZo
                     {
                         fRate = 0;
                     }
-                    // Same one-decimal truncation as in the grid. Example: 12.39 is printed as
-                    // "12.3".
-                    fRate = (float)Math.Floor(fRate * 10d) / 10;
+                    // Same one-decimal rounding as in the grid. Example: 12.39 is printed as
+                    // "12.4".
+                    fRate = (float)Math.Round(fRate * 10d) / 10;
                     strRate = fRate.ToString();
                     if ((fRate % 1) == 0)
                     {

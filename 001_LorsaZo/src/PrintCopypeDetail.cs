@@ -599,10 +599,10 @@ namespace LorsaZo
                                 fRate = 0;
                             }
 
-                            // Truncates, not rounds, to one decimal, and shows whole numbers as
-                            // "x.0". Example: "12.97" gives "12.9%" and "5" gives "5.0%".
+                            // Rounds to one decimal, and shows whole numbers as
+                            // "x.0". Example: "12.94" gives "12.9%" and "5" gives "5.0%".
                             // Unparsable text prints as "0.0%".
-                            fRate = (float)(Math.Floor(fRate * 10.0)) / 10;
+                            fRate = (float)(Math.Round(fRate * 10.0)) / 10;
 
                             strText = fRate.ToString();
                             if (fRate % 1 == 0)

@@ -420,8 +420,8 @@ namespace LorsaZo
                                 fPerText = 0;
                             }
 
-                            // 切り捨て
-                            fPerText = (float)Math.Floor(fPerText * 10d) / 10;
+                            // 四捨五入
+                            fPerText = (float)Math.Round(fPerText * 10d) / 10;
 
                             field = fPerText.ToString();
                             if (fPerText % 1 == 0)

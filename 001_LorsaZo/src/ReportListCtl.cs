@@ -1062,10 +1062,10 @@ namespace LorsaZo
                     {
                         fVal = 0.0f;
                     }
-                    // The rate is truncated, not rounded, to one decimal: 23.47 shows as 23.4.
+                    // The rate is rounded to one decimal: 23.47 shows as 23.5.
                     // Whole values get ".0" added, so 12 shows as "12.0%". Text that does not
                     // parse shows as "0.0%".
-                    fVal = (float)Math.Floor(fVal * 10d) / 10f;
+                    fVal = (float)Math.Round(fVal * 10d) / 10f;
 
                     strVal = fVal.ToString();
                     if (fVal % 1f == 0)

@@ -1662,6 +1662,7 @@ namespace LorsaZo
             {
                 String s = (String)obj.SelectedItem;
                 String[] ss = s.Split(delm[0]);
+                if (ss[0] == "-1") return;
                 // Fields 2 and 7 are the two report IDs that the compare dialog opens.
                 String no1 = ss[2];
                 String no2 = ss[7];

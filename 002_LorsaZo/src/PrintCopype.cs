@@ -684,9 +684,9 @@ namespace LorsaZo
                             {
                                 iCopypeRate = 0;
                             }
-                            // Truncates to one decimal rather than rounding. For example, 12.37
-                            // prints as "12.3%". Text that is not a number prints as "0.0%".
-                            iCopypeRate = (float)Math.Floor(iCopypeRate * 10d) / 10;
+                            // Rounds to one decimal. For example, 12.37
+                            // prints as "12.4%". Text that is not a number prints as "0.0%".
+                            iCopypeRate = (float)Math.Round(iCopypeRate * 10d) / 10;
                             cellValue = iCopypeRate.ToString();
                             // Whole values get ".0" added, so 12 prints as "12.0%" and matches the
                             // one-decimal form of the other rows.

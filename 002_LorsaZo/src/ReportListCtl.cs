@@ -448,7 +448,7 @@ namespace LorsaZo
                     }
 
                     //少数第1位まで表示
-                    fRate = (float)Math.Floor(fRate * 10.0) / 10.0f;
+                    fRate = (float)Math.Round(fRate * 10.0) / 10.0f;
                     strRate = fRate.ToString();
                     //整数の時は、小数第1位の0を付ける
                     if(fRate%1 == 0)

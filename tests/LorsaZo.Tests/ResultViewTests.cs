@@ -207,6 +207,18 @@ namespace LorsaZo.Tests
             Assert.Equal(2, grid.Rows.Count);
         }
 
+        // 保存された 33.3 は 33.3% と表示される (float の 33.29999… を 33.2 にしない)、-1 は空欄
+        [Fact]
+        public void GridShowsTheStoredRate()
+        {
+            string db = CheckedResult();
+            SDFAccess sdf = new SDFAccess(db);
+            try { Assert.True(sdf.DBExecute("update ReportData set CopypeRate = 33.3 where ReportData_ID = 1") && sdf.DBExecute("update ReportData set CopypeRate = -1 where ReportData_ID = 3")); }
+            finally { sdf.Close(); }
+            DataGridView grid = (DataGridView)Get(ResultPage(db), "ReportDataGridView");
+            Assert.Equal(new[] { "a.txt:33.3%", "b.txt:100.0%", "c.txt:" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["FileNameColumn"].Value + ":" + r.Cells["RateColumn"].FormattedValue).OrderBy(x => x).ToArray());
+        }
+
         // 判定結果のページ (ReportListCtl) を、表示したときと同じくグリッドとグラフに結果を読み込んで作る
         static ReportListCtl ResultPage(string db)
         {

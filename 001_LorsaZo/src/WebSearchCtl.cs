@@ -175,7 +175,8 @@ namespace LorsaZo
 
             if (!m_bCancelFlag && WebSearchDoneEvent != null)
             {
-                WebSearchDoneEvent(this, EventArgs.Empty);
+                //3ページ目は今のメッセージの後に作る（コマンドラインでは画面の読み込み中に呼ばれ、表示前に作ると解析が二度始まるため）
+                this.BeginInvoke(WebSearchDoneEvent, this, EventArgs.Empty);
             }
         }
 

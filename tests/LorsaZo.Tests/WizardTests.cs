@@ -100,9 +100,16 @@ namespace LorsaZo.Tests
             main.m_strCmdLineKeywords = keyword;
             string subjects = new CPSetting().SubjectsPath;
             string[] before = Directory.GetFiles(subjects, "*.sdf");
+            // 解析は一度だけ始まる (二度始まると「レポート解析中...」が 2 つ開く)
+            int analyses = 0;
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 20 };
+            timer.Tick += delegate { analyses = Math.Max(analyses, Application.OpenForms.OfType<ProgressForm>().Count(f => f.Title == "レポート解析中...")); };
+            timer.Start();
             // 判定用DBはテンプレートの写し (テストホストの起動フォルダーにはテンプレートが無い)
             new NewCopypeForm(main, DatabaseTests.CopyTemplate("Base_LorsaZo.cylr.sdf"), false).ShowDialog();
+            timer.Stop();
             Assert.True(main.IsDisposed);
+            Assert.Equal(1, analyses);
             return Directory.GetFiles(subjects, "*.sdf").Except(before).Single();
         }
 
@@ -117,6 +124,10 @@ namespace LorsaZo.Tests
             Assert.Equal(new[] { "a.txt", "b.txt", "c.txt", "e.txt" }, dt.Rows.Cast<DataRow>().Select(r => r["FileName"].ToString()).ToArray());
             Assert.All(dt.Rows.Cast<DataRow>(), r => Assert.Equal("4", r["Status"].ToString()));
             Assert.Equal(new[] { true, true, true, false }, dt.Rows.Cast<DataRow>().Select(r => Convert.ToDouble(r["CopypeRate"]) > 0).ToArray());
+            // どの断片も一度だけ保存される
+            SDFAccess sdf = new SDFAccess(saved);
+            Assert.Equal(0, sdf.GetTableDataTable("select count(*) from AmbiguousData group by ReportData_ID, FromPoint having count(*) > 1").Rows.Count);
+            sdf.Close();
             File.Delete(saved);
         }
 

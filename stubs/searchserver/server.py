@@ -3,7 +3,8 @@
 # Serves the files under a folder (default: pages/ beside this script) and answers
 #   GET /search?q=words&start=0&count=10[&type=pdf][&site=domain][&lang=..]
 # with one line per hit, "URL<TAB>title<TAB>MIME type" (UTF-8), best match first.
-# A file matches when every query word occurs in its text (case-insensitive).
+# A file matches when any query word occurs in its text (case-insensitive); files holding more
+# of the words come first, then those where they occur more often.
 # site=D keeps files under the folder D/ (pages/D/...) or served from host D.
 # Usage: python3 server.py [port (8095)] [pages folder] [pid: stop when that process ends (tests)]
 import functools, html, http.server, os, re, subprocess, sys, threading, time, urllib.parse
@@ -49,13 +50,14 @@ class Handler(http.server.SimpleHTTPRequestHandler):
                     continue
                 text, title = read_doc(os.path.join(folder, name))
                 low = (title + ' ' + text).lower()
-                if words and all(w in low for w in words):
+                found = sum(w in low for w in words)
+                if found:
                     mime = 'application/pdf' if ext == '.pdf' else 'text/html'
-                    hits.append((-sum(low.count(w) for w in words), rel, title or name, mime))
+                    hits.append((-found, -sum(low.count(w) for w in words), rel, title or name, mime))
         hits.sort()
         start, count = int(qs.get('start', ['0'])[0]), int(qs.get('count', ['10'])[0])
         body = ''.join('http://%s/%s\t%s\t%s\n' % (host, urllib.parse.quote(rel), title.replace('\t', ' ').replace('\n', ' '), mime)
-                       for _, rel, title, mime in hits[start:start + count]).encode('utf-8')
+                       for _, _, rel, title, mime in hits[start:start + count]).encode('utf-8')
         self.send_response(200)
         self.send_header('Content-Type', 'text/plain; charset=utf-8')
         self.send_header('Content-Length', str(len(body)))

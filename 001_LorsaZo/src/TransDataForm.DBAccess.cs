@@ -2,6 +2,7 @@ namespace LorsaZo
 {
     using System;
     using System.IO;
+    using System.Collections.Generic;
     using System.Data;
     using System.Diagnostics;
     using System.Windows.Forms;
@@ -366,6 +367,8 @@ namespace LorsaZo
 
                 //ReportData　メイン
                 MageDataTable(dsReport, strNewFilePath, "ReportData", true);
+                ChangeReportDataID(dsReport, strNewFilePath, "AmbiguousData.ReportData_ID", "CompData.FromReport_ID", "CompData.ToReport_ID",
+                                   "SpiderChartData.FromReportData_ID", "SpiderChartData.ToReportData_ID");
                 if (!CheckCancelThread(strNewFilePath))
                 {
                     return false;
@@ -453,6 +456,7 @@ namespace LorsaZo
                 }
                 //ReportData　科目情報
                 MageDataTable(dsLibrary, strNewFilePath, "ReportData",false);
+                ChangeReportDataID(dsLibrary, strNewFilePath, "AmbiguousData.ReportData_ID");
 
                 if (!CheckCancelThread(strNewFilePath))
                 {
@@ -478,6 +482,53 @@ namespace LorsaZo
                 OutputLog.WriteLogData(ex);
             }
             return true;
+        }
+
+        //--------------------------------------------------------------
+        // 移行データのReportData_IDを移行先で振られたReportData_IDに置き換える
+        //      パラメータ：　移行データ　移行先データファイルパス　置き換える列（テーブル名.列名）
+        //      （移行先のReportDataは空のテンプレートに移行データの順で登録されている）
+        //--------------------------------------------------------------
+        private void ChangeReportDataID(DataSet dsData, string strNewFilePath, params string[] strColumns)
+        {
+            DataTable dtOld = dsData.Tables["ReportData"];
+            if (dtOld == null)
+            {
+                return;
+            }
+            DataTable dtNew = null;
+            SDFAccess sdf = new SDFAccess(strNewFilePath);
+            try
+            {
+                dtNew = sdf.GetTableDataTable("select ReportData_ID from ReportData order by ReportData_ID;");
+            }
+            finally
+            {
+                sdf.Close();
+            }
+            //旧ID→新ID
+            Dictionary<string, object> dicID = new Dictionary<string, object>();
+            for (int i = 0; i < dtNew.Rows.Count; i++)
+            {
+                dicID[dtOld.Rows[i]["ReportData_ID"].ToString()] = dtNew.Rows[i]["ReportData_ID"];
+            }
+            foreach (string strColumn in strColumns)
+            {
+                string[] strNames = strColumn.Split('.');
+                DataTable dtTable = dsData.Tables[strNames[0]];
+                if (dtTable == null)
+                {
+                    continue;
+                }
+                foreach (DataRow dr in dtTable.Rows)
+                {
+                    object oNewID;
+                    if (dicID.TryGetValue(dr[strNames[1]].ToString(), out oNewID))
+                    {
+                        dr[strNames[1]] = oNewID;
+                    }
+                }
+            }
         }
 
         /***

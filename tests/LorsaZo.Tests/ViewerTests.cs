@@ -22,7 +22,7 @@ namespace LorsaZo.Tests
             {
                 DataTable dt = sdf.GetTableDataTable(query);
                 dt.Rows.Add(null, "a.txt", "/r/a.txt", "山田", 12.0, 4, 0, 0);
-                dt.Rows.Add(null, "b.txt", "/r/b.txt", "佐藤", 45.67, 4, 0, 0);
+                dt.Rows.Add(null, "b.txt", "/r/b.txt", "佐藤", 45.6, 4, 0, 0);
                 dt.Rows.Add(null, "c.txt", "/r/c.txt", "鈴木", -1.0, 0, 0, 0);
                 dt.Rows.Add(null, "d.txt", "/r/d.txt", "田中", 80.0, 4, 0, 1);
                 dt.Rows.Add(null, "web", "http://example.com/", "", 90.0, 4, 1, 0);

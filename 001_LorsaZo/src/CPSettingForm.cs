@@ -233,6 +233,7 @@ namespace LorsaZo
 		{
 			SerialNumberInputForm dlgSerial = new SerialNumberInputForm();
 			dlgSerial.ShowDialog();
+			dlgSerial.Dispose();
 		}
 		#endregion
 
@@ -469,6 +470,7 @@ namespace LorsaZo
 		{
 			ReferenceSettingForm refDlg = new ReferenceSettingForm();
 			refDlg.ShowDialog();
+			refDlg.Dispose();
 		}
 		#endregion
 		
@@ -477,6 +479,7 @@ namespace LorsaZo
 		{
 			UserDataForm userDlg = new UserDataForm();
 			userDlg.ShowDialog();
+			userDlg.Dispose();
 		}
 		#endregion
 		
@@ -763,6 +766,7 @@ namespace LorsaZo
 		{
 			ProxyUserPassForm pxF = new ProxyUserPassForm();
 			pxF.ShowDialog();
+			pxF.Dispose();
 		}
 		#endregion
 

@@ -384,6 +384,7 @@ namespace LorsaZo
                     m_CopypelnaSetting.SaveCpSetting();
                 }
             }
+            dnPop.Dispose();
         }
 
         /// <summary>
@@ -481,6 +482,7 @@ namespace LorsaZo
                 dr["LangName"] = LangName;
                 m_CopypelnaSetting.SaveCpSetting();
             }
+            dnPop.Dispose();
         }
 
         private void DomainDataGridView_CellDoubleClick(object sender, DataGridViewCellEventArgs e)

@@ -275,6 +275,7 @@ namespace LorsaZo
                 // TableにFilePathを登録
                 SetFilePathsToDataTable(strFilePaths);
             }
+            frm.Dispose();
         }
 
         /// <summary>

@@ -74,6 +74,7 @@ namespace LorsaZo
             // the modal dialog closes so a newly created file appears.
             LibraryListForm lltf = new LibraryListForm(this, "");
             lltf.ShowDialog();
+            lltf.Dispose();
             explorerControl1.Refresh();
             explorerControl1.ListRefresh();
         }
@@ -114,6 +115,7 @@ namespace LorsaZo
             LibraryListForm lltf = new LibraryListForm( this, pass );
             lltf.SetTitleName("文献集の編集");
             lltf.ShowDialog();
+            lltf.Dispose();
             explorerControl1.ListRefresh();
         }
 
@@ -139,6 +141,7 @@ namespace LorsaZo
                 LibraryListForm lltf = new LibraryListForm(this, pass);
                 lltf.SetTitleName("文献集の編集");
                 lltf.ShowDialog();
+                lltf.Dispose();
                 explorerControl1.ListRefresh();
                 this.SelectButton.Enabled = false;
             }

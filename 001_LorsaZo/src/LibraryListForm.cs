@@ -525,6 +525,7 @@ namespace LorsaZo
                             this.DialogResult = DialogResult.OK;
                         }
                     }
+                    oSaveFileForm.Dispose();
                 }
                 else
                 {

@@ -311,6 +311,7 @@ namespace LorsaZo
 			//コピペルナーのフォームを開く
 			NewCopypeForm copyForm = new NewCopypeForm(this, "", false);
 			copyForm.ShowDialog();
+			copyForm.Dispose();
 
 			//起動直後であれば、Refreshは行わない
 			if (m_strCmdLineParams.Length == 1)
@@ -337,6 +338,7 @@ namespace LorsaZo
 		{
 			CPSettingForm cpsetForm = new CPSettingForm();
 			cpsetForm.ShowDialog();
+			cpsetForm.Dispose();
 
 			//変更された場合は、表示もかえる
 			CPSetting cpsetting = new CPSetting();
@@ -378,6 +380,7 @@ namespace LorsaZo
 			//コピペルナーのフォームを開く
 			NewCopypeForm copyForm = new NewCopypeForm(this, selectFileName, false);
 			copyForm.ShowDialog();
+			copyForm.Dispose();
 		}
 
 		/**
@@ -399,6 +402,7 @@ namespace LorsaZo
 			//文献集フォームの表示
 			LibraryForm libraryForm = new LibraryForm();
 			libraryForm.ShowDialog();
+			libraryForm.Dispose();
 			this.RefreshForm();
 		}
 
@@ -456,6 +460,7 @@ namespace LorsaZo
 			//コピペルナーのフォームを開く
 			NewCopypeForm copyForm = new NewCopypeForm(this, selectFileName, true);
 			copyForm.ShowDialog();
+			copyForm.Dispose();
 		}
 
 		private string m_strSubjectsFolder = "";

@@ -309,6 +309,7 @@ namespace LorsaZo
 
                 this.SelectTextBox.Text = strRtn;
             }
+            frm.Dispose();
         }
 
         private void m_Timer_Tick(object sender, EventArgs e)

@@ -536,6 +536,7 @@ namespace LorsaZo
                 {
                     DeleteTempDBFile();
                 }
+                wndForm.Dispose();
                 EnableForm(true);
             }
 

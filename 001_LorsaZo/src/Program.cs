@@ -59,6 +59,7 @@ namespace LorsaZo
 
                         SerialNumberInputForm snf = new SerialNumberInputForm();
                         snf.ShowDialog();
+                        snf.Dispose();
                     }
                     else
                     {
@@ -81,6 +82,7 @@ namespace LorsaZo
                                 return;
                             }
                         }
+                        snf.Dispose();
                     }
                 }
 

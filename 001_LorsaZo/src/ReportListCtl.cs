@@ -1138,7 +1138,7 @@ namespace LorsaZo
                 sda = null;
 
                 // CSV表示
-                new ReportCSV(dt) { Title = m_strCurrentName }.ShowDialog();
+                using (ReportCSV csvForm = new ReportCSV(dt) { Title = m_strCurrentName }) { csvForm.ShowDialog(); }
 
             }
             catch
@@ -1239,6 +1239,7 @@ namespace LorsaZo
         {
             SpiderChartForm spiderform = new SpiderChartForm(m_strTempDBFilePath);
             spiderform.ShowDialog();
+            spiderform.Dispose();
         }
 
         /// <summary>
@@ -1540,6 +1541,7 @@ namespace LorsaZo
                 {
                     UpdateReportData((DataTable)ReportDataGridView.DataSource);
                 }
+                eunForm.Dispose();
 
                 // Set even when the dialog is cancelled. The flag only stops the "nothing
                 // selected" message.

@@ -309,6 +309,7 @@ namespace LorsaZo
                         {
                             bSerialResult = SerialCheckForm.Ver1SerialCheck;
                         }
+                        SerialCheckForm.Dispose();
                     }
                 }
             }

@@ -1667,6 +1667,7 @@ namespace LorsaZo
                 String no2 = ss[7];
                 LorsaZo.Ctls.DocCompareForm frm = new LorsaZo.Ctls.DocCompareForm(this.m_strDBFilePath, no1, no2);
                 frm.ShowDialog();
+                frm.Dispose();
             }
         }
 
@@ -1816,6 +1817,7 @@ namespace LorsaZo
 
                 SpiderChartCSV dialog = new SpiderChartCSV(scTable);
                 dialog.ShowDialog();
+                dialog.Dispose();
             }
             catch
             {

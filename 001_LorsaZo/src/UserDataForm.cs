@@ -433,6 +433,7 @@ namespace LorsaZo
 				m_dtUserData = GetUserDataTable();
 				UserDataGridView.DataSource = m_dtUserData;
 			}
+			dlg.Dispose();
 		}
 
 		/// <summary>
@@ -536,6 +537,7 @@ namespace LorsaZo
 
 				bRet = UpdateUserData(m_dtUserData);
 			}
+			dlg.Dispose();
 			return bRet;
 		}
 
@@ -613,6 +615,7 @@ namespace LorsaZo
 			// database so the grid shows whatever was saved.
 			UserDataImportForm importForm = new UserDataImportForm(m_dtUserData);
 			importForm.ShowDialog();
+			importForm.Dispose();
 			m_dtUserData = GetUserDataTable();
 			UserDataGridView.AutoGenerateColumns = false;
 			UserDataGridView.DataSource = m_dtUserData;

@@ -551,6 +551,7 @@ namespace LorsaZo
                 ReportCSV reportCSV = new ReportCSV(dt);
                 reportCSV.Title = this.m_strCurrentName;
                 reportCSV.ShowDialog();
+                reportCSV.Dispose();
             }
             catch
             {
@@ -667,6 +668,7 @@ namespace LorsaZo
             // The relation chart reads the database path directly. It does not use the grid's
             // data.
             spiderChartForm.ShowDialog();
+            spiderChartForm.Dispose();
         }
 
         /// <summary>
@@ -717,6 +719,7 @@ namespace LorsaZo
                         // the data untouched.
                         UpdateReportData((DataTable)this.ReportDataGridView.DataSource);
                     }
+                    editUserNameForm.Dispose();
 
                     bOperationFlag = true;
                 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Reflection;
@@ -175,6 +176,23 @@ namespace LorsaZo.Tests
                 form.Show();
                 Assert.Contains(mark, ((TextBox)Field(form, "textBoxErrorLog")).Text);
             }
+        }
+
+        // オプションから開いた画面は閉じたときに破棄される。メッセージで一度断った画面が残ると、Mono ではその画面が
+        // メッセージ画面を持ったままファイナライザーに回り、解放済みのフォントで配置し直してプロセスごと落ちる
+        // (テストホストはファイナライザーの例外を黙って捨てるので、落ちることそのものでは確かめられない)
+        [Fact]
+        public void DialogsOpenedFromOptionsAreDisposedWhenClosed()
+        {
+            List<Form> closed = new List<Form>();
+            ResultViewTests.Modal(() => ResultViewTests.Call(new MainForm(), "OptionButton_Click"),
+                options => { closed.Add(options); ResultViewTests.Call(options, "PXUserPassButton_Click"); ResultViewTests.Call(options, "IDNameButton_Click"); options.Close(); },
+                proxy => { closed.Add(proxy); ((TextBox)Field(proxy, "PassTextBox")).Text = ""; ResultViewTests.Call(proxy, "OK_Button_Click"); proxy.Close(); },
+                message => message.Close(),
+                ids => { closed.Add(ids); ResultViewTests.Call(ids, "AddButton_Click"); ids.Close(); },
+                add => { closed.Add(add); ResultViewTests.Call(add, "OK_Button_Click"); add.Close(); },
+                message => message.Close());
+            Assert.All(closed, f => Assert.True(f.IsDisposed, f.GetType().Name));
         }
 
         private static object Field(object target, string name)

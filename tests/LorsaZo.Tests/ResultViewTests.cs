@@ -225,7 +225,7 @@ namespace LorsaZo.Tests
         }
 
         // 開くモーダル画面を開いた順に steps で操作する
-        static void Modal(Action open, params Action<Form>[] steps)
+        internal static void Modal(Action open, params Action<Form>[] steps)
         {
             HashSet<Form> before = new HashSet<Form>(Application.OpenForms.Cast<Form>());
             HashSet<Form> seen = new HashSet<Form>(before);
@@ -258,7 +258,7 @@ namespace LorsaZo.Tests
             ((IButtonControl)f.AcceptButton).PerformClick();
         }
 
-        static void Call(object o, string method, object sender = null)
+        internal static void Call(object o, string method, object sender = null)
         {
             for (Type t = o.GetType(); t != null; t = t.BaseType)
             {

@@ -356,6 +356,7 @@ namespace LorsaZo.Ctls
             listPopup = new DomainListPopup();
             listPopup.LangName = m_strLangName;
             listPopup.ShowDialog();
+            listPopup.Dispose();
             CopypelnaSetting setting = new CopypelnaSetting();
             setting.CurrentLangName = m_strLangName;
             // The list is reloaded from a fresh settings object so adds, edits and deletes saved

@@ -1371,7 +1371,8 @@ namespace LorsaZo
 		private void treeView1_MouseMove(object sender, MouseEventArgs e)
 		{
 			Boolean startDrag = false;
-			if (m_tnDrag != null)
+			// A move that arrives while a drag is under way starts no second drag.
+			if (m_tnDrag != null && !m_bDragNow)
 			{
 				TreeNode tn = treeView1.GetNodeAt(e.X, e.Y);
 				if (tn == null)

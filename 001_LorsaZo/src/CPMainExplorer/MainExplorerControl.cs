@@ -1356,7 +1356,8 @@ namespace LorsaZo.CPMainExplorer {
 
         private void treeView1_MouseMove(object sender, MouseEventArgs e) {
             bool bBeginDrag = false;
-            if (m_tnDrag != null) {   //ドラッグされようとしているか調べる
+            // A move that arrives while a drag is under way starts no second drag.
+            if (m_tnDrag != null && !m_bDragNow) {   //ドラッグされようとしているか調べる
 
                 // Records the start point that DragDrop measures against for its 4-pixel
                 // threshold.
@@ -1746,8 +1747,8 @@ namespace LorsaZo.CPMainExplorer {
             m_Timer.Stop();
 
             // The timer is single-shot: it is stopped first, so each press starts at most one
-            // drag.
-            if (m_DragFiles != null && m_DragFiles.Length > 0) {
+            // drag, and only while the left button is still held.
+            if (m_DragFiles != null && m_DragFiles.Length > 0 && (Control.MouseButtons & MouseButtons.Left) == MouseButtons.Left) {
                 //ドラッグ開始
                 DataObject dao = new DataObject(DataFormats.FileDrop, m_DragFiles);
 

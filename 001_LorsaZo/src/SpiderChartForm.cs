@@ -1668,6 +1668,7 @@ namespace LorsaZo
                 String no2 = ss[7];
                 LorsaZo.Ctls.DocCompareForm frm = new LorsaZo.Ctls.DocCompareForm(this.m_strDBFilePath, no1, no2);
                 frm.ShowDialog();
+                frm.Dispose();
             }
         }
 
@@ -1817,6 +1818,7 @@ namespace LorsaZo
 
                 SpiderChartCSV dialog = new SpiderChartCSV(scTable);
                 dialog.ShowDialog();
+                dialog.Dispose();
             }
             catch
             {

@@ -77,6 +77,8 @@ namespace LorsaZo.CPMainExplorer {
         private bool showFileIcon;
         private bool enableDnD;
         private bool enableFileAction;
+        // Ctrl+キーの操作中（Mono は Ctrl+C などの C でもセルの編集を始めるので、その編集は始めない）
+        private bool m_bCtrlKeyDown;
         private bool enableMultiSelect;
 
         //ドラッグされようとしているファイル
@@ -1768,6 +1770,7 @@ namespace LorsaZo.CPMainExplorer {
         }
 
         private void FileListGridView_KeyDown(object sender, KeyEventArgs e) {
+            m_bCtrlKeyDown = e.Control;
             // HasFlag on a Keys value also matches other keys whose code shares Enter's bits.
             if (e.KeyCode.HasFlag(Keys.Enter)) {
                 if (OnExecute != null) {
@@ -1826,7 +1829,8 @@ namespace LorsaZo.CPMainExplorer {
 
             // A click on the cell's content (the link text or the name) cancels editing, so that
             // click opens the file instead. Editing starts only from the empty part of the cell.
-            if (FileListGridView[e.ColumnIndex, e.RowIndex].ContentBounds.Contains(newPoint)) {
+            if (FileListGridView[e.ColumnIndex, e.RowIndex].ContentBounds.Contains(newPoint) || m_bCtrlKeyDown) {
+                m_bCtrlKeyDown = false;
                 e.Cancel = true;
             }
             //編集開始箇所が、ファイルのときだけ保存。

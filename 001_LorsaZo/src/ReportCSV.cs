@@ -411,7 +411,7 @@ namespace LorsaZo
                         // フィールド①,②,③を切り出して保存
                         string field = dRow[i].ToString(); // ここで文字列として切り出し
 
-                        // 文字のパーセントは小数点第2位を四捨五入しない
+                        // 文字のパーセントは小数第1位まで（保存値は小数第1位）
                         if (dRow.Table.Columns[i].ColumnName == "コピペ率")
                         {
                             float fPerText = 0;

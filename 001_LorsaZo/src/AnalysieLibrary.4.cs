@@ -220,6 +220,7 @@ namespace LorsaZo
       {
         OutputLog.WriteLogData(exc);
         e.Result = "エラー";
+        return;
       }
       finally
       {

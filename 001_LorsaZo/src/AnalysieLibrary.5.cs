@@ -87,14 +87,14 @@ namespace LorsaZo
                 {
                     cd = bytes[i];
                     // Any byte up to 0x06, 0x7F or 0xFF marks the data as binary. A zero byte
-                    // followed by a 7-bit byte is instead taken as UTF-16 or UTF-32, with a zero
-                    // at index 3 choosing UTF-32.
+                    // followed by a 7-bit byte is instead taken as UTF-16 or UTF-32, with zeros
+                    // at indices 2 and 3 choosing UTF-32.
                     if (cd <= 0x06 || cd == 0x7F || cd == 0xFF)
                     {
                         bl = true;
                         if (cd == 0x00 && i < intlen - 1 && bytes[i + 1] <= 0x7F)
                         {
-                            if (bytes.Length >= 4 && bytes[3] == 0x00)
+                            if (bytes.Length >= 4 && bytes[2] == 0x00 && bytes[3] == 0x00)
                             {
                                 return Encoding.UTF32;
                             }

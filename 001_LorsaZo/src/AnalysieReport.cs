@@ -325,6 +325,8 @@ namespace LorsaZo
                         string strFileText = "";
                         // ファイルデータの取得
                         byte[] FileData = null;
+                        try
+                        {
                         // The PDF is first converted to a text file. GetFileData then takes the
                         // extension from that output path, not from the PDF. A failed delete of
                         // the temporary file is ignored.
@@ -353,6 +355,26 @@ namespace LorsaZo
                         else
                         {
                             FileData = GetFileData(strFilePath, out strExt);
+                        }
+                        }
+                        catch (Exception err)
+                        {
+                            OutputLog.WriteLogData(err);
+
+                            lock (thisLock)
+                            {
+                                sdfAccess = new SDFAccess(runData.DbFilePath);
+                                sdfAccess.ChangeReportDataStatus(strReportData_ID, 0);
+                                sdfAccess.Close();
+                                sdfAccess = null;
+                            }
+
+                            if (iReTryConnectMax >= 5)
+                            {
+                                break;
+                            }
+                            iReTryConnectMax++;
+                            continue;
                         }
 
                         // GetFileData returns null for missing or empty files. When there is

@@ -60,12 +60,20 @@ namespace LorsaZo
 
                 //待ち
                 process.WaitForExit();
+                int exitCode = process.ExitCode;
 
                 process.Close();
                 process.Dispose();
 
                 //仮ファイル名を取得
-                tempGetFilePath = tmpFile;
+                if (exitCode == 0)
+                {
+                    tempGetFilePath = tmpFile;
+                }
+                else
+                {
+                    System.IO.File.Delete(tmpFile);
+                }
 
             }
             catch

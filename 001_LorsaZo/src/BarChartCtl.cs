@@ -290,9 +290,11 @@ namespace LorsaZo
             Pen pen = null;
             Brush brushBk = null;
             Pen pya = null;
+            Font dpiFont = null;
             try
             {
                 g.TextRenderingHint = TextRenderingHint.AntiAlias ;
+                dpiFont = GetDpiFont(this.Font);
 
                 pen = new Pen(Color.Black, 1);
 
@@ -368,7 +370,7 @@ namespace LorsaZo
                 {
                     int iV = i * 10;
 
-                    g.DrawString(iV.ToString() + "%", GetDpiFont(this.Font), Brushes.Black, rects[i], format);
+                    g.DrawString(iV.ToString() + "%", dpiFont, Brushes.Black, rects[i], format);
                 }
 
                 int[] iChartLen = GetMaxLen(m_dtReportData);
@@ -388,7 +390,7 @@ namespace LorsaZo
                     // the bottom edge gets no label. Example: yMax 15 gives 15, 12, 9, 6, 3.
                     int iV = ichartymax - i * ichartysave;
 
-                    g.DrawString(iV.ToString(), GetDpiFont(this.Font), Brushes.Black, rectsY[i], format);
+                    g.DrawString(iV.ToString(), dpiFont, Brushes.Black, rectsY[i], format);
                 }
 
                 if (iChartLen == null)
@@ -436,6 +438,7 @@ namespace LorsaZo
 
 
                         g.FillRectangle(fillBrush, rf);
+                        fillBrush.Dispose();
 
                         float fontHeight = this.Font.GetHeight();
 
@@ -446,7 +449,7 @@ namespace LorsaZo
                             format.Alignment = StringAlignment.Center;
                             format.LineAlignment = StringAlignment.Center;
 
-                            g.DrawString(iChartLen[i].ToString(), GetDpiFont(this.Font), Brushes.Black, rf, format);
+                            g.DrawString(iChartLen[i].ToString(), dpiFont, Brushes.Black, rf, format);
                         }
                         else
                         {
@@ -455,7 +458,7 @@ namespace LorsaZo
                             format.Alignment = StringAlignment.Center;
                             format.LineAlignment = StringAlignment.Far;
 
-                            g.DrawString(iChartLen[i].ToString(), GetDpiFont(this.Font), Brushes.Black, rfText, format);
+                            g.DrawString(iChartLen[i].ToString(), dpiFont, Brushes.Black, rfText, format);
                         }
 
                     }
@@ -480,6 +483,11 @@ namespace LorsaZo
                 if (pya != null)
                 {
                     pya.Dispose();
+                }
+
+                if (dpiFont != null)
+                {
+                    dpiFont.Dispose();
                 }
             }
         }

@@ -525,7 +525,7 @@ namespace LorsaZo.CPMainExplorer {
 
                 //編集を開始するセルを取得する
                 DataGridViewCell cell = FileListGridView[col.Index, row.Index];
-                cell.Selected = true;
+                FileListGridView.CurrentCell = cell;
                 //編集を開始する
                 FileListGridView.BeginEdit(false);
             }
@@ -650,7 +650,7 @@ namespace LorsaZo.CPMainExplorer {
             bool res = true;
             try {
                 //コピー先が含まれていたら、コピー元に戻れる。それは困るので
-                if ((dest.Length >= src.Length) && (dest.Substring(0, src.Length).CompareTo(src) == 0)) {
+                if ((dest.Length >= src.Length) && (dest.Substring(0, src.Length).CompareTo(src) == 0) && (dest.Length == src.Length || dest[src.Length] == Path.DirectorySeparatorChar || dest[src.Length] == Path.AltDirectorySeparatorChar || src.EndsWith("\\"))) {
                     res = false;
                     MessageBox.Show("コピーできません。コピー先にコピー元のフォルダが含まれています。", title, MessageBoxButtons.OK);
                     return res;
@@ -946,7 +946,7 @@ namespace LorsaZo.CPMainExplorer {
                     // Node.Name holds the full path and is what every file operation reads; Text
                     // is only the label. The trailing separator is trimmed so that
                     // Path.GetDirectoryName of a child compares equal to this Name.
-                    tn.Name = tn.Text.TrimEnd(new char[] { '\\' });
+                    tn.Name = (Path.GetPathRoot(tn.Text) == tn.Text) ? tn.Text : tn.Text.TrimEnd(new char[] { '\\' });
                     if (rootNames != null && rootNames.Length > i) {
                         tn.Text = rootNames[i];
                     } else {
@@ -1109,6 +1109,8 @@ namespace LorsaZo.CPMainExplorer {
             try {
                 Directory.Move(e.Node.Name, path);
                 e.Node.Name = path;
+                e.Node.Nodes.Clear();
+                AddTree(path, e.Node.Nodes, 1);
                 // Forces pending finalizers to run after the move, so that handles left for
                 // collection are released before the node is used again.
                 System.GC.Collect();
@@ -1200,7 +1202,7 @@ namespace LorsaZo.CPMainExplorer {
             if (tn != null) {
                 //ドロップできるデータが、ドラッグされているか調べる
                 string[] p = (string[])e.Data.GetData(DataFormats.FileDrop, false);
-                if (p.Length > 0) {
+                if (p != null && p.Length > 0) {
                     string pp = Path.GetDirectoryName(p[0]);
 
                     // Re-highlights only when the pointer moves to another node, or when the
@@ -1474,6 +1476,7 @@ namespace LorsaZo.CPMainExplorer {
                     case Keys.D:
                         if (!e.Control) break;
                         ppNode = treeView1.SelectedNode.Parent;
+                        if (ppNode == null) break;
                         DeleteFolder(treeView1.SelectedNode.Name, false);
 
                         //表示部を更新
@@ -1771,8 +1774,8 @@ namespace LorsaZo.CPMainExplorer {
 
         private void FileListGridView_KeyDown(object sender, KeyEventArgs e) {
             m_bCtrlKeyDown = e.Control;
-            // HasFlag on a Keys value also matches other keys whose code shares Enter's bits.
-            if (e.KeyCode.HasFlag(Keys.Enter)) {
+            // Only the Enter key itself opens the selected file.
+            if (e.KeyCode == Keys.Enter) {
                 if (OnExecute != null) {
                     //選択を開く
                     OnExecute(sender, EventArgs.Empty);

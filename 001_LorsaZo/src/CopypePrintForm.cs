@@ -716,6 +716,10 @@ namespace LorsaZo
         {
             // CheckColumn is read-only, so the tick is toggled here instead, by a click anywhere
             // in the row. A null value counts as unticked, so the first click ticks it.
+            if (e.RowIndex < 0)
+            {
+                return;
+            }
             DataGridViewRow rowData = ReportDataGridView.Rows[e.RowIndex];
             if (rowData.Cells["CheckColumn"].Value == null)
             {

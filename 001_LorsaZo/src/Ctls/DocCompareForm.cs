@@ -118,24 +118,38 @@ namespace LorsaZo.Ctls
             string strFromHtmlText = copypeAnalysie.GetFromCopypeDataHTML(m_strFromReportID, m_strToReportID);
             string strToHtmlText = copypeAnalysie.GetToCopypeDataHTML(m_strFromReportID, m_strToReportID);
 
-            // Document handlers are attached only when a document object exists after the HTML is
-            // assigned. Without them the pane shows the text but does not react to hover or click.
+            // Document handlers are attached once the assigned HTML has finished loading. Without
+            // them the pane shows the text but does not react to hover or click.
+            FromWebBrowser.DocumentCompleted += new WebBrowserDocumentCompletedEventHandler(this.FromWebBrowser_DocumentCompleted);
             FromWebBrowser.DocumentText = strFromHtmlText;
+
+            // Document handlers are attached once the assigned HTML has finished loading. Without
+            // them the pane shows the text but does not react to hover or click.
+            ToWebBrowser.DocumentCompleted += new WebBrowserDocumentCompletedEventHandler(this.ToWebBrowser_DocumentCompleted);
+            ToWebBrowser.DocumentText = strToHtmlText;
+		}
+
+        private void FromWebBrowser_DocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e)
+        {
             if (FromWebBrowser.Document != null)
             {
+                FromWebBrowser.Document.Click -= new HtmlElementEventHandler(this.FromWebBrowserDocument_Click);
+                FromWebBrowser.Document.MouseMove -= new HtmlElementEventHandler(this.FromWebBrowserDocument_MouseMove);
                 FromWebBrowser.Document.Click += new HtmlElementEventHandler(this.FromWebBrowserDocument_Click);
                 FromWebBrowser.Document.MouseMove += new HtmlElementEventHandler(this.FromWebBrowserDocument_MouseMove);
             }
+        }
 
-            // Document handlers are attached only when a document object exists after the HTML is
-            // assigned. Without them the pane shows the text but does not react to hover or click.
-            ToWebBrowser.DocumentText = strToHtmlText;
+        private void ToWebBrowser_DocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e)
+        {
             if (ToWebBrowser.Document != null)
             {
+                ToWebBrowser.Document.Click -= new HtmlElementEventHandler(this.ToWebBrowserDocument_Click);
+                ToWebBrowser.Document.MouseMove -= new HtmlElementEventHandler(this.ToWebBrowserDocument_MouseMove);
                 ToWebBrowser.Document.Click += new HtmlElementEventHandler(this.ToWebBrowserDocument_Click);
                 ToWebBrowser.Document.MouseMove += new HtmlElementEventHandler(this.ToWebBrowserDocument_MouseMove);
             }
-		}
+        }
 
         //==========================================================================
         /// <summary>

@@ -561,11 +561,10 @@ namespace LorsaZo
 			Boolean ret = true;
 			try
 			{
-				// Refuses when dest starts with src, so a folder is never copied into itself or
-				// one of its own subfolders, which would recurse without end. The test is a plain,
-				// case-sensitive prefix, so a sibling such as C:\ab copied to C:\abc is refused as
-				// well.
-				if (dest.Length >= src.Length && dest.Substring(0, src.Length).CompareTo(src) == 0)
+				// Refuses when dest is src or lies inside it, so a folder is never copied into itself
+				// or one of its own subfolders, which would recurse without end. The test is a
+				// case-sensitive prefix that must end at a path separator.
+				if (dest.Length >= src.Length && dest.Substring(0, src.Length).CompareTo(src) == 0 && (dest.Length == src.Length || dest[src.Length] == Path.DirectorySeparatorChar || dest[src.Length] == Path.AltDirectorySeparatorChar || src.EndsWith("\\")))
 				{
 					ret = false;
 					MessageBox.Show("コピーできません。コピー先にコピー元のフォルダが含まれています。", title, MessageBoxButtons.OK);
@@ -800,10 +799,9 @@ namespace LorsaZo
 			foreach (TreeNode tn in node.Nodes)
 			{
 				String name = tn.Name.ToUpper();
-				// The match is a case-insensitive substring test on upper-cased paths, and the
-				// loop stops at the first child whose path appears anywhere in the target, so
-				// sibling order decides which node is followed.
-				if (upperPath.Contains(name))
+				// The match is a case-insensitive test on upper-cased paths: a child is followed
+				// when the target is its path or lies below it, and the loop stops at that child.
+				if (upperPath == name || upperPath.StartsWith(name + Path.DirectorySeparatorChar, StringComparison.Ordinal) || upperPath.StartsWith(name + Path.AltDirectorySeparatorChar, StringComparison.Ordinal))
 				{
 					tn.Expand();
 					// Expanding does not reload these children here because BeforeExpand returns
@@ -886,9 +884,9 @@ namespace LorsaZo
 					// both branches, or every later root points at the wrong icon.
 					TreeNode tn = new TreeNode(rootPaths[i], i * 2 + 2, i * 2 + 3);
 					// The node Name holds the full path without a trailing backslash, which is how
-					// child nodes from AddTree are named too; TreeExpand and the drag checks
-					// compare against this form.
-					tn.Name = tn.Text.TrimEnd(new char[] { '\\' });
+					// child nodes from AddTree are named too, except a drive root, which keeps it;
+					// TreeExpand and the drag checks compare against this form.
+					tn.Name = tn.Text == Path.GetPathRoot(tn.Text) ? tn.Text : tn.Text.TrimEnd(new char[] { '\\' });
 					if (rootNames != null && rootNames.Length > i)
 					{
 						tn.Text = rootNames[i];
@@ -1686,6 +1684,7 @@ namespace LorsaZo
 					}
 				}
 			}
+			ListRefresh();
 		}
 
 		private void listView1_DragEnter(object sender, DragEventArgs e)

@@ -162,6 +162,8 @@ namespace LorsaZo
                     strPath = file;
                 }
 
+                strPath = strPath.Trim().Trim('"');
+
                 int iIndex = 0;
                 if (!int.TryParse(strIndex, out iIndex))
                 {

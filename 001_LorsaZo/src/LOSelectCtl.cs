@@ -196,10 +196,10 @@ namespace LorsaZo
                 // duplicate. A single quote is doubled so that it stays inside the quoted string
                 // of the Select filter.
                 string strPath = strFilePath.ToLower();
-                strPath = strPath.Replace("'", "''");
+                string strFilter = strPath.Replace("'", "''");
 
                 // 既に存在しているかをチェック
-                DataRow[] drRows = m_dtTempTable.Select("FilePath = '" + strPath + "'");
+                DataRow[] drRows = m_dtTempTable.Select("FilePath = '" + strFilter + "'");
 
                 // Only paths not yet in the table are added, so adding the same selection twice
                 // does not create duplicate rows.

@@ -310,23 +310,27 @@ namespace LorsaZo
 					}
 
 					//テキストの描画
-					System.Drawing.StringFormat stringFormat = GetStringFormat(TextAlign);
-					// Flags are set after alignment so FormatFlag applies to every alignment.
-					stringFormat.FormatFlags = m_FormatFlag;
+					using (System.Drawing.StringFormat stringFormat = GetStringFormat(TextAlign))
+					using (Font dpiFont = GetDpiFont(Font))
+					using (SolidBrush textBrush = new SolidBrush(ForeColor))
+					{
+						// Flags are set after alignment so FormatFlag applies to every alignment.
+						stringFormat.FormatFlags = m_FormatFlag;
 
-					if (bPassFlag == false)
-					{
-						g.DrawString(Text, GetDpiFont(Font), new SolidBrush(ForeColor), new RectangleF(0, 0, Width, Height), stringFormat);
-					}
-					else
-					{
-						// Password mode draws one ● per character in place of the text.
-						string passChar = "";
-						for (int i = 0; i < Text.Length; i++)
+						if (bPassFlag == false)
 						{
-							passChar += "●";
+							g.DrawString(Text, dpiFont, textBrush, new RectangleF(0, 0, Width, Height), stringFormat);
 						}
-						g.DrawString(passChar, GetDpiFont(Font), new SolidBrush(ForeColor), new RectangleF(0, 0, Width, Height), stringFormat);
+						else
+						{
+							// Password mode draws one ● per character in place of the text.
+							string passChar = "";
+							for (int i = 0; i < Text.Length; i++)
+							{
+								passChar += "●";
+							}
+							g.DrawString(passChar, dpiFont, textBrush, new RectangleF(0, 0, Width, Height), stringFormat);
+						}
 					}
 				}
 			}

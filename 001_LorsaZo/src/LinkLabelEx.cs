@@ -240,7 +240,8 @@ namespace LorsaZo {
                             g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
                         }
                     }
-                    StringFormat _stringFormat = GetStringFormat(this.TextAlign);
+                    using (StringFormat _stringFormat = GetStringFormat(this.TextAlign))
+                    {
                     // Text stays on one line and is cut with an ellipsis when it does not fit.
                     _stringFormat.FormatFlags = StringFormatFlags.NoWrap;
                     _stringFormat.Trimming = StringTrimming.EllipsisCharacter;
@@ -261,12 +262,16 @@ namespace LorsaZo {
                         if (m_drawState == DrawState.Hover)
                         {
                             //アンダーバーを追加
-                            Font _newFont = new Font(this.Font, this.Font.Style | FontStyle.Underline);
-                            g.DrawString(this.Text, GetDpiFont(_newFont), new SolidBrush(ForeColor), new RectangleF(ix, 0, Width - ix, Height), _stringFormat);
+                            using (Font _newFont = new Font(this.Font, this.Font.Style | FontStyle.Underline))
+                            using (Font _dpiFont = GetDpiFont(_newFont))
+                            using (SolidBrush _brush = new SolidBrush(ForeColor))
+                                g.DrawString(this.Text, _dpiFont, _brush, new RectangleF(ix, 0, Width - ix, Height), _stringFormat);
                         }
                         else
                         {
-                            g.DrawString(this.Text, GetDpiFont(this.Font), new SolidBrush(ForeColor), new RectangleF(ix, 0, Width - ix, Height), _stringFormat);
+                            using (Font _dpiFont = GetDpiFont(this.Font))
+                            using (SolidBrush _brush = new SolidBrush(ForeColor))
+                                g.DrawString(this.Text, _dpiFont, _brush, new RectangleF(ix, 0, Width - ix, Height), _stringFormat);
                         }
                     }
                     else
@@ -274,13 +279,18 @@ namespace LorsaZo {
                         if (m_drawState == DrawState.Hover)
                         {
                             //アンダーバーを追加
-                            Font _newFont = new Font(this.Font, this.Font.Style | FontStyle.Underline);
-                            g.DrawString(this.Text, GetDpiFont(_newFont), new SolidBrush(ForeColor), new RectangleF(0, 0, Width, Height), _stringFormat);
+                            using (Font _newFont = new Font(this.Font, this.Font.Style | FontStyle.Underline))
+                            using (Font _dpiFont = GetDpiFont(_newFont))
+                            using (SolidBrush _brush = new SolidBrush(ForeColor))
+                                g.DrawString(this.Text, _dpiFont, _brush, new RectangleF(0, 0, Width, Height), _stringFormat);
                         }
                         else
                         {
-                            g.DrawString(this.Text, GetDpiFont(this.Font), new SolidBrush(ForeColor), new RectangleF(0, 0, Width, Height), _stringFormat);
+                            using (Font _dpiFont = GetDpiFont(this.Font))
+                            using (SolidBrush _brush = new SolidBrush(ForeColor))
+                                g.DrawString(this.Text, _dpiFont, _brush, new RectangleF(0, 0, Width, Height), _stringFormat);
                         }
+                    }
                     }
                 }
             }
@@ -547,6 +557,11 @@ namespace LorsaZo {
         {
             if (Enabled)
             {
+                Form _form = FindForm();
+                if (_form != null && m_dialogResult != DialogResult.None)
+                {
+                    _form.DialogResult = m_dialogResult;
+                }
                 //基底クラスのOnClickを呼び出してClickイベントを発生させる
                 base.OnClick(EventArgs.Empty);
             }

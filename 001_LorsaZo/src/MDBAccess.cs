@@ -1261,7 +1261,7 @@ namespace LorsaZo
                             if (func == null)
                             {
                                 func = row =>
-                                row.Field<string>("FromAmbiguousData_ID") == strReportDataID
+                                row["FromReportData_ID"].ToString() == strReportDataID
                                 && row.Field<int>("ToReportData_ID") == iToReportID;
                             }
                             EnumerableRowCollection<DataRow> query = dtSpiderChartDataCount.AsEnumerable().Where(func);
@@ -1275,10 +1275,9 @@ namespace LorsaZo
                                 {
                                     if (dtCopy.Rows.Count > 0)
                                     {
-                                        // Rows.Find needs a primary key on the table. Without one
-                                        // it throws, and the empty catch below turns that into
-                                        // adding a new row.
-                                        DataRow drChange = dtSpiderChartData.Rows.Find(dtCopy.Rows[0]["SpiderChartData_ID"].ToString());
+                                        // Looks the row up by its ID in the live table, which has
+                                        // no primary key.
+                                        DataRow drChange = dtSpiderChartData.Select("SpiderChartData_ID = '" + dtCopy.Rows[0]["SpiderChartData_ID"].ToString() + "'").FirstOrDefault();
                                         if (drChange != null)
                                         {
 
@@ -2723,7 +2722,7 @@ namespace LorsaZo
 
         /// <summary>
         /// Adds exact-match (Type 0) links for one fragment. Returns 1 if a forward link from this
-        /// fragment was added, otherwise 0.
+        /// fragment was added or already exists, otherwise 0.
         /// </summary>
         private Int32 AddFullMathCompData(string strReportDataID, string strFromRefFlag, string strAmbiguousData_ID, ref DataTable dtCompData, DataTable dtFullMatch)
         {
@@ -2789,6 +2788,10 @@ namespace LorsaZo
                                 // CopyToDataTable throws on an empty sequence. The catch branch is
                                 // therefore the "no such link yet" case.
                                 DataTable dtCopy = vRows.CopyToDataTable();
+                                if (strFromRefFlag != "1")
+                                {
+                                    iResult = 1;
+                                }
                             }
                             catch
                             {
@@ -2958,7 +2961,10 @@ namespace LorsaZo
                             try
                             {
                                 DataTable dtCopy = vRows.CopyToDataTable();
-
+                                if (strFromRefFlag != "1")
+                                {
+                                    iResult = 1;
+                                }
                             }
                             catch
                             {

@@ -295,7 +295,7 @@ namespace LorsaZo
                     this.Controls.Add(this.reportListCtl1);
                 }
 
-                reportListCtl1.ReportFilePaths = selectFileCtl1.ReportFilePaths;
+                reportListCtl1.ReportFilePaths = webSearchCtl1.ReportFilePaths;
 
                 this.reportListCtl1.Show();
                 this.webSearchCtl1.Hide();
@@ -474,6 +474,7 @@ namespace LorsaZo
         /// </summary>
         public bool SaveSubjectFileAuto(string strFilePath)
         {
+            bool bMoved = false;
             // 最大10回リトライ
             for (int i = 0; i < 10; i++)
             {
@@ -486,8 +487,10 @@ namespace LorsaZo
                     System.Threading.Thread.Sleep(500);
                     continue;
                 }
+                bMoved = true;
                 break;
             }
+            if (!bMoved) return false;
             // From here on the form refers to the file at the new path.
             m_strTempDBFilePath = strFilePath;
 
@@ -511,6 +514,7 @@ namespace LorsaZo
                 if (result == DialogResult.OK)
                 {
                     string strSaveFilePath = wndForm.SaveFilePath;
+                    bool bMoved = false;
 
                     // 最大10回リトライ
                     for (int i = 0; i < 10; i++)
@@ -524,9 +528,19 @@ namespace LorsaZo
                             System.Threading.Thread.Sleep(500);
                             continue;
                         }
+                        bMoved = true;
                         break;
                     }
-                    m_strTempDBFilePath = strSaveFilePath;
+                    if (bMoved)
+                    {
+                        m_strTempDBFilePath = strSaveFilePath;
+                    }
+                    else
+                    {
+                        MessageBox.Show("ファイルの保存に失敗しました。", this.Text,
+                                        MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        bCancel = true;
+                    }
                 }
                 else if (result == DialogResult.Cancel)
                 {

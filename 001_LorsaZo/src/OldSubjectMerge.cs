@@ -296,7 +296,7 @@ namespace LorsaZo
 
                         //削除対象のReportData_IDを取得
                         DataTable dtTmp = odbc.GetTableDataTable("select ReportData_ID " +
-                                      "from ReportData where LOFilePath = '" + (data.DelPaths[iCount] ?? "").Replace("'", "''") + "'");
+                                      "from ReportData where DeleteFlag = 0 AND DataType = 3 AND LOFilePath = '" + (data.DelPaths[iCount] ?? "").Replace("'", "''") + "'");
 
                         if (dtTmp == null)
                         {

@@ -179,7 +179,7 @@ namespace LorsaZo
                 }
                 strFolder = strFolder + "Subjects";
                 
-                string[] Files = Directory.GetFiles(strPath, "*.sdf", SearchOption.AllDirectories);
+                string[] Files = Directory.Exists(strFolder) ? Directory.GetFiles(strFolder, "*.sdf", SearchOption.AllDirectories) : new string[0];
 
                 int i = 0;
                 for (i = 0; i < Files.Length; i++ )
@@ -196,7 +196,7 @@ namespace LorsaZo
                 }
                 strFolder1 = strFolder1 + "Libraries";
 
-                string[] Files1 = Directory.GetFiles(strPath, "*.sdf", SearchOption.AllDirectories);
+                string[] Files1 = Directory.Exists(strFolder1) ? Directory.GetFiles(strFolder1, "*.sdf", SearchOption.AllDirectories) : new string[0];
 
                 for (i = 0; i < Files1.Length; i++)
                 {
@@ -352,6 +352,7 @@ namespace LorsaZo
                     return bResult;
                 }
 
+                bool bCopyError = false;
                 try
                 {
                     // OrgMove is created fresh in DoWork, so the first pass scans here. The delete
@@ -374,7 +375,7 @@ namespace LorsaZo
                         }
                         newFile = newFile + xxx;
                         // Existing target files are not overwritten. A copy that fails is
-                        // swallowed, and both cases still report progress.
+                        // recorded, and both cases still report progress.
                         if (File.Exists(newFile) == false)
                         {
                             try
@@ -389,6 +390,7 @@ namespace LorsaZo
                             }
                             catch
                             {
+                                bCopyError = true;
                             }
                         }
                         // Copy progress runs 1..N with N = sourceFiles.Length. ReportProgress puts
@@ -396,7 +398,7 @@ namespace LorsaZo
                         // count, not a percentage.
                         worker.ReportProgress(i + 1);
                     }
-                    bResult = true;
+                    bResult = !bCopyError;
                 }
                 catch
                 {

@@ -867,10 +867,10 @@ namespace LorsaZo
                 {
                     bom = true;
                     // A NUL followed by an ASCII byte is read as UTF-16 or UTF-32; the UTF-32
-                    // choice rests on bytes[3] being zero.
+                    // choice rests on bytes[2] and bytes[3] both being zero.
                     if (b1 == 0x00 && i < max - 1 && bytes[i + 1] <= 0x7F)
                     {
-                        if (bytes.Length >= 3 && bytes[3] == 0)
+                        if (bytes.Length >= 4 && bytes[2] == 0 && bytes[3] == 0)
                         {
                             return System.Text.Encoding.UTF32;
                         }

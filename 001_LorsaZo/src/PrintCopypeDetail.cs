@@ -1011,7 +1011,7 @@ namespace LorsaZo
 
                     // When there are no anchors, each div body is printed unshaded.
                     mc = System.Text.RegularExpressions.Regex.Matches(m_strHTML,
-                                       @"<div*>(?<text>.*?)</div>",
+                                       @"<div\b[^>]*>(?<text>.*?)</div>",
                                        System.Text.RegularExpressions.RegexOptions.IgnoreCase |
                                        System.Text.RegularExpressions.RegexOptions.Singleline);
 

@@ -263,7 +263,7 @@ namespace LorsaZo
                 if (iRowCout > 0)
                 {
                     // 1ページ出力できる行数を算出し
-                    int iRow1 = (int)((fMoniteHeight - m_fRowHeight) / (float)m_fRowHeight);
+                    int iRow1 = Math.Max(0, (int)((fMoniteHeight - m_fRowHeight) / (float)m_fRowHeight));
                     int iRow2 = (int)((fCalHeight - m_fRowHeight) / (float)m_fRowHeight);
 
                     // 出力全体が１ページに収まる

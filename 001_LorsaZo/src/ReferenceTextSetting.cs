@@ -27,7 +27,7 @@ namespace LorsaZo
             {
                 // The default depends on the language: only "日本語" gets the Japanese bracket, any
                 // other name gets "[". The default is returned when no row is loaded or the stored
-                // value is empty.
+                // value is unset.
                 string strRtn = "『";
                 if (m_strLangName != "日本語") {
                     strRtn = "[";
@@ -41,11 +41,11 @@ namespace LorsaZo
 
                 try
                 {
-                    strRtn = m_dtReferenceTextSetting.Rows[0]["RefStartText"].ToString();
-                    // An empty stored string counts as unset, so the caller gets the default
-                    // instead of an empty marker.
-                    if (strRtn.Length > 0) {
-                        return strRtn;
+                    string strVal = m_dtReferenceTextSetting.Rows[0]["RefStartText"].ToString();
+                    // An unset (null) column gets the default. An empty string is the "なし"
+                    // choice of the citation settings and is returned as stored.
+                    if (!m_dtReferenceTextSetting.Rows[0].IsNull("RefStartText")) {
+                        return strVal;
                     }
                 } catch (System.Exception ex) { OutputLog.WriteLogData(ex); }
 
@@ -88,9 +88,9 @@ namespace LorsaZo
 
                 try
                 {
-                    strRtn = m_dtReferenceTextSetting.Rows[0]["RefEndText"].ToString();
-                    if (strRtn.Length > 0) {
-                        return strRtn;
+                    string strVal = m_dtReferenceTextSetting.Rows[0]["RefEndText"].ToString();
+                    if (!m_dtReferenceTextSetting.Rows[0].IsNull("RefEndText")) {
+                        return strVal;
                     }
                 } catch (System.Exception ex) { OutputLog.WriteLogData(ex); }
                 return strRtn;
@@ -128,9 +128,9 @@ namespace LorsaZo
 
                 try
                 {
-                    strRtn = m_dtReferenceTextSetting.Rows[0]["RefStartNumText"].ToString();
-                    if (strRtn.Length > 0) {
-                        return strRtn;
+                    string strVal = m_dtReferenceTextSetting.Rows[0]["RefStartNumText"].ToString();
+                    if (!m_dtReferenceTextSetting.Rows[0].IsNull("RefStartNumText")) {
+                        return strVal;
                     }
                 } catch (System.Exception ex) { OutputLog.WriteLogData(ex); }
 
@@ -167,9 +167,9 @@ namespace LorsaZo
 
                 try
                 {
-                    strRtn = m_dtReferenceTextSetting.Rows[0]["RefEndNumText"].ToString();
-                    if (strRtn.Length > 0) {
-                        return strRtn;
+                    string strVal = m_dtReferenceTextSetting.Rows[0]["RefEndNumText"].ToString();
+                    if (!m_dtReferenceTextSetting.Rows[0].IsNull("RefEndNumText")) {
+                        return strVal;
                     }
                 } catch (System.Exception ex) { OutputLog.WriteLogData(ex); }
 
@@ -209,9 +209,9 @@ namespace LorsaZo
 
                 try
                 {
-                    strRtn = m_dtReferenceTextSetting.Rows[0]["RefStartTitle"].ToString();
-                    if (strRtn.Length > 0) {
-                        return strRtn;
+                    string strVal = m_dtReferenceTextSetting.Rows[0]["RefStartTitle"].ToString();
+                    if (!m_dtReferenceTextSetting.Rows[0].IsNull("RefStartTitle")) {
+                        return strVal;
                     }
                 } catch (System.Exception ex) { OutputLog.WriteLogData(ex); }
 

@@ -2758,6 +2758,10 @@ namespace LorsaZo
                     // query reopens it through CheckDBOpen.
                     bResult = InsertCompData(strReportDataID, iCopypeRate, dtCompData);
                 }
+                if (!bResult)
+                {
+                    return bResult;
+                }
 
                 //既存のデータを抽出して比較対象とする
                 StringBuilder ssAmbiMatch = new StringBuilder();
@@ -3044,7 +3048,7 @@ namespace LorsaZo
         }
         /// <summary>
         /// Marks the report as compared (Status 4, CopypeRate as given) and inserts the CompData
-        /// rows in one transaction. The CompData adapter commands get no Transaction assigned.
+        /// rows in one transaction.
         /// </summary>
         private bool InsertCompData2(string strReportDataID, float iCopypeRate, DataTable dtCompData)
         {
@@ -3111,11 +3115,13 @@ namespace LorsaZo
                     myAdapterCD = m_myProvider.CreateDataAdapter();
                     myAdapterCD.SelectCommand = m_myProvider.CreateCommand();
                     myAdapterCD.SelectCommand.Connection = m_myConnection;
+                    myAdapterCD.SelectCommand.Transaction = myTransaction;
                     string strSelectQAD = "SELECT * FROM CompData where CompData_ID = ''";
                     myAdapterCD.SelectCommand.CommandText = strSelectQAD;
                     DbCommandBuilder myBuilderAD = m_myProvider.CreateCommandBuilder();
                     myBuilderAD.DataAdapter = myAdapterCD;
                     myAdapterCD.InsertCommand = myBuilderAD.GetInsertCommand();
+                    myAdapterCD.InsertCommand.Transaction = myTransaction;
                     myAdapterCD.Fill(dtCompData);
                     if (dtCompData != null)
                     {
@@ -5114,6 +5120,7 @@ namespace LorsaZo
             {
                 return bResult;
             }
+            DbTransaction myTransaction = null;
 
             try
             {
@@ -5125,12 +5132,16 @@ namespace LorsaZo
                 DbDataAdapter myAdapter = m_myProvider.CreateDataAdapter();
                 myAdapter.SelectCommand = m_myProvider.CreateCommand();
                 myAdapter.SelectCommand.Connection = m_myConnection;
+                myTransaction = m_myConnection.BeginTransaction();
+                myAdapter.SelectCommand.Transaction = myTransaction;
                 // The table name is spliced into the SQL text as given.
                 myAdapter.SelectCommand.CommandText = "select * from " + strTableName + ";";
                 DbCommandBuilder myBuilder = m_myProvider.CreateCommandBuilder();
                 myBuilder.DataAdapter = myAdapter;
                 myAdapter.DeleteCommand = myBuilder.GetDeleteCommand();
+                myAdapter.DeleteCommand.Transaction = myTransaction;
                 myAdapter.InsertCommand = myBuilder.GetInsertCommand();
+                myAdapter.InsertCommand.Transaction = myTransaction;
                 DataTable dtMageData = new DataTable();
                 myAdapter.Fill(dtMageData);
                 if (dtMageData == null)
@@ -5184,12 +5195,14 @@ namespace LorsaZo
                     {
                         myAdapter.Update(dtMageData);
                     }
+                    myTransaction.Commit();
 
                     dtMageData.AcceptChanges();
                     bResult = true;
                 }
                 catch (Exception ex)
                 {
+                    myTransaction.Rollback();
                     if (m_myConnection != null)
                     {
                         m_myConnection.Close();
@@ -5206,6 +5219,8 @@ namespace LorsaZo
             }
             finally
             {
+                if (myTransaction != null)
+                { myTransaction.Dispose(); }
                 if (m_myConnection != null)
                 {
                     m_myConnection.Close();

@@ -228,6 +228,8 @@ namespace LorsaZo
 
         protected override void OnVisibleChanged(EventArgs e)
         {
+            base.OnVisibleChanged(e);
+
             if (this.DesignMode)
             {
                 return;
@@ -472,7 +474,7 @@ namespace LorsaZo
                 return flag;
             }
 
-            // The done list is consulted only when the selection list is empty.
+            // The done list is consulted as well as the selection list.
             if (SelectFiles.Count > 0)
             {
                 for (int i = 0; i < SelectFiles.Count; i++)
@@ -484,7 +486,7 @@ namespace LorsaZo
                     }
                 }
             }
-            else
+
             {
                 if (DoneFiles.Count > 0)
                 {
@@ -568,11 +570,18 @@ namespace LorsaZo
             if (pItem != null && pItem.IsFolder == true)
             {
                 //サブフォルダーを含めたファイル
-                DirectoryInfo di = new DirectoryInfo(pItem.Path);
-                FileInfo[] fileInfo = GetExtFiles(m_strEnableExt, di, true);
-                if (fileInfo.Length > 0)
+                try
                 {
-                    AddSelectFiles(fileInfo);
+                    DirectoryInfo di = new DirectoryInfo(pItem.Path);
+                    FileInfo[] fileInfo = GetExtFiles(m_strEnableExt, di, true);
+                    if (fileInfo.Length > 0)
+                    {
+                        AddSelectFiles(fileInfo);
+                    }
+                }
+                catch (Exception exp)
+                {
+                    OutputLog.WriteLogData(exp);
                 }
             }
         }

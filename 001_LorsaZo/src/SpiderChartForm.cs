@@ -590,6 +590,8 @@ namespace LorsaZo
             catch (Exception ex)
             {
                 OutputLog.WriteLogData(ex);
+                CloseProgressDlg();
+                return;
             }
             finally
             {

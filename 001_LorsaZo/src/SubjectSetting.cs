@@ -20,7 +20,7 @@ namespace LorsaZo
 
         /// <summary>
         /// Adds the SiteOnly column to NowSetting when the loaded table lacks it and the database
-        /// file exists, then reloads the table. It does nothing for a null table or when the column
+        /// file exists, then adds it to the loaded table. It does nothing for a null table or when the column
         /// is already present. Errors are logged, not thrown.
         /// </summary>
         private bool AddSiteOnlyCol(DataTable dtTable)
@@ -37,9 +37,8 @@ namespace LorsaZo
                 {
                     access = new SDFAccess(this.m_strDBPath);
                     access.DBExecute("ALTER TABLE NowSetting ADD SiteOnly int;");
-                    // The reload gives the in-memory table the new column. It replaces
-                    // m_dtSubjectSetting, so the table passed in is no longer the one in use.
-                    this.LoadSetting();
+                    // The in-memory table gets the new column directly, so unsaved edits stay.
+                    dtTable.Columns.Add("SiteOnly", typeof(int));
                 }
             }
             catch (Exception exception)
@@ -690,9 +689,8 @@ namespace LorsaZo
                     return flag;
                 }
                 string str = "";
-                // Older databases may lack the SiteOnly column. AddSiteOnlyCol adds it and reloads
-                // the table, so the row read below comes from the fresh table, and unsaved edits
-                // to other columns are replaced by the stored values.
+                // Older databases may lack the SiteOnly column. AddSiteOnlyCol adds it to the
+                // database and to the loaded table, keeping unsaved edits to other columns.
                 this.AddSiteOnlyCol(this.m_dtSubjectSetting);
                 try
                 {
@@ -720,8 +718,8 @@ namespace LorsaZo
                 }
                 if (this.m_dtSubjectSetting != null)
                 {
-                    // The column must exist before the write. If it is added here, the reload
-                    // replaces any unsaved edits to the other columns.
+                    // The column must exist before the write. Adding it here keeps any unsaved
+                    // edits to the other columns.
                     this.AddSiteOnlyCol(this.m_dtSubjectSetting);
                     if (this.m_dtSubjectSetting.Rows.Count == 0)
                     {

@@ -127,7 +127,7 @@ namespace LorsaZo
                 // Fitting starts from the last fitted font, not from Font, and the result is
                 // stored back. Reading this property can therefore shrink the font used by the
                 // next paint.
-                this.matchFont = this.GetMatchFont(this.Text, this.matchFont, sr);
+                this.matchFont = this.GetMatchFont(this.Text, this.matchFont ?? this.Font, sr);
                 return this.matchFont;
             }
         }

@@ -94,7 +94,7 @@ namespace LorsaZo
         private DataSet GetReportDataSet(string strFilePath)
         {
             // Tables are read one at a time in a fixed order. If a read fails, the exception is
-            // logged and the tables read so far are returned, so the caller may get a partial
+            // logged and rethrown, so the caller never gets a partial
             // DataSet.
             DataSet dsReport = new DataSet();
             MDBAccess db = null;
@@ -144,6 +144,7 @@ namespace LorsaZo
             catch (Exception ex)
             {
                 OutputLog.WriteLogData(ex);
+                throw;
             }
             finally
             {
@@ -537,13 +538,13 @@ namespace LorsaZo
          ***/
         private DataSet GetDataSetOS64Office32(string strFilePath, DataType dataType)
         {
-            // The result is always a DataSet and never null. It is empty when the tool writes no
-            // XML or when an exception is thrown.
+            // The result is always a DataSet and never null. When the tool writes no XML or an
+            // exception is thrown, the exception is logged and rethrown.
             DataSet ds = new DataSet();
             try
             {
                 //32bit用AppDBExeファイルのパスを取得  
-                //出力XMLが見つからない場合はDataSetを空で戻す
+                //出力XMLが見つからない場合は例外を送出する
                 string strXMLFilePath = strFilePath + ".xml";
                 if (File.Exists(strXMLFilePath))
                 {
@@ -575,10 +576,15 @@ namespace LorsaZo
 
                     File.Delete(strXMLFilePath);
                 }
+                else
+                {
+                    throw new FileNotFoundException("XML output not found.", strXMLFilePath);
+                }
             }
             catch (Exception ex)
             {
                 OutputLog.WriteLogData(ex);
+                throw;
             }
             return ds;
         }

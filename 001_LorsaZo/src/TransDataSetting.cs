@@ -24,6 +24,7 @@ namespace LorsaZo
             }
             var strNewFileName = AppEnvironment.GetCopypelnaSettingcylsFilePath();
             MargSettingFile(strOldFileName);
+            result = !System.IO.File.Exists(strOldFileName);
             return result;
         }
 
@@ -83,6 +84,7 @@ namespace LorsaZo
                 }
             } catch (Exception ex) {
                 OutputLog.WriteLogData(ex);
+                throw;
             }
             return dsResult;
         }
@@ -95,7 +97,7 @@ namespace LorsaZo
                     MdbFile = new MDBAccess(strFilePath);
                     var dtSetting = MdbFile.GetTableDataTable("select * from CPSetting;");
                     // Tables are named so that MageDataTable can find them by name. A failed query
-                    // skips the remaining tables, and the ones already read are still returned.
+                    // is logged and passed on to the caller, so the old file is kept.
                     dtSetting.TableName = "CPSetting";
                     dsResult.Tables.Add(dtSetting);
                     var dtDomains = MdbFile.GetTableDataTable("select * from Domains;");
@@ -112,6 +114,7 @@ namespace LorsaZo
                     dsResult.Tables.Add(dtUserData);
                 } catch (Exception ex) {
                     OutputLog.WriteLogData(ex);
+                    throw;
                 }
             } finally {
                 if (MdbFile != null) {

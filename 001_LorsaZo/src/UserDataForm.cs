@@ -462,6 +462,7 @@ namespace LorsaZo
 			catch( Exception ex )
 			{
 				OutputLog.WriteLogData(ex);
+				MessageBox.Show("データベースの更新に失敗しました。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Stop);
 				bRet = false;
 			}
 			finally

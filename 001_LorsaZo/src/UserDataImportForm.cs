@@ -144,6 +144,7 @@ namespace LorsaZo
             }
 
             // ユーザデータへ登録
+            System.Collections.Generic.List<DataRow> lstAdded = new System.Collections.Generic.List<DataRow>();
             foreach (DataRow dr in dtUserData.Rows)
             {
                 // New rows take the table's schema; only UserID, UserName and UserKana are copied,
@@ -154,13 +155,21 @@ namespace LorsaZo
                 drNew["UserName"] = dr["UserName"];
                 drNew["UserKana"] = dr["UserKana"];
                 drNew.EndEdit();
-                // Rows are added before the save, so if the write fails they remain in the
-                // caller's table as pending additions.
+                // Rows are added before the save; if the write fails they are removed from the
+                // caller's table again below.
                 m_dtUserData.Rows.Add(drNew);
+                lstAdded.Add(drNew);
             }
 
             // ユーザデータ書き込み
             blRes = this.UpdateUserData(m_dtUserData);
+            if (!blRes)
+            {
+                foreach (DataRow drAdded in lstAdded)
+                {
+                    m_dtUserData.Rows.Remove(drAdded);
+                }
+            }
             return blRes;
         }
         /// <summary>
@@ -185,9 +194,12 @@ namespace LorsaZo
                 // The -1 key filter selects no rows; it only supplies the schema the adapter needs
                 // to build its insert and update commands.
                 blRes = clsSDFAccs.InsertUpdateTable(dtUserData, "select * from UserData Where UserData_ID = -1");
-                // AcceptChanges runs even when InsertUpdateTable returns false, which clears the
-                // pending state of rows that may not have been written.
-                dtUserData.AcceptChanges();
+                // AcceptChanges runs only when InsertUpdateTable succeeds, so unwritten rows keep
+                // their pending state.
+                if (blRes)
+                {
+                    dtUserData.AcceptChanges();
+                }
             }
             catch (Exception ex)
             {

@@ -1432,9 +1432,8 @@ namespace LorsaZo
 		}
 
 		/// <summary>
-		/// Returns the domains that still lack a record for some keyword. A domain is added once
-		/// per keyword missing it, so with 2 new keywords it appears twice and GetSearchDomains
-		/// searches it twice per keyword.
+		/// Returns the domains that still lack a record for some keyword. A domain is added only
+		/// once, however many keywords miss it, so GetSearchDomains searches it once per keyword.
 		/// </summary>
 		private string[] CheckDomains(WebSearchDownloadData webSearchDownloadData)
 		{
@@ -1484,7 +1483,7 @@ namespace LorsaZo
                         foreach (string dom in strDomains)
                         {
                             dr = dt.Select("Keyword = '" + EscapeQuote(str) + "' AND DomainName = '" + EscapeQuote(dom) + "'");
-                            if (dr.Length == 0)
+                            if (dr.Length == 0 && !arrayList.Contains(dom))
                             {
                                 arrayList.Add(dom);
                             }

@@ -5,14 +5,16 @@ namespace mshtml
 {
     /// <summary>
     /// Embedded interop type: the GUID must match the COM interface exactly, and members are
-    /// dispatched by DispId, so only the members used need declaring here.
+    /// bound by vtable slot, so unused slots are reserved by gap entries.
     /// </summary>
     [ComImport]
     [Guid("332C4425-26CB-11D0-B483-00C04FD90119")]
     [TypeIdentifier]
     public interface IHTMLDocument2 : IHTMLDocument
     {
+        void _VtblGap1_14();
         IHTMLSelectionObject selection { [DispId(1017)][return: MarshalAs(UnmanagedType.Interface)] get; }
+        void _VtblGap2_40();
         [DispId(1057)]
         void close();
     }
@@ -42,6 +44,7 @@ namespace mshtml
     [Guid("3050F220-98B5-11CF-BB82-00AA00BDCE0B")]
     public interface IHTMLTxtRange
     {
-        string text { [DispId(1004)][return: MarshalAs(UnmanagedType.BStr)] get; [DispId(1004)][param: In][param: MarshalAs(UnmanagedType.BStr)] set; }
+        void _VtblGap1_1();
+        string text { [DispId(1004)][param: In][param: MarshalAs(UnmanagedType.BStr)] set; [DispId(1004)][return: MarshalAs(UnmanagedType.BStr)] get; }
     }
 }

@@ -417,19 +417,19 @@ namespace LorsaZo
                     DrawPageIcon(g, posdoc, strlabeltext, m_docinfo[dc].m_nDocType);
                 }
                 // Endpoints of the selected relation are drawn once normally here and again later
-                // with highlight 2. When both endpoints are the same document, only the first
-                // position is kept.
+                // with highlight 2. When both endpoints are the same document, both positions are
+                // set to it.
                 if (dc == selRelDoc1)
                 {
                     posrelationdoc1 = posdoc;
                 }
-                else if (dc == selRelDoc2)
+                if (dc == selRelDoc2)
                 {
                     posrelationdoc2 = posdoc;
                 }
             }
 
-            if (m_currelid >= 0)
+            if (selRelDoc1 >= 0)
             {
                 g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
                 System.Drawing.Drawing2D.LinearGradientBrush brcur = new System.Drawing.Drawing2D.LinearGradientBrush(

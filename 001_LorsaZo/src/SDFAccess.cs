@@ -2896,6 +2896,10 @@ namespace LorsaZo
                 {
                     bResult = InsertCompData(strReportDataID, iCopypeRate, dtCompData);
                 }
+                if (!bResult)
+                {
+                    return bResult;
+                }
 
                 //既存のデータを抽出して比較対象とする
                 StringBuilder ssAmbiMatch = new StringBuilder();

@@ -410,14 +410,14 @@ namespace LorsaZo
 					{
 						rect1_pasgicon_active = rect;
 					}
-					else if (i == rel1_eid_same)
+					if (i == rel1_eid_same)
 					{
 						rect1_pasgicon_same = rect;
 					}
 				}
 			}
 			//-----
-			if (m_currelid >= 0)
+			if (rel1_eid_active >= 0)
 			{
 				g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
 				System.Drawing.Drawing2D.LinearGradientBrush b = new System.Drawing.Drawing2D.LinearGradientBrush(rel1_pt1, rel1_pt2, rel1_color1, rel1_color2);

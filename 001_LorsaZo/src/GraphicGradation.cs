@@ -23,6 +23,7 @@ namespace LorsaZo
 					new LinearGradientBrush(rc, color1, color2, LinearGradientMode.Vertical);
 
 				g.FillRectangle(gb, rc);
+				gb.Dispose();
 			}
 			catch (Exception ex)
 			{
@@ -42,6 +43,7 @@ namespace LorsaZo
 					new LinearGradientBrush(rc, color1, color2, LinearGradientMode.Horizontal);
 
 				g.FillRectangle(gb, rc);
+				gb.Dispose();
 			}
 			catch (Exception ex)
 			{

@@ -33,6 +33,7 @@ namespace LorsaZo
                 var tBrush = new LinearGradientBrush(rc, color1, color2, LinearGradientMode.Vertical);
 
                 g.FillRectangle(tBrush, rc);
+                tBrush.Dispose();
             }
             catch (Exception ex)
             {
@@ -54,6 +55,7 @@ namespace LorsaZo
             {
                 var tBrush = new LinearGradientBrush(rc, color1, color2, LinearGradientMode.Horizontal);
                 g.FillRectangle(tBrush, rc);
+                tBrush.Dispose();
             }
             catch (Exception ex)
             {

@@ -1144,7 +1144,7 @@ namespace LorsaZo
                 }
 
                 //"<div" から"</div>"までのテキスト
-                string divPattern = @"<div*>(?<text>.*?)</div>";
+                string divPattern = @"<div\b[^>]*>(?<text>.*?)</div>";
 
                 MatchCollection divMatches = Regex.Matches(m_strHTML, divPattern, RegexOptions.IgnoreCase | RegexOptions.Singleline);
                 if (divMatches.Count > 0)

@@ -200,13 +200,10 @@ namespace LorsaZo
                     this.rateCtl1.Text = s;
                     CopypeAnalysie analysie = new CopypeAnalysie(this.m_strMDBFilePath);
                     string fromCopypeDataHTML = analysie.GetFromCopypeDataHTML(this.m_strReportDataID);
-                    // The mouse handlers attach only if a Document already exists at this point.
+                    // The mouse handlers attach once each assigned HTML has finished loading.
+                    this.FromWebBrowser.DocumentCompleted += new WebBrowserDocumentCompletedEventHandler(this.FromWebBrowser_DocumentCompleted);
+                    this.ToWebBrowser.DocumentCompleted += new WebBrowserDocumentCompletedEventHandler(this.ToWebBrowser_DocumentCompleted);
                     this.FromWebBrowser.DocumentText = fromCopypeDataHTML;
-                    if (this.FromWebBrowser.Document != null)
-                    {
-                        this.FromWebBrowser.Document.Click += new HtmlElementEventHandler(this.FromWebBrowserDocument_Click);
-                        this.FromWebBrowser.Document.MouseMove += new HtmlElementEventHandler(this.FromWebBrowserDocument_MouseMove);
-                    }
                     // The list starts with every compared report, sorted by rate from highest to
                     // lowest.
                     DataTable allCopypeList = this.GetAllCopypeList(this.m_strReportDataID);
@@ -214,6 +211,28 @@ namespace LorsaZo
                     this.CopypeListDataGridView.DataSource = allCopypeList;
                     this.Text = "コピペルナーV4 (" + this.m_strCurrentName + ")";
                 }
+            }
+        }
+
+        private void FromWebBrowser_DocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e)
+        {
+            if (this.FromWebBrowser.Document != null)
+            {
+                this.FromWebBrowser.Document.Click -= new HtmlElementEventHandler(this.FromWebBrowserDocument_Click);
+                this.FromWebBrowser.Document.MouseMove -= new HtmlElementEventHandler(this.FromWebBrowserDocument_MouseMove);
+                this.FromWebBrowser.Document.Click += new HtmlElementEventHandler(this.FromWebBrowserDocument_Click);
+                this.FromWebBrowser.Document.MouseMove += new HtmlElementEventHandler(this.FromWebBrowserDocument_MouseMove);
+            }
+        }
+
+        private void ToWebBrowser_DocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e)
+        {
+            if (this.ToWebBrowser.Document != null)
+            {
+                this.ToWebBrowser.Document.Click -= new HtmlElementEventHandler(this.ToWebBrowserDocument_Click);
+                this.ToWebBrowser.Document.MouseMove -= new HtmlElementEventHandler(this.ToWebBrowserDocument_MouseMove);
+                this.ToWebBrowser.Document.Click += new HtmlElementEventHandler(this.ToWebBrowserDocument_Click);
+                this.ToWebBrowser.Document.MouseMove += new HtmlElementEventHandler(this.ToWebBrowserDocument_MouseMove);
             }
         }
 
@@ -579,11 +598,6 @@ namespace LorsaZo
                         this.OldToHoverSentence = null;
                     }
                     this.OldToSelectedSentence = null;
-                    if (this.ToWebBrowser.Document != null)
-                    {
-                        this.ToWebBrowser.Document.Click += new HtmlElementEventHandler(this.ToWebBrowserDocument_Click);
-                        this.ToWebBrowser.Document.MouseMove += new HtmlElementEventHandler(this.ToWebBrowserDocument_MouseMove);
-                    }
                     // The jump runs only when there is HTML to search and the sentence ID is a
                     // real one, meaning non-empty and not "-1".
                     if (((toCopypeDataHTML.Length > 0) && (str4 != null)) && ((str4.Length > 0) && (str4 != "-1")))

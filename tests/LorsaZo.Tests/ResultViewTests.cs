@@ -134,6 +134,27 @@ namespace LorsaZo.Tests
             Assert.True(has(images[2], ColorTranslator.FromHtml("#ff9999")));
         }
 
+        // J8: コピペ詳細の一覧で列見出しをクリックしても画面は落ちず、どの行にも印が付かない。行のクリックは印を付ける
+        [Fact]
+        public void PrintFormHeaderClickTicksNoRow()
+        {
+            string db = CheckedResult();
+            string[] ticks = null;
+            Modal(() => Call(ResultPage(db), "ReportButton_Click"), f =>
+            {
+                ((CheckBox)Get(f, "CopypeInfoCheckBox")).Checked = true;
+                DataGridView grid = (DataGridView)Get(f, "ReportDataGridView");
+                MethodInfo click = f.GetType().GetMethod("ReportDataGridView_CellMouseClick", BindingFlags.Instance | BindingFlags.NonPublic);
+                foreach (int row in new[] { -1, 0 })
+                {
+                    click.Invoke(f, new object[] { grid, new DataGridViewCellMouseEventArgs(2, row, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)) });
+                }
+                ticks = grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["CheckColumn"].Value + "").ToArray();
+                f.Close();
+            });
+            Assert.Equal(new[] { "True", "", "" }, ticks);
+        }
+
         // J9: CSV出力... → 既定の項目で、コピペ率の高い順に書かれる
         [Fact]
         public void ResultListCsv()

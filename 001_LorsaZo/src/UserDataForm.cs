@@ -455,9 +455,12 @@ namespace LorsaZo
 				// The query with UserData_ID = -1 matches no rows, so it only supplies the schema
 				// for InsertUpdateTable. The pending row changes in dtUserData are what get saved.
 				bRet = sdfAccess.InsertUpdateTable(dtUserData, "select * from UserData Where UserData_ID = -1");
-				// AcceptChanges runs only if the save did not throw. If the save fails, the rows
+				// AcceptChanges runs only if the save succeeded. If the save fails, the rows
 				// keep their changed state and go out again on the next update.
-				dtUserData.AcceptChanges();
+				if (bRet)
+				{
+					dtUserData.AcceptChanges();
+				}
 			}
 			catch( Exception ex )
 			{

@@ -312,7 +312,7 @@ namespace LorsaZo
 
                     foreach (string strPath in _libMerData.DelPaths)
                     {
-                        DataTable dtRepIDTbl = _sdfAccess.GetTableDataTable("select ReportData_ID from ReportData where LOFilePath = '" + EscapeSql(strPath) + "'");
+                        DataTable dtRepIDTbl = _sdfAccess.GetTableDataTable("select ReportData_ID from ReportData where DeleteFlag = 0 AND DataType = 2 AND LOFilePath = '" + EscapeSql(strPath) + "'");
                         if (dtRepIDTbl == null) return;//エラー
 
                         foreach (DataRow dr in dtRepIDTbl.Rows)

@@ -252,6 +252,7 @@ namespace LorsaZo
             catch (Exception ex)
             {
                 OutputLog.WriteLogData(ex);
+                throw;
             }
             finally
             {

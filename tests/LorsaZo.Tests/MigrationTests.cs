@@ -42,6 +42,26 @@ namespace LorsaZo.Tests
             finally { sdf.Close(); }
         }
 
+        // J16: 旧形式の設定ファイルのテーブルが 1 つ読めないと、移行せずに元のファイルを残す（.bak にすると設定が失われる）
+        [Fact]
+        public void OldSettingsFileIsKeptWhenATableCannotBeRead()
+        {
+            FakeMdbExport("UserData) exit 1;;\n*) printf 'ID\\n';;\n");
+            string settings = Path.Combine(AppEnvironment.GetCopypelnaSettingPath().Replace('\\', '/'), "CopypelnaSetting.cyls");
+            if (!File.Exists(settings + ".sdf"))
+            {
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CopypelnaSetting.cyls.sdf"), settings + ".sdf");
+            }
+            File.Delete(settings + ".bak");
+            File.WriteAllText(settings, "");
+
+            new TransDataSetting().GoTransDataSetting();
+
+            Assert.True(File.Exists(settings));
+            Assert.False(File.Exists(settings + ".bak"));
+            File.Delete(settings);
+        }
+
         // J16: ReportData の ID に欠番がある旧形式の結果と文献集を移すと、移行先で振り直された ID に断片・比較・チャートの行も付いてくる
         [Fact]
         public void GappedReportIdsKeepTheirRowsWhenMigrated()

@@ -197,6 +197,16 @@ namespace LorsaZo.Tests
             File.Delete(saved);
         }
 
+        // 2 ページ目の文献集の欄：' を含むパスはそのまま返り、同じファイルを 2 度選んでも 1 行
+        [Fact]
+        public void LibraryPathWithQuoteIsKeptAsSelected()
+        {
+            LOSelectCtl ctl = new LOSelectCtl(LOSelectCtl.Type.Library);
+            ctl.SelectFilePath = new[] { "/tmp/o'neil.sdf" };
+            ctl.SelectFilePath = new[] { "/tmp/o'neil.sdf" };
+            Assert.Equal(new[] { "/tmp/o'neil.sdf" }, ctl.SelectFilePath);
+        }
+
         // キーワード候補：ひらがなだけの語、1 文字の語、2 文字以下のカタカナ語は除かれ、多く出る語が先に来る
         [Fact]
         public void KeywordCandidatesDropShortAndKanaOnlyTerms()

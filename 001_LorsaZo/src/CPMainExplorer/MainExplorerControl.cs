@@ -854,10 +854,9 @@ namespace LorsaZo.CPMainExplorer {
         private void SubTreeExpand(TreeNode node, string upperPath) {
             foreach (TreeNode tn in node.Nodes) {
                 string nodePath = tn.Name.ToUpper();
-                // This is a substring test on upper-cased paths, so a node whose path is a prefix
-                // of the target also matches. The first match in node order wins and the search
-                // goes down only that branch.
-                if (upperPath.Contains(nodePath)) {
+                // The test is on upper-cased paths: a node is followed when the target is its
+                // path or lies below it. The search goes down only that branch.
+                if (upperPath == nodePath || upperPath.StartsWith(nodePath + Path.DirectorySeparatorChar, StringComparison.Ordinal) || upperPath.StartsWith(nodePath + Path.AltDirectorySeparatorChar, StringComparison.Ordinal)) {
                     //Open処理
                     tn.Expand();
                     //全部消す

@@ -1695,6 +1695,7 @@ namespace LorsaZo.CPMainExplorer {
                     }
                 }
             }
+            this.ListRefresh();
         }
 
         private void FileListGridView_DragEnter(object sender, DragEventArgs e) {

@@ -1108,6 +1108,8 @@ namespace LorsaZo
 			{
 				Directory.Move(e.Node.Name, newPath);
 				e.Node.Name = newPath;
+				e.Node.Nodes.Clear();
+				AddTree(newPath, e.Node.Nodes, 1);
 				// Forcing a collection and waiting on finalizers runs them before the next steps.
 				GC.Collect();
 				GC.WaitForPendingFinalizers();

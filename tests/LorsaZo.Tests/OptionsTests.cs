@@ -113,6 +113,26 @@ namespace LorsaZo.Tests
             Assert.False(File.Exists(Path.Combine(from, "Subjects", "課題", "r1.sdf")));
         }
 
+        // 保存データ: Subjects・Libraries の外にある .sdf は移動の対象外で、元の場所に残る
+        [Fact]
+        public void StorageMoveLeavesOtherFilesInPlace()
+        {
+            string from = TestEnvironment.NewFolder();
+            string to = TestEnvironment.NewFolder();
+            Directory.CreateDirectory(Path.Combine(from, "Subjects"));
+            Directory.CreateDirectory(Path.Combine(from, "Libraries"));
+            Directory.CreateDirectory(Path.Combine(from, "控え"));
+            File.WriteAllText(Path.Combine(from, "Subjects", "r1.sdf"), "x");
+            File.WriteAllText(Path.Combine(from, "控え", "r0.sdf"), "x");
+            OriginalMoveClass move = new OriginalMoveClass(from, to);
+            System.Threading.ManualResetEvent done = new System.Threading.ManualResetEvent(false);
+            move.RunWorkerCompletedEvent += delegate { done.Set(); };
+            move.StartOrgMoveFile();
+            Assert.True(done.WaitOne(20000));
+            Assert.True(File.Exists(Path.Combine(to, "Subjects", "r1.sdf")));
+            Assert.True(File.Exists(Path.Combine(from, "控え", "r0.sdf")));
+        }
+
         // 対応拡張子: 非対応の拡張子には対応方法の案内がある
         [Fact]
         public void UnsupportedExtensionsHaveAdvice()

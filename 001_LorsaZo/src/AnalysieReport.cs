@@ -644,7 +644,7 @@ namespace LorsaZo
                             && bytes[j + 1] <= 0x7F
                         )
                     {
-                        if (bytes.Length >= 4 && bytes[3] == 0x00)
+                        if (bytes.Length >= 4 && bytes[2] == 0x00 && bytes[3] == 0x00)
                         {
                             return Encoding.UTF32;
                         }

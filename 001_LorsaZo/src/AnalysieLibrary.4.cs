@@ -80,6 +80,8 @@ namespace LorsaZo
             byte[] byData = null;
             string strText = "";
 
+            try
+            {
             if (strFileExt == ".pdf")
             {
               string strTemp = "";
@@ -105,6 +107,24 @@ namespace LorsaZo
             else
             {
               byData = this.GetFileData(strFilePath, out strFileExt);
+            }
+            }
+            catch (Exception exc)
+            {
+              OutputLog.WriteLogData(exc);
+              lock (this.thisLock)
+              {
+                m_cSDFAccess = new SDFAccess(refWorkerData.DbFilePath);
+                m_cSDFAccess.ChangeReportDataStatus(strReportID, (int)SDF_REPORTDATA_STATUS.SDF_REPORTDATA_STATUS_ERROR);
+                m_cSDFAccess.Close();
+                m_cSDFAccess = null;
+              }
+              if (iErrorCount >= 5)
+              {
+                break;
+              }
+              iErrorCount++;
+              continue;
             }
             // GetFileData returns null for missing or empty files. With no bytes and no text, the
             // report is marked END without analysis.

@@ -49,5 +49,25 @@ namespace LorsaZo.Tests
             }
             finally { sdf.Close(); }
         }
+
+        // BOM のない UTF-16 のテキストは、英字で始まっても UTF-16 として読まれる
+        [Fact]
+        public void Utf16TextStartingWithLatinLettersIsStoredAsWritten()
+        {
+            string path = Path.Combine(TestEnvironment.NewFolder(), "u.txt");
+            File.WriteAllBytes(path, Encoding.Unicode.GetBytes("Report 1 UTF-16で書いた文章です。"));
+            string lib = DatabaseTests.CopyTemplate("Base_LorsaZo.cyll.sdf");
+            SDFAccess sdf = new SDFAccess(lib);
+            Assert.True(sdf.InsertLibraryDataTable(new[] { path }));
+            sdf.Close();
+
+            AnalysieLibrary analysie = new AnalysieLibrary(lib);
+            analysie.StartAnalysieReport(1);
+            for (int i = 0; i < 300 && analysie.IsActiveThread(); i++) Thread.Sleep(100);
+
+            sdf = new SDFAccess(lib);
+            try { Assert.Equal("Report 1 UTF-16で書いた文章です。", sdf.GetTableDataTable("select TextData from ReportData").Rows[0][0].ToString()); }
+            finally { sdf.Close(); }
+        }
     }
 }

@@ -207,6 +207,26 @@ namespace LorsaZo.Tests
             Assert.Equal(new[] { "/tmp/o'neil.sdf" }, ctl.SelectFilePath);
         }
 
+        // レポート解析：BOM のない UTF-16 のレポートは、英字で始まっても UTF-16 として読まれる
+        [Fact]
+        public void Utf16ReportStartingWithLatinLettersIsAnalysedAsWritten()
+        {
+            string path = Path.Combine(TestEnvironment.NewFolder(), "u.txt");
+            File.WriteAllBytes(path, Encoding.Unicode.GetBytes("Report 1 UTF-16で書いたレポートです。"));
+            string db = DatabaseTests.CopyTemplate("Base_LorsaZo.cylr.sdf");
+            SDFAccess sdf = new SDFAccess(db);
+            Assert.True(sdf.InsertReportDataTable(new[] { path }, false, "_"));
+            sdf.Close();
+
+            AnalysieReport analysie = new AnalysieReport(db);
+            analysie.StartAnalysieReport(1);
+            for (int i = 0; i < 300 && analysie.IsActiveThread(); i++) Thread.Sleep(100);
+
+            sdf = new SDFAccess(db);
+            try { Assert.Equal("2:Report 1 UTF-16で書いたレポートです。", sdf.GetTableDataTable("select Status, TextData from ReportData").Rows.Cast<DataRow>().Select(r => r[0] + ":" + r[1]).Single()); }
+            finally { sdf.Close(); }
+        }
+
         // キーワード候補：ひらがなだけの語、1 文字の語、2 文字以下のカタカナ語は除かれ、多く出る語が先に来る
         [Fact]
         public void KeywordCandidatesDropShortAndKanaOnlyTerms()

@@ -505,6 +505,7 @@ namespace LorsaZo
             {
                 OutputLog.WriteLogData(err);
                 e.Result = "エラー";
+                return;
             }
             finally
             {

@@ -82,7 +82,7 @@ namespace LorsaZo
             g.Clear(m_BackChartColor);
             Pen pen = null;
             Brush brushBk = null;
-            Pen pya = null;
+            Pen gridPen = null;
             try
             {
                 g.TextRenderingHint = TextRenderingHint.AntiAlias;
@@ -121,7 +121,7 @@ namespace LorsaZo
                 g.DrawRectangle(pen, rectInner);
 
 
-                pya = new Pen(Color.Gray, 1);
+                gridPen = new Pen(Color.Gray, 1);
 
 
                 PointF[] points = GetPoints(rectInner, 10, 0);
@@ -129,21 +129,21 @@ namespace LorsaZo
                 for (int i = 0; i < (points.Length - 1); i++)
                 {
                     PointF point2 = new PointF(points[i].X, points[i].Y - rectInner.Height);
-                    g.DrawLine(pya, points[i], point2);
+                    g.DrawLine(gridPen, points[i], point2);
                   
                 }
 
 
                 PointF[] points2 = GetPoints(rectInner, 0, 5);
 
-                pya.DashStyle = DashStyle.Dash;
+                gridPen.DashStyle = DashStyle.Dash;
 
                 for (int i = 0; i < points2.Length; i++)
                 {
                     if (i > 0)
                     {
                         PointF point2 = new PointF(points2[i].X + rectInner.Width, points2[i].Y);
-                        g.DrawLine(pya, points2[i], point2);
+                        g.DrawLine(gridPen, points2[i], point2);
                     }
                 }
 
@@ -265,9 +265,9 @@ namespace LorsaZo
                     brushBk.Dispose();
                 }
 
-                if (pya != null)
+                if (gridPen != null)
                 {
-                    pya.Dispose();
+                    gridPen.Dispose();
                 }
                 if (g != null)
                 {
@@ -289,7 +289,7 @@ namespace LorsaZo
 
             Pen pen = null;
             Brush brushBk = null;
-            Pen pya = null;
+            Pen gridPen = null;
             Font dpiFont = null;
             try
             {
@@ -332,7 +332,7 @@ namespace LorsaZo
 
                 g.DrawRectangle(pen, rectInner);
 
-                pya = new Pen(Color.Gray, 1);
+                gridPen = new Pen(Color.Gray, 1);
 
 
                 PointF[] points = GetPoints(rectInner, 10, 0);
@@ -342,13 +342,13 @@ namespace LorsaZo
                 for (int i = 0; i < (points.Length - 1); i++)
                 {
                     PointF point2 = new PointF(points[i].X , points[i].Y - rectInner.Height);
-                    g.DrawLine(pya, points[i], point2);   
+                    g.DrawLine(gridPen, points[i], point2);   
                 }
 
 
                 PointF[] points2 = GetPoints(rectInner, 0, 5);
 
-                pya.DashStyle = DashStyle.Dash;
+                gridPen.DashStyle = DashStyle.Dash;
 
                 for (int i = 0; i < points2.Length; i++)
                 {
@@ -357,7 +357,7 @@ namespace LorsaZo
                     if (i > 0)
                     {
                         PointF point2 = new PointF(points2[i].X + rectInner.Width, points2[i].Y);
-                        g.DrawLine(pya, points2[i], point2);
+                        g.DrawLine(gridPen, points2[i], point2);
                     }
                 }
 
@@ -480,9 +480,9 @@ namespace LorsaZo
                     brushBk.Dispose();
                 }
 
-                if (pya != null)
+                if (gridPen != null)
                 {
-                    pya.Dispose();
+                    gridPen.Dispose();
                 }
 
                 if (dpiFont != null)

@@ -318,14 +318,14 @@ namespace LorsaZo
                     // Relative part = entry path with every occurrence of sourceDir removed,
                     // case-sensitive. E.g. sourceDir C:\A and entry C:\A\Subjects\x give
                     // \Subjects\x, which becomes destDir\Subjects\x.
-                    string xxx = tmpDirList[i].Replace(sourceDir, "");
+                    string relativePath = tmpDirList[i].Replace(sourceDir, "");
                     // A separator is added only when destDir lacks a trailing one and the relative
                     // part lacks a leading one.
-                    if (! (newDir.EndsWith(@"\") || xxx.StartsWith(@"\") ) )
+                    if (! (newDir.EndsWith(@"\") || relativePath.StartsWith(@"\") ) )
                     {
                         newDir = newDir + @"\";
                     }
-                    newDir = newDir + xxx;
+                    newDir = newDir + relativePath;
                     if (Directory.Exists(newDir) == false)
                     {
                         try
@@ -368,12 +368,12 @@ namespace LorsaZo
                     for (int i = 0; i < sourceFiles.Length; i++)
                     {
                         string newFile = destDir;
-                        string xxx = sourceFiles[i].Replace(sourceDir, "");
-                        if (! (newFile.EndsWith(@"\") || xxx.StartsWith(@"\") ) )
+                        string relativePath = sourceFiles[i].Replace(sourceDir, "");
+                        if (! (newFile.EndsWith(@"\") || relativePath.StartsWith(@"\") ) )
                         {
                             newFile = newFile + @"\";
                         }
-                        newFile = newFile + xxx;
+                        newFile = newFile + relativePath;
                         // Existing target files are not overwritten. A copy that fails is
                         // recorded, and both cases still report progress.
                         if (File.Exists(newFile) == false)

@@ -751,13 +751,13 @@ namespace LorsaZo
             {
                 return (FileInfo[])EnableFileLists.ToArray(typeof(FileInfo));
             }
-            string campctrlstr = ";";
+            string separator = ";";
             // The extensions are lowercased here and each file extension is lowercased below, so
             // matching ignores case. For example, "Report.PDF" matches ".pdf".
             strExts = strExts.ToLower();
             // Splits on ';'. An empty entry from a trailing ';' matches only files with no
             // extension.
-            string[] Exts = strExts.Split(campctrlstr.ToArray());
+            string[] Exts = strExts.Split(separator.ToArray());
             if (Exts == null)
             {
                 return (FileInfo[])EnableFileLists.ToArray(typeof(FileInfo));

@@ -342,19 +342,19 @@ namespace LorsaZo
                     Color.FromArgb(0x67, 0x7c, 0xe5), 
                     Color.FromArgb(0x36, 0x36, 0xb3) };
 
-                float lce1 = 0.0f, lce2 = 0.0f;
+                float r1 = 0.0f, r2 = 0.0f;
                 Color color1 = Color.Gray, color2 = Color.Gray;
                 int nRelScoreIndex1 = 0, nRelScoreIndex2 = 0;
-                if (float.TryParse(m_relinfo[ee].r1, out lce1))
+                if (float.TryParse(m_relinfo[ee].r1, out r1))
                 {
                     // Maps a score to one of four colour bands by truncation. 25 gives 0.98 → 0,
                     // 60 gives 2.38 → 2, and 100 gives 3.98 → 3. Negative or larger values are
                     // clamped to 0..3. An unparsable string (current culture) keeps band 0.
-                    nRelScoreIndex1 = Math.Max(Math.Min((int)((lce1 - 0.5f) / 25), 3), 0);
+                    nRelScoreIndex1 = Math.Max(Math.Min((int)((r1 - 0.5f) / 25), 3), 0);
                 }
-                if (float.TryParse(m_relinfo[ee].r2, out lce2))
+                if (float.TryParse(m_relinfo[ee].r2, out r2))
                 {
-                    nRelScoreIndex2 = (int)Math.Max(Math.Min(((int)((lce2 - 0.5f) / 25)), 3), 0);
+                    nRelScoreIndex2 = (int)Math.Max(Math.Min(((int)((r2 - 0.5f) / 25)), 3), 0);
                 }
                 color1 = (m_currelid != ee) ? regularcolors[nRelScoreIndex1] : lightcolors[nRelScoreIndex1];
                 color2 = (m_currelid != ee) ? regularcolors[nRelScoreIndex2] : lightcolors[nRelScoreIndex2];

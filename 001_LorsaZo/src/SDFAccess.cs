@@ -1144,7 +1144,7 @@ namespace LorsaZo
                      if (int.TryParse(strToReport, out iToReportID))
                      {
                          Func<DataRow, bool> where = row => row.Field<string>("FromAmbiguousData_ID") == strReportDataID && row.Field<int>("ToReportData_ID") == iToReportID;
-                         var fcDeviceQuery =
+                         var findQuery =
                             from row in dtSpiderDataBef.AsEnumerable()
                                 .Where(@where)
                                 .Take(1)
@@ -1154,7 +1154,7 @@ namespace LorsaZo
                              // CopyToDataTable throws InvalidOperationException when the query
                              // yields no rows. The empty catch below therefore serves as the "no
                              // existing row" branch and leads to an insert.
-                             DataTable dtFind = fcDeviceQuery.CopyToDataTable();
+                             DataTable dtFind = findQuery.CopyToDataTable();
                              if (dtFind != null && dtFind.Rows.Count > 0)
                              {
                                  DataRow[] trSpiderRow = dtSpiderData.Select("SpiderChartData_ID = '" + dtFind.Rows[0]["SpiderChartData_ID"].ToString() + "'");
@@ -1333,14 +1333,14 @@ namespace LorsaZo
                      if (int.TryParse(strToReport, out iToReportID))
                      {
                          Func<DataRow, bool> where = row => row.Field<string>("FromAmbiguousData_ID") == strReportDataID && row.Field<int>("ToReportData_ID") == iToReportID;
-                         var fcDeviceQuery =
+                         var findQuery =
                             from row in dtSpiderDataBef.AsEnumerable()
                                 .Where(@where)
                                 .Take(1)
                             select row;
                          try
                          {
-                             DataTable dtFind = fcDeviceQuery.CopyToDataTable();
+                             DataTable dtFind = findQuery.CopyToDataTable();
                              if (dtFind != null && dtFind.Rows.Count > 0)
                              {
                                  // Rows.Find needs a primary key on dtSpiderData. The table comes
@@ -1524,14 +1524,14 @@ namespace LorsaZo
                         // the database. The empty catch below then creates a new row instead of
                         // updating.
                         Func<DataRow, bool> where = row => row.Field<int>("FromReportData_ID") == iReportDataID && row.Field<int>("ToReportData_ID") == iToReportID;
-                        var fcDeviceQuery =
+                        var findQuery =
                            from row in dtSpiderDataBef.AsEnumerable()
                                .Where(@where)
                                .Take(1)
                            select row;
                         try
                         {
-                            DataTable dtFind = fcDeviceQuery.CopyToDataTable();
+                            DataTable dtFind = findQuery.CopyToDataTable();
                             if (dtFind != null && dtFind.Rows.Count > 0)
                             {
                                 // The ID is quoted because SpiderChartData_ID is a text GUID.
@@ -3221,7 +3221,7 @@ namespace LorsaZo
                         // Rows added below store it as a string, which Field<int> rejects with an
                         // exception.
                         Func<DataRow, bool> where = row => row.Field<string>("FromAmbiguousData_ID") == strAmbiguousData_ID && row.Field<int>("ToReport_ID") == iBreturnID;
-                        var fcDeviceQuery =
+                        var findQuery =
                            from row in dtCompData.AsEnumerable()
                                .Where(@where)
                                .Take(1)
@@ -3230,7 +3230,7 @@ namespace LorsaZo
                         {
                             // As elsewhere, an empty result makes CopyToDataTable throw, and the
                             // catch is the "not yet linked" path.
-                            DataTable dtFCC = fcDeviceQuery.CopyToDataTable();
+                            DataTable dtFCC = findQuery.CopyToDataTable();
                         }
                         catch
                         {
@@ -3251,15 +3251,15 @@ namespace LorsaZo
 
                             if (strDateType == "0" && strRefFlag != "1")
                             {
-                                Func<DataRow, bool> wherE = row => row.Field<string>("FromAmbiguousData_ID") == strToAmbi && row.Field<int>("ToReport_ID") == iReportDataID;
-                                var fcDevice =
+                                Func<DataRow, bool> whereB = row => row.Field<string>("FromAmbiguousData_ID") == strToAmbi && row.Field<int>("ToReport_ID") == iReportDataID;
+                                var findQueryB =
                                    from row in dtCompData.AsEnumerable()
-                                       .Where(wherE)
+                                       .Where(whereB)
                                        .Take(1)
                                    select row;
                                 try
                                 {
-                                    DataTable dtFCCB = fcDevice.CopyToDataTable();
+                                    DataTable dtFCCB = findQueryB.CopyToDataTable();
                                 }
                                 catch
                                 {
@@ -3281,14 +3281,14 @@ namespace LorsaZo
                     {
                         string strToAmbi = dtFullMatch.Rows[i]["AmbiguousData_ID"].ToString();
                         Func<DataRow, bool> where = row => row.Field<string>("FromAmbiguousData_ID") == strToAmbi && row.Field<int>("ToReport_ID") == iReportDataID;
-                        var fcDeviceQuery =
+                        var findQuery =
                            from row in dtCompData.AsEnumerable()
                                .Where(@where)
                                .Take(1)
                            select row;
                         try
                         {
-                            DataTable dtFCC = fcDeviceQuery.CopyToDataTable();
+                            DataTable dtFCC = findQuery.CopyToDataTable();
                         }
                         catch
                         {
@@ -3359,14 +3359,14 @@ namespace LorsaZo
                     {
                         string strToAmbi = dtAmbiMatch.Rows[i]["AmbiguousData_ID"].ToString();
                         Func<DataRow, bool> where = row => row.Field<string>("FromAmbiguousData_ID") == strAmbiguousData_ID && row.Field<int>("ToReport_ID") == iBreturnID;
-                        var fcDeviceQuery =
+                        var findQuery =
                            from row in dtCompData.AsEnumerable()
                                .Where(@where)
                                .Take(1)
                            select row;
                         try
                         {
-                            DataTable dtFCC = fcDeviceQuery.CopyToDataTable();
+                            DataTable dtFCC = findQuery.CopyToDataTable();
                         }
                         catch
                         {
@@ -3386,15 +3386,15 @@ namespace LorsaZo
                             }
                             if(strDateType == "0" && strRefFlag != "1")
                             {
-                                Func<DataRow, bool> wherE = row => row.Field<string>("FromAmbiguousData_ID") == strToAmbi && row.Field<int>("ToReport_ID") == iReportDataID;
-                                var fcDevice =
+                                Func<DataRow, bool> whereB = row => row.Field<string>("FromAmbiguousData_ID") == strToAmbi && row.Field<int>("ToReport_ID") == iReportDataID;
+                                var findQueryB =
                                    from row in dtCompData.AsEnumerable()
-                                       .Where(wherE)
+                                       .Where(whereB)
                                        .Take(1)
                                    select row;
                                 try
                                 {
-                                    DataTable dtFCCB = fcDevice.CopyToDataTable();
+                                    DataTable dtFCCB = findQueryB.CopyToDataTable();
                                 }
                                 catch
                                 {
@@ -3416,14 +3416,14 @@ namespace LorsaZo
                     {
                         string strToAmbi = dtAmbiMatch.Rows[i]["AmbiguousData_ID"].ToString();
                         Func<DataRow, bool> where = row => row.Field<string>("FromAmbiguousData_ID") == strToAmbi && row.Field<int>("ToReport_ID") == iReportDataID;
-                        var fcDeviceQuery =
+                        var findQuery =
                            from row in dtCompData.AsEnumerable()
                                .Where(@where)
                                .Take(1)
                            select row;
                         try
                         {
-                            DataTable dtFCC = fcDeviceQuery.CopyToDataTable();
+                            DataTable dtFCC = findQuery.CopyToDataTable();
                         }
                         catch
                         {

@@ -3230,7 +3230,7 @@ namespace LorsaZo
                         {
                             // As elsewhere, an empty result makes CopyToDataTable throw, and the
                             // catch is the "not yet linked" path.
-                            DataTable dtFCC = findQuery.CopyToDataTable();
+                            findQuery.CopyToDataTable();
                         }
                         catch
                         {
@@ -3259,7 +3259,7 @@ namespace LorsaZo
                                    select row;
                                 try
                                 {
-                                    DataTable dtFCCB = findQueryB.CopyToDataTable();
+                                    findQueryB.CopyToDataTable();
                                 }
                                 catch
                                 {
@@ -3288,7 +3288,7 @@ namespace LorsaZo
                            select row;
                         try
                         {
-                            DataTable dtFCC = findQuery.CopyToDataTable();
+                            findQuery.CopyToDataTable();
                         }
                         catch
                         {
@@ -3366,7 +3366,7 @@ namespace LorsaZo
                            select row;
                         try
                         {
-                            DataTable dtFCC = findQuery.CopyToDataTable();
+                            findQuery.CopyToDataTable();
                         }
                         catch
                         {
@@ -3394,7 +3394,7 @@ namespace LorsaZo
                                    select row;
                                 try
                                 {
-                                    DataTable dtFCCB = findQueryB.CopyToDataTable();
+                                    findQueryB.CopyToDataTable();
                                 }
                                 catch
                                 {
@@ -3423,7 +3423,7 @@ namespace LorsaZo
                            select row;
                         try
                         {
-                            DataTable dtFCC = findQuery.CopyToDataTable();
+                            findQuery.CopyToDataTable();
                         }
                         catch
                         {

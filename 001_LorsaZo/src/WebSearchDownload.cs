@@ -707,16 +707,16 @@ namespace LorsaZo
 											dr["Keyword"] = drSource["Keyword"];
 											dr["PageTitle"] = drSource["Title"];
 											dr["FileName"] = drSource["Url"];
-											dr["FilePath"] = (object)"";//ダウンロード直前に設定
-											dr["TextData"] = (object)"";//ダウンロード直前に設定
-											dr["CopypeRate"] = (object)(-1);
-											dr["DataType"] = (object)1;//（0=直接アップロード、1=検索結果)
-											dr["Status"] = (object)0;
+											dr["FilePath"] = "";//ダウンロード直前に設定
+											dr["TextData"] = "";//ダウンロード直前に設定
+											dr["CopypeRate"] = -1;
+											dr["DataType"] = 1;//（0=直接アップロード、1=検索結果)
+											dr["Status"] = 0;
 											DateTime dtWork = System.DateTime.Now;
-											dr["CreateDate"] = (object)dtWork;
-											dr["ModifyDate"] = (object)dtWork;
-											dr["DeleteFlag"] = (object)0;
-											dr["Comment"] = (object)"";
+											dr["CreateDate"] = dtWork;
+											dr["ModifyDate"] = dtWork;
+											dr["DeleteFlag"] = 0;
+											dr["Comment"] = "";
 											dr["MimeType"] = drSource["MimeType"];
 											dr.EndEdit();
 
@@ -845,16 +845,16 @@ namespace LorsaZo
 									dr["Keyword"] = drSource["Keyword"];
 									dr["PageTitle"] = drSource["Title"];
 									dr["FileName"] = drSource["Url"];
-									dr["FilePath"] = (object)"";//ダウンロード直前に設定
-									dr["TextData"] = (object)"";//ダウンロード直前に設定
-									dr["CopypeRate"] = (object)(-1);
-									dr["DataType"] = (object)1;//（0=直接アップロード、1=検索結果)
-									dr["Status"] = (object)0;
+									dr["FilePath"] = "";//ダウンロード直前に設定
+									dr["TextData"] = "";//ダウンロード直前に設定
+									dr["CopypeRate"] = -1;
+									dr["DataType"] = 1;//（0=直接アップロード、1=検索結果)
+									dr["Status"] = 0;
 									DateTime dtWork = System.DateTime.Now;
-									dr["CreateDate"] = (object)dtWork;
-									dr["ModifyDate"] = (object)dtWork;
-									dr["DeleteFlag"] = (object)0;
-									dr["Comment"] = (object)"";
+									dr["CreateDate"] = dtWork;
+									dr["ModifyDate"] = dtWork;
+									dr["DeleteFlag"] = 0;
+									dr["Comment"] = "";
 									dr["MimeType"] = drSource["MimeType"];
 									dr.EndEdit();
 
@@ -978,16 +978,16 @@ namespace LorsaZo
 									dr["Keyword"] = drSource["Keyword"];
 									dr["PageTitle"] = drSource["Title"];
 									dr["FileName"] = drSource["Url"];
-									dr["FilePath"] = (object)"";//ダウンロード直前に設定
-									dr["TextData"] = (object)"";//ダウンロード直前に設定
-									dr["CopypeRate"] = (object)(-1);
-									dr["DataType"] = (object)1;//（0=直接アップロード、1=検索結果)
-									dr["Status"] = (object)0;
+									dr["FilePath"] = "";//ダウンロード直前に設定
+									dr["TextData"] = "";//ダウンロード直前に設定
+									dr["CopypeRate"] = -1;
+									dr["DataType"] = 1;//（0=直接アップロード、1=検索結果)
+									dr["Status"] = 0;
 									DateTime dtWork = System.DateTime.Now;
-									dr["CreateDate"] = (object)dtWork;
-									dr["ModifyDate"] = (object)dtWork;
-									dr["DeleteFlag"] = (object)0;
-									dr["Comment"] = (object)"";
+									dr["CreateDate"] = dtWork;
+									dr["ModifyDate"] = dtWork;
+									dr["DeleteFlag"] = 0;
+									dr["Comment"] = "";
 									dr["MimeType"] = drSource["MimeType"];
 									dr.EndEdit();
 

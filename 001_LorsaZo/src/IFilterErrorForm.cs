@@ -31,7 +31,7 @@ namespace LorsaZo
                 Icon icon = ExtractIcon.GetExtractToIcon(m_strExt);
                 if (icon == null)
                 {
-                    icon = (Icon)System.Drawing.SystemIcons.WinLogo;
+                    icon = System.Drawing.SystemIcons.WinLogo;
                 }
                 this.IconPictureBox.Image = icon.ToBitmap();
             }

@@ -257,7 +257,7 @@ namespace LorsaZo
 					DriveInfo drive = new DriveInfo(strDriveName2);
 					// Bytes to whole megabytes by two integer divisions; 104,857,599 bytes gives
 					// 99 and fails the 100 MB threshold below.
-					long lfrees = (long)drive.AvailableFreeSpace / 1024 / 1024;
+					long lfrees = drive.AvailableFreeSpace / 1024 / 1024;
 					if (100 <= lfrees)
 					{
 						bRetValue = true;

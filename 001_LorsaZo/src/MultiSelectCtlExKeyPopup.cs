@@ -62,7 +62,7 @@ namespace LorsaZo
 			set
 			{
 				// Appends without clearing KeyListBox, so setting this twice keeps both sets.
-				m_strPickKeywords = (string[])value;
+				m_strPickKeywords = value;
 				if(m_strPickKeywords != null)
 					KeyListBox.Items.AddRange(m_strPickKeywords);				
 			}
@@ -84,7 +84,7 @@ namespace LorsaZo
 			}
 			set
 			{
-				string[] strList = (string[])value;
+				string[] strList = value;
 				FixKeyListBox.Items.Clear();
 				if(strList != null)
 				{

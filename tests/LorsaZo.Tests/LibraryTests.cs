@@ -12,7 +12,7 @@ namespace LorsaZo.Tests
 {
     public class LibraryTests
     {
-        // J13: 文献追加 → 解析 (LibraryListForm と同じく InsertLibraryDataTable と AnalysieLibrary) で
+        // 文献追加 → 解析 (LibraryListForm と同じく InsertLibraryDataTable と AnalysieLibrary) で
         // 各形式の本文と断片が文献集に入り、引用部分に印が付き、空のファイルは本文なしで解析済みになる
         [Fact]
         public void AddedDocumentsAreAnalysedIntoTheLibrary()

@@ -9,7 +9,7 @@ namespace LorsaZo.Tests
 {
     public class MigrationTests
     {
-        // J16: 起動時に旧形式の設定ファイル CopypelnaSetting.cyls を mdbtools の代替で読み（Access ファイルはここでは作れないため、
+        // 起動時に旧形式の設定ファイル CopypelnaSetting.cyls を mdbtools の代替で読み（Access ファイルはここでは作れないため、
         // PATH 上の偽の mdb-export が CSV を出す）、設定データベースに移して元のファイルを .bak にする
         [Fact]
         public void OldSettingsFileIsMergedAtStart()
@@ -42,7 +42,7 @@ namespace LorsaZo.Tests
             finally { sdf.Close(); }
         }
 
-        // J16: 旧形式の設定ファイルのテーブルが 1 つ読めないと、移行せずに元のファイルを残す（.bak にすると設定が失われる）
+        // 旧形式の設定ファイルのテーブルが 1 つ読めないと、移行せずに元のファイルを残す（.bak にすると設定が失われる）
         [Fact]
         public void OldSettingsFileIsKeptWhenATableCannotBeRead()
         {
@@ -62,7 +62,7 @@ namespace LorsaZo.Tests
             File.Delete(settings);
         }
 
-        // J16: ReportData の ID に欠番がある旧形式の結果と文献集を移すと、移行先で振り直された ID に断片・比較・チャートの行も付いてくる
+        // ReportData の ID に欠番がある旧形式の結果と文献集を移すと、移行先で振り直された ID に断片・比較・チャートの行も付いてくる
         [Fact]
         public void GappedReportIdsKeepTheirRowsWhenMigrated()
         {

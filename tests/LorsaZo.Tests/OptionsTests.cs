@@ -9,7 +9,7 @@ using Xunit;
 
 namespace LorsaZo.Tests
 {
-    // J14 オプションの各ジョブ（設定データベースは HOME 配下の設定フォルダーにある）
+    // オプションの各ジョブ（設定データベースは HOME 配下の設定フォルダーにある）
     public class OptionsTests
     {
         public OptionsTests()

@@ -13,7 +13,7 @@ using Xunit;
 
 namespace LorsaZo.Tests
 {
-    // 判定結果の画面 (J7-J12) と CopypeAnalysie の HTML の決まり
+    // 判定結果の画面と CopypeAnalysie の HTML の決まり
     public class ResultViewTests
     {
         // 判定済みの結果: a.txt, b.txt, c.txt を解析結果と同じ形で登録し、判定 (CopypeCheck と RateCheck の処理) を通す。
@@ -90,7 +90,7 @@ namespace LorsaZo.Tests
             Assert.Equal("", analysie.GetFromCopypeDataHTML("99"));
         }
 
-        // J7: レポート名のクリックで詳細画面が開き、比較先がコピペ率の高い順に並ぶ
+        // レポート名のクリックで詳細画面が開き、比較先がコピペ率の高い順に並ぶ
         [Fact]
         public void DetailListsSourcesByRate()
         {
@@ -110,7 +110,7 @@ namespace LorsaZo.Tests
             }
         }
 
-        // J8: 印刷... → サイトリスト、判定結果 (グラフ付き)、全レポートの詳細を印刷し、各ページが描かれる
+        // 印刷... → サイトリスト、判定結果 (グラフ付き)、全レポートの詳細を印刷し、各ページが描かれる
         [Fact]
         public void PrintDrawsEveryChosenSection()
         {
@@ -134,7 +134,7 @@ namespace LorsaZo.Tests
             Assert.True(has(images[2], ColorTranslator.FromHtml("#ff9999")));
         }
 
-        // J8: コピペ詳細の一覧で列見出しをクリックしても画面は落ちず、どの行にも印が付かない。行のクリックは印を付ける
+        // コピペ詳細の一覧で列見出しをクリックしても画面は落ちず、どの行にも印が付かない。行のクリックは印を付ける
         [Fact]
         public void PrintFormHeaderClickTicksNoRow()
         {
@@ -155,7 +155,7 @@ namespace LorsaZo.Tests
             Assert.Equal(new[] { "True", "", "" }, ticks);
         }
 
-        // J9: CSV出力... → 既定の項目で、コピペ率の高い順に書かれる
+        // CSV出力... → 既定の項目で、コピペ率の高い順に書かれる
         [Fact]
         public void ResultListCsv()
         {
@@ -165,7 +165,7 @@ namespace LorsaZo.Tests
             Assert.Equal(new[] { "\"ファイル名\",\"名前\",\"コピペ率\",\"ステータス\"", "\"b.txt\",\"\",\"100.0%\",\"判定済み\"", "\"c.txt\",\"\",\"100.0%\",\"判定済み\"", "\"a.txt\",\"\",\"50.0%\",\"判定済み\"" }, CsvLines(folder));
         }
 
-        // J10: 相関図... → 関係の一覧、関係のダブルクリックで二画面比較、CSV出力
+        // 相関図... → 関係の一覧、関係のダブルクリックで二画面比較、CSV出力
         [Fact]
         public void CorrelationDiagramComparisonAndCsv()
         {
@@ -195,7 +195,7 @@ namespace LorsaZo.Tests
             Assert.Contains(csv, l => l.EndsWith("\"2\",\"3\",\"33.3\",\"b.txt\",\"c.txt\""));
         }
 
-        // J11: 名前編集... → 選んだ学生の名前が結果ファイルに保存される
+        // 名前編集... → 選んだ学生の名前が結果ファイルに保存される
         [Fact]
         public void RenamedStudentIsSaved()
         {
@@ -208,7 +208,7 @@ namespace LorsaZo.Tests
             Assert.Equal("山田 花子", Query(db, "select UserName from ReportData where FileName = 'a.txt'").Rows[0][0]);
         }
 
-        // J12: 選択ファイルを除外... → b を除くと、残る a と c のコピペ率と相関が計算し直される
+        // 選択ファイルを除外... → b を除くと、残る a と c のコピペ率と相関が計算し直される
         [Fact]
         public void ExcludedReportRecomputesRates()
         {

@@ -11,7 +11,7 @@ namespace LorsaZo.Tests
 {
     public class StartTests
     {
-        // J1: 初回起動で試用開始日が記録され、未登録のまま試用期間内と判定される
+        // 初回起動で試用開始日が記録され、未登録のまま試用期間内と判定される
         [Fact]
         public void FirstStartRecordsTrialDayWithoutRegistering()
         {
@@ -51,7 +51,7 @@ namespace LorsaZo.Tests
             }
         }
 
-        // J1/J6: 保存フォルダーの .sdf だけが一覧され、フォルダーの作成と削除がファイルシステムに反映される
+        // 保存フォルダーの .sdf だけが一覧され、フォルダーの作成と削除がファイルシステムに反映される
         [Fact]
         public void ExplorerListsResultsAndManagesFolders()
         {

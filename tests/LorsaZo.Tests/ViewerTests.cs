@@ -10,7 +10,7 @@ namespace LorsaZo.Tests
 {
     public class ViewerTests
     {
-        // J5: 保存済みの判定結果をビューアで開くと、タイトルが判定結果名になり、
+        // 保存済みの判定結果をビューアで開くと、タイトルが判定結果名になり、
         // 提出レポートだけがコピペ率の高い順に小数第1位で切り捨てた率付きで並ぶ
         [Fact]
         public void ViewerListsReportsOfSavedResult()

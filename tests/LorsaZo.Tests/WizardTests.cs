@@ -10,7 +10,7 @@ using Xunit;
 
 namespace LorsaZo.Tests
 {
-    // 新規コピペ判定 (J2, J3, J4) と、その判定の決まり
+    // 新規コピペ判定と、その判定の決まり
     [Collection("SearchServer")]
     public class WizardTests
     {
@@ -93,7 +93,7 @@ namespace LorsaZo.Tests
             return main;
         }
 
-        // J4: LorsaZo.exe "a.txt;b.txt" /K "キーワード" は無人で判定し、Subjects に yyyyMMdd_HHmmss.sdf を保存する
+        // LorsaZo.exe "a.txt;b.txt" /K "キーワード" は無人で判定し、Subjects に yyyyMMdd_HHmmss.sdf を保存する
         static string RunCommandLine(string[] reports, string keyword)
         {
             MainForm main = NewMainForm("LorsaZo.exe", string.Join(";", reports), "/K", keyword);
@@ -131,7 +131,7 @@ namespace LorsaZo.Tests
             File.Delete(saved);
         }
 
-        // J2: 1 ページ目でレポートを選び、2 ページ目でキーワードを入れ、3 ページ目でレポート同士と Web ページとを判定する
+        // 1 ページ目でレポートを選び、2 ページ目でキーワードを入れ、3 ページ目でレポート同士と Web ページとを判定する
         [Fact]
         public void WizardPagesCheckReportsAgainstEachOtherAndTheWeb()
         {
@@ -160,7 +160,7 @@ namespace LorsaZo.Tests
             closer.Stop();
         }
 
-        // J3: 保存した結果を再解析で開き、レポートを 1 件足すと、新しい行と中断した行だけが解析・判定される
+        // 保存した結果を再解析で開き、レポートを 1 件足すと、新しい行と中断した行だけが解析・判定される
         [Fact]
         public void ReanalysisChecksOnlyNewAndUnfinishedReports()
         {

@@ -145,7 +145,7 @@ namespace LorsaZo
                     AutoKeywordCheckBox.Checked = mainForm.m_bCmdLineAutoKeywords;
                 }
 
-                //判定するレポートを登録（コマンドラインでは3ページ目にファイルが渡らないため）
+                //判定するレポートを登録（3ページ目は同じパスを重ねて登録しない）
                 new AnalysieReport(m_strTempDBFilePath).SetReportDataReport(m_strReportFilePaths);
 
                 //自動キーワード（再解析では保存済みのキーワードを使う）

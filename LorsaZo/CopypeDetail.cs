@@ -256,14 +256,14 @@ namespace LorsaZo
                 HtmlElement elementFromPoint = this.ToWebBrowser.Document.GetElementFromPoint(e.MousePosition);
                 if (elementFromPoint != null)
                 {
-                    string str3 = elementFromPoint.GetAttribute("className");
-                    string str4 = elementFromPoint.GetAttribute("ID");
+                    string className = elementFromPoint.GetAttribute("className");
+                    string sentenceID = elementFromPoint.GetAttribute("ID");
                     // Checking for "Selected" stops a selected sentence from getting
                     // "SelectedHover", which the later Replace("Hover") would strip back to the
                     // selected class anyway.
-                    if (((str4 != null) && (str4 != "-1")) && ((str3.Length > 0) && (str3.IndexOf("Selected") == -1)))
+                    if (((sentenceID != null) && (sentenceID != "-1")) && ((className.Length > 0) && (className.IndexOf("Selected") == -1)))
                     {
-                        elementFromPoint.SetAttribute("className", str3 + "Hover");
+                        elementFromPoint.SetAttribute("className", className + "Hover");
                         this.OldToHoverSentence = elementFromPoint;
                     }
                 }
@@ -294,21 +294,21 @@ namespace LorsaZo
                 }
                 if (this.OldToSelectedSentence != null)
                 {
-                    string str2 = this.OldToSelectedSentence.GetAttribute("className");
-                    str2 = str2.Replace("Selected", "");
-                    this.OldToSelectedSentence.SetAttribute("className", str2);
+                    string oldClassName = this.OldToSelectedSentence.GetAttribute("className");
+                    oldClassName = oldClassName.Replace("Selected", "");
+                    this.OldToSelectedSentence.SetAttribute("className", oldClassName);
                     this.OldToSelectedSentence = null;
                 }
                 HtmlElement elementFromPoint = this.ToWebBrowser.Document.GetElementFromPoint(e.MousePosition);
                 if (elementFromPoint != null)
                 {
-                    string str3 = elementFromPoint.GetAttribute("className");
-                    string str4 = elementFromPoint.GetAttribute("ID");
-                    if (str4 != null)
+                    string className = elementFromPoint.GetAttribute("className");
+                    string sentenceID = elementFromPoint.GetAttribute("ID");
+                    if (sentenceID != null)
                     {
-                        if (str3.Length > 0)
+                        if (className.Length > 0)
                         {
-                            elementFromPoint.SetAttribute("className", str3 + "Selected");
+                            elementFromPoint.SetAttribute("className", className + "Selected");
                             this.OldToSelectedSentence = elementFromPoint;
                         }
                         // The To report's ID comes from the selected list row. The From report is
@@ -322,13 +322,13 @@ namespace LorsaZo
                         {
                             SDFAccess access;
                             DataRowView dataBoundItem = (DataRowView) selectedRows[0].DataBoundItem;
-                            string str5 = this.m_strReportDataID;
-                            string str6 = dataBoundItem["ReportData_ID"].ToString();
+                            string fromReportID = this.m_strReportDataID;
+                            string toReportID = dataBoundItem["ReportData_ID"].ToString();
                             access = null;
                             try
                             {
                                 access = new SDFAccess(this.m_strMDBFilePath);
-                                DataTable table = access.GetTableDataTable("SELECT FromAmbiguousData_ID FROM CompData WHERE ToAmbiguousData_ID = '" + ToSqlText(str4) + "' AND FromReport_ID = " + ToSqlNumber(str5) + " AND ToReport_ID = " + ToSqlNumber(str6));
+                                DataTable table = access.GetTableDataTable("SELECT FromAmbiguousData_ID FROM CompData WHERE ToAmbiguousData_ID = '" + ToSqlText(sentenceID) + "' AND FromReport_ID = " + ToSqlNumber(fromReportID) + " AND ToReport_ID = " + ToSqlNumber(toReportID));
                                 // Only the first matching From sentence is used when several rows
                                 // match.
                                 if ((table != null) && (table.Rows.Count > 0))
@@ -374,11 +374,11 @@ namespace LorsaZo
                 HtmlElement elementFromPoint = this.FromWebBrowser.Document.GetElementFromPoint(e.MousePosition);
                 if (elementFromPoint != null)
                 {
-                    string str3 = elementFromPoint.GetAttribute("className");
-                    string str4 = elementFromPoint.GetAttribute("ID");
-                    if (((str4 != null) && (str4 != "-1")) && ((str3.Length > 0) && (str3.IndexOf("Selected") == -1)))
+                    string className = elementFromPoint.GetAttribute("className");
+                    string sentenceID = elementFromPoint.GetAttribute("ID");
+                    if (((sentenceID != null) && (sentenceID != "-1")) && ((className.Length > 0) && (className.IndexOf("Selected") == -1)))
                     {
-                        elementFromPoint.SetAttribute("className", str3 + "Hover");
+                        elementFromPoint.SetAttribute("className", className + "Hover");
                         this.OldFromHoverSentence = elementFromPoint;
                     }
                 }
@@ -391,13 +391,13 @@ namespace LorsaZo
         /// <summary>
         /// A click in the From pane filters the list. A real sentence ID shows only the reports
         /// that share that sentence. ID "-1" empties the list and the To pane. A click on anything
-        /// without an ID restores the full list, because flag stays false.
+        /// without an ID restores the full list, because listSet stays false.
         /// </summary>
         private void FromWebBrowserDocument_Click(object sender, HtmlElementEventArgs e)
         {
             try
             {
-                bool flag = false;
+                bool listSet = false;
                 if (this.OldFromHoverSentence != null)
                 {
                     string attribute = this.OldFromHoverSentence.GetAttribute("className");
@@ -407,29 +407,29 @@ namespace LorsaZo
                 }
                 if (this.OldFromSelectedSentence != null)
                 {
-                    string str2 = this.OldFromSelectedSentence.GetAttribute("className");
-                    str2 = str2.Replace("Selected", "");
-                    this.OldFromSelectedSentence.SetAttribute("className", str2);
+                    string oldClassName = this.OldFromSelectedSentence.GetAttribute("className");
+                    oldClassName = oldClassName.Replace("Selected", "");
+                    this.OldFromSelectedSentence.SetAttribute("className", oldClassName);
                     this.OldFromSelectedSentence = null;
                 }
                 HtmlElement elementFromPoint = this.FromWebBrowser.Document.GetElementFromPoint(e.MousePosition);
                 if (elementFromPoint != null)
                 {
-                    string str3 = elementFromPoint.GetAttribute("className");
-                    string str4 = elementFromPoint.GetAttribute("ID");
-                    if (str4 != null)
+                    string className = elementFromPoint.GetAttribute("className");
+                    string sentenceID = elementFromPoint.GetAttribute("ID");
+                    if (sentenceID != null)
                     {
-                        if (str3.Length > 0)
+                        if (className.Length > 0)
                         {
-                            elementFromPoint.SetAttribute("className", str3 + "Selected");
+                            elementFromPoint.SetAttribute("className", className + "Selected");
                             this.OldFromSelectedSentence = elementFromPoint;
                         }
-                        if ((str4.Length > 0) && (str4 != "-1"))
+                        if ((sentenceID.Length > 0) && (sentenceID != "-1"))
                         {
-                            this.SetCompList(this.m_strReportDataID, str4);
-                            flag = true;
+                            this.SetCompList(this.m_strReportDataID, sentenceID);
+                            listSet = true;
                         }
-                        else if (str4 == "-1")
+                        else if (sentenceID == "-1")
                         {
                             // Clearing the DataSource leaves no selected row, so the To pane text,
                             // the link and the selection reference are reset here by hand.
@@ -438,11 +438,11 @@ namespace LorsaZo
                             this.ToLinkLabel.Text = "";
                             this.ToLinkLabel.Tag = null;
                             this.OldToSelectedSentence = null;
-                            flag = true;
+                            listSet = true;
                         }
                     }
                 }
-                if (!flag)
+                if (!listSet)
                 {
                     this.SetCompList(this.m_strReportDataID, "");
                 }
@@ -550,7 +550,7 @@ namespace LorsaZo
                 {
                     DataRowView dataBoundItem = (DataRowView) selectedRows[0].DataBoundItem;
                     string strReportDataID = this.m_strReportDataID;
-                    string str2 = dataBoundItem["ReportData_ID"].ToString();
+                    string strToReportDataID = dataBoundItem["ReportData_ID"].ToString();
                     string text = dataBoundItem["FileName"].ToString();
                     string tag = dataBoundItem["FilePath"].ToString();
                     if (tag.Length == 0)
@@ -562,10 +562,10 @@ namespace LorsaZo
                     this.toolTip1.SetToolTip(this.ToLinkLabel, tag);
                     // ToAmbiguousData_ID exists only in the filtered list's columns. On the full
                     // list the lookup throws, and the ID stays empty, so no jump happens.
-                    string str4 = "";
+                    string strToSentenceID = "";
                     try
                     {
-                        str4 = dataBoundItem["ToAmbiguousData_ID"].ToString();
+                        strToSentenceID = dataBoundItem["ToAmbiguousData_ID"].ToString();
                     }
                     catch
                     {
@@ -584,7 +584,7 @@ namespace LorsaZo
                         this.ToWebBrowser.Navigate("about:blank");
                     }
                     CopypeAnalysie analysie = new CopypeAnalysie(this.m_strMDBFilePath);
-                    string toCopypeDataHTML = analysie.GetToCopypeDataHTML(strReportDataID, str2);
+                    string toCopypeDataHTML = analysie.GetToCopypeDataHTML(strReportDataID, strToReportDataID);
                     // 描画エンジンの無い環境では about:blank でも Document が作られない
                     if (this.ToWebBrowser.Document != null)
                     {
@@ -600,9 +600,9 @@ namespace LorsaZo
                     this.OldToSelectedSentence = null;
                     // The jump runs only when there is HTML to search and the sentence ID is a
                     // real one, meaning non-empty and not "-1".
-                    if (((toCopypeDataHTML.Length > 0) && (str4 != null)) && ((str4.Length > 0) && (str4 != "-1")))
+                    if (((toCopypeDataHTML.Length > 0) && (strToSentenceID != null)) && ((strToSentenceID.Length > 0) && (strToSentenceID != "-1")))
                     {
-                        this.m_strToJump = str4;
+                        this.m_strToJump = strToSentenceID;
                         this.m_ToTimer.Start();
                     }
                 }
@@ -937,8 +937,8 @@ namespace LorsaZo
         /// </summary>
         private void MyPrintDocument_PrintPage(object sender, PrintPageEventArgs e)
         {
-            bool flag = this.m_PrintCopypeDetail.PrintHtmlData(e.Graphics, this.Font, this.m_iPage);
-            if (flag)
+            bool morePages = this.m_PrintCopypeDetail.PrintHtmlData(e.Graphics, this.Font, this.m_iPage);
+            if (morePages)
             {
                 e.HasMorePages = true;
             }

@@ -28,7 +28,7 @@ namespace LorsaZo
             {
                 string str = "";
                 string fileName = System.IO.Path.GetFileName(strFilePath);
-                string str3 = System.IO.Path.GetExtension(fileName).ToLower();
+                string strExt = System.IO.Path.GetExtension(fileName).ToLower();
                 switch (iErr)
                 {
                     case 1:
@@ -46,7 +46,7 @@ namespace LorsaZo
                     case 4:
                         // For Word extensions, error 4 first suggests the file may really be RTF
                         // saved under a Word name, and only then suggests it is damaged.
-                        if ((str3 == ".doc") || (str3 == ".docx") || (str3 == ".docm"))
+                        if ((strExt == ".doc") || (strExt == ".docx") || (strExt == ".docm"))
                         {
                             str = fileName + " : \r\nこのファイルは、Word形式ではなくリッチテキスト形式(.rtf)\r\nで保存されている可能性があります。\r\nリッチテキスト形式でなかった場合には、ファイルが壊れている可能性があります。";
                             break;
@@ -70,24 +70,24 @@ namespace LorsaZo
         {
             strEnableExts = null;
             strDisableExts = null;
-            ArrayList list = new ArrayList();
-            ArrayList list2 = new ArrayList();
+            ArrayList enableList = new ArrayList();
+            ArrayList disableList = new ArrayList();
             if ((this.strActiveExts != null) && (this.strActiveExts.Length > 0))
             {
                 foreach (string str in this.strActiveExts)
                 {
                     if (this.IsIFilterExtension(str))
                     {
-                        list.Add(str);
+                        enableList.Add(str);
                     }
                     else
                     {
-                        list2.Add(str);
+                        disableList.Add(str);
                     }
                 }
             }
-            strEnableExts = (string[])list.ToArray(typeof(string));
-            strDisableExts = (string[])list2.ToArray(typeof(string));
+            strEnableExts = (string[])enableList.ToArray(typeof(string));
+            strDisableExts = (string[])disableList.ToArray(typeof(string));
         }
 
         /// <summary>
@@ -99,15 +99,15 @@ namespace LorsaZo
             string str = "";
             if ((this.strActiveExts != null) && (this.strActiveExts.Length > 0))
             {
-                foreach (string str2 in this.strActiveExts)
+                foreach (string strExt in this.strActiveExts)
                 {
-                    if (this.IsIFilterExtension(str2))
+                    if (this.IsIFilterExtension(strExt))
                     {
                         if (str.Length > 0)
                         {
                             str = str + ";";
                         }
-                        str = str + str2;
+                        str = str + strExt;
                     }
                 }
             }
@@ -230,12 +230,12 @@ namespace LorsaZo
             bool flag = false;
             if (strFileExt.Length != 0)
             {
-                string str2 = strFileExt.ToLower();
-                if ((str2 == ".txt") || (str2 == ".htm") || (str2 == ".html") || (str2 == ".pdf") || (str2 == ".cpp") || (str2 == ".c") || (str2 == ".cs") || (str2 == ".vb") || (str2 == ".vbs") || (str2 == ".js") || (str2 == ".java") || (str2 == ".pl") || (str2 == ".php"))
+                string strExt = strFileExt.ToLower();
+                if ((strExt == ".txt") || (strExt == ".htm") || (strExt == ".html") || (strExt == ".pdf") || (strExt == ".cpp") || (strExt == ".c") || (strExt == ".cs") || (strExt == ".vb") || (strExt == ".vbs") || (strExt == ".js") || (strExt == ".java") || (strExt == ".pl") || (strExt == ".php"))
                 {
                     return true;
                 }
-                string persistentHandlerClassID = this.GetPersistentHandlerClassID(str2);
+                string persistentHandlerClassID = this.GetPersistentHandlerClassID(strExt);
                 if (!(persistentHandlerClassID == ""))
                 {
                     string filterClassID = this.GetFilterClassID(persistentHandlerClassID);
@@ -265,14 +265,14 @@ namespace LorsaZo
             if (regLocalMachineDefaultString.Length == 0)
             {
                 strSubKey = "Software\\Classes\\" + strFileExt;
-                string str3 = this.GetRegLocalMachineDefaultString(strSubKey);
-                if (str3.Length > 0)
+                string strProgID = this.GetRegLocalMachineDefaultString(strSubKey);
+                if (strProgID.Length > 0)
                 {
-                    strSubKey = "Software\\Classes\\" + str3 + "\\CLSID";
-                    string str4 = this.GetRegLocalMachineDefaultString(strSubKey);
-                    if (str4.Length > 0)
+                    strSubKey = "Software\\Classes\\" + strProgID + "\\CLSID";
+                    string strClassID = this.GetRegLocalMachineDefaultString(strSubKey);
+                    if (strClassID.Length > 0)
                     {
-                        strSubKey = "Software\\Classes\\CLSID\\" + str4 + "\\PersistentHandler";
+                        strSubKey = "Software\\Classes\\CLSID\\" + strClassID + "\\PersistentHandler";
                         regLocalMachineDefaultString = this.GetRegLocalMachineDefaultString(strSubKey);
                     }
                 }

@@ -31,8 +31,8 @@ namespace LorsaZo
                 do
                 {
                     comparand = handler;
-                    ProgressChangedEventHandler handler3 = (ProgressChangedEventHandler)Delegate.Combine(comparand, value);
-                    handler = System.Threading.Interlocked.CompareExchange<ProgressChangedEventHandler>(ref this.m_progressChanged, handler3, comparand);
+                    ProgressChangedEventHandler combined = (ProgressChangedEventHandler)Delegate.Combine(comparand, value);
+                    handler = System.Threading.Interlocked.CompareExchange<ProgressChangedEventHandler>(ref this.m_progressChanged, combined, comparand);
                 }
                 while (handler != comparand); 
             }
@@ -45,8 +45,8 @@ namespace LorsaZo
                     comparand = handler;
                     // Same lock-free retry as in add, using Delegate.Remove. Removing a handler
                     // that was never added leaves the list unchanged.
-                    ProgressChangedEventHandler handler3 = (ProgressChangedEventHandler)Delegate.Remove(comparand, value);
-                    handler = System.Threading.Interlocked.CompareExchange<ProgressChangedEventHandler>(ref this.m_progressChanged, handler3, comparand);
+                    ProgressChangedEventHandler removed = (ProgressChangedEventHandler)Delegate.Remove(comparand, value);
+                    handler = System.Threading.Interlocked.CompareExchange<ProgressChangedEventHandler>(ref this.m_progressChanged, removed, comparand);
                 }
                 while (handler != comparand);
             }
@@ -74,8 +74,8 @@ namespace LorsaZo
                 do
                 {
                     comparand = handler;
-                    RunWorkerCompletedEventHandler handler3 = (RunWorkerCompletedEventHandler)Delegate.Combine(comparand, value);
-                    handler = System.Threading.Interlocked.CompareExchange<RunWorkerCompletedEventHandler>(ref this.m_runWorkerCompleted, handler3, comparand);
+                    RunWorkerCompletedEventHandler combined = (RunWorkerCompletedEventHandler)Delegate.Combine(comparand, value);
+                    handler = System.Threading.Interlocked.CompareExchange<RunWorkerCompletedEventHandler>(ref this.m_runWorkerCompleted, combined, comparand);
                 }
                 while (handler != comparand); 
             }
@@ -86,8 +86,8 @@ namespace LorsaZo
                 do
                 {
                     comparand = handler;
-                    RunWorkerCompletedEventHandler handler3 = (RunWorkerCompletedEventHandler)Delegate.Remove(comparand, value);
-                    handler = System.Threading.Interlocked.CompareExchange<RunWorkerCompletedEventHandler>(ref this.m_runWorkerCompleted, handler3, comparand);
+                    RunWorkerCompletedEventHandler removed = (RunWorkerCompletedEventHandler)Delegate.Remove(comparand, value);
+                    handler = System.Threading.Interlocked.CompareExchange<RunWorkerCompletedEventHandler>(ref this.m_runWorkerCompleted, removed, comparand);
                 }
                 while (handler != comparand);
             }

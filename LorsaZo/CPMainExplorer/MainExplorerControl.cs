@@ -678,42 +678,42 @@ namespace LorsaZo.CPMainExplorer {
                     }
                     //ファイルをコピーする
                     string[] files = Directory.GetFiles(src);
-                    foreach (string t1 in files) {
+                    foreach (string srcFile in files) {
                         //ファイル名とフルパスの取得
-                        string path2 = PathEndAddSeparator(path) + Path.GetFileName(t1);
+                        string destFile = PathEndAddSeparator(path) + Path.GetFileName(srcFile);
                         try {
                             //強制的にやらせるのでなければ、ファイル存在を先に確認する
-                            if (Force == false && File.Exists(path2)) {
+                            if (Force == false && File.Exists(destFile)) {
                                 // A file pasted into its own folder is the same path; after the
                                 // notice it is skipped rather than copied onto itself.
-                                if (string.Compare(t1, path2, true) == 0 && MessageBox.Show("同フォルダ内に、同じファイルが存在します。", title, MessageBoxButtons.OK, MessageBoxIcon.Asterisk) == DialogResult.OK) {
+                                if (string.Compare(srcFile, destFile, true) == 0 && MessageBox.Show("同フォルダ内に、同じファイルが存在します。", title, MessageBoxButtons.OK, MessageBoxIcon.Asterisk) == DialogResult.OK) {
                                     continue;
                                 } else if (MessageBox.Show("ファイルが存在します。上書きしますか？", title, MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) == DialogResult.No) {
                                     continue;
                                 }
                             }
                             //ファイルのコピー
-                            File.Copy(t1, path2, true);
+                            File.Copy(srcFile, destFile, true);
                             //移動の場合には、コピー元のファイルを消去する
                             if (Move) {
                                 try {
-                                    File.Delete(t1);
+                                    File.Delete(srcFile);
                                 } catch (Exception e) {
                                     OutputLog.WriteLogData(e);
-                                    MessageBox.Show(t1 + "の移動でエラーが発生しました（移動元が削除できません）", title, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                                    MessageBox.Show(srcFile + "の移動でエラーが発生しました（移動元が削除できません）", title, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                                 }
                             }
                         } catch (Exception e) {
                             OutputLog.WriteLogData(e);
                             res = false;
-                            MessageBox.Show(t1 + "のコピーでエラーが発生しました。", title, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                            MessageBox.Show(srcFile + "のコピーでエラーが発生しました。", title, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         }
                     }
                     //サブフォルダのコピー
                     if (res) {
                         string[] dirs = Directory.GetDirectories(src);
-                        foreach (string t12 in dirs) {
-                            if (!CopyFolders(t12, path, Force, Move)) {
+                        foreach (string srcDir in dirs) {
+                            if (!CopyFolders(srcDir, path, Force, Move)) {
                                 //サブフォルダのコピーでエラー
                                 res = false;
                                 break;

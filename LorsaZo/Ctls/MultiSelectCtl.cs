@@ -34,9 +34,9 @@ namespace LorsaZo.Ctls
                 string text = this.SelectComboBox.Text;
                 // Text made only of ASCII spaces or full-width spaces is rejected. Accepted text
                 // is added as typed, spaces included.
-                string str2 = text.Replace(" ", "");
-                str2 = str2.Replace("　", "");
-                if (str2.Length > 0)
+                string textNoSpaces = text.Replace(" ", "");
+                textNoSpaces = textNoSpaces.Replace("　", "");
+                if (textNoSpaces.Length > 0)
                 {
                     int count = this.SelectedListBox.Items.Count;
                     if (count > 0)
@@ -194,19 +194,19 @@ namespace LorsaZo.Ctls
         private void MultiSelectCtl_SizeChanged(object sender, EventArgs e)
         {
             int width = base.Width;
-            int num2 = width / 3;
-            int num3 = num2 - (this.AddButton.Width / 2);
-            if (num3 < 0)
+            int third = width / 3;
+            int addLeft = third - (this.AddButton.Width / 2);
+            if (addLeft < 0)
             {
-                num3 = 0;
+                addLeft = 0;
             }
-            int num4 = (num2 * 2) - (this.DeleteButton.Width / 2);
-            if (num4 < this.AddButton.Width)
+            int deleteLeft = (third * 2) - (this.DeleteButton.Width / 2);
+            if (deleteLeft < this.AddButton.Width)
             {
-                num4 = this.AddButton.Width;
+                deleteLeft = this.AddButton.Width;
             }
-            this.AddButton.Left = num3;
-            this.DeleteButton.Left = num4;
+            this.AddButton.Left = addLeft;
+            this.DeleteButton.Left = deleteLeft;
         }
 
         private void SelectComboBox_TextChanged(object sender, EventArgs e)

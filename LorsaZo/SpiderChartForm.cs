@@ -804,8 +804,8 @@ namespace LorsaZo
                             int reportid2 = this.RelView.m_docinfo[k2].m_nReportID;
                             int doctype1 = this.RelView.m_docinfo[k1].m_nDocType;
                             int doctype2 = this.RelView.m_docinfo[k2].m_nDocType;
-                            String str1 = this.RelView.m_docinfo[k1].m_sName;
-                            String str2 = this.RelView.m_docinfo[k2].m_sName;
+                            String name1 = this.RelView.m_docinfo[k1].m_sName;
+                            String name2 = this.RelView.m_docinfo[k2].m_sName;
                             String rate1 = this.RelView.m_relinfo[j].r1;
                             String rate2 = this.RelView.m_relinfo[j].r2;
 
@@ -815,9 +815,9 @@ namespace LorsaZo
                             // and DoubleClick read these fixed positions. Title rows are "-1"
                             // followed by the caption.
                             this.listBoxRelList.Items.Add(j + delm + (k1 + 1) + delm +
-                                                            reportid1 + delm + doctype1 + delm + str1 + delm + rate1 + delm +
+                                                            reportid1 + delm + doctype1 + delm + name1 + delm + rate1 + delm +
                                                             (k2 + 1) + delm +
-                                                            reportid2 + delm + doctype2 + delm + str2 + delm + rate2);
+                                                            reportid2 + delm + doctype2 + delm + name2 + delm + rate2);
                         }
                     }
                 }
@@ -1609,8 +1609,8 @@ namespace LorsaZo
                     if (h >= 0)
                     {
                         // 選択した相関のグループ位置までスクロール
-                        int obj1 = this.RelView.m_relinfo[h].e1;
-                        int grp = this.RelView.m_docinfo[obj1].m_nGroupId;
+                        int doc1 = this.RelView.m_relinfo[h].e1;
+                        int grp = this.RelView.m_docinfo[doc1].m_nGroupId;
                         int pos = this.RelView.m_grouprect[grp].Y;
 
                         if (panelRelView.VerticalScroll.Minimum <= pos && pos <= panelRelView.VerticalScroll.Maximum)

@@ -261,13 +261,13 @@ namespace LorsaZo
                 }
                 // A stored value overrides the global one only when it parses as an integer. For
                 // example, "30" gives 30, and DBNull gives the CPSetting value.
-                int num2 = result;
+                int storedNum = result;
                 string str = this.m_dtSubjectSetting.Rows[0]["DomainNum"].ToString();
-                if (!int.TryParse(str, out num2))
+                if (!int.TryParse(str, out storedNum))
                 {
-                    num2 = result;
+                    storedNum = result;
                 }
-                return num2;
+                return storedNum;
             }
             set
             {
@@ -356,13 +356,13 @@ namespace LorsaZo
                 {
                     return result;
                 }
-                int num2 = result;
+                int storedNum = result;
                 string str = this.m_dtSubjectSetting.Rows[0]["HTMLNum"].ToString();
-                if (!int.TryParse(str, out num2))
+                if (!int.TryParse(str, out storedNum))
                 {
-                    num2 = result;
+                    storedNum = result;
                 }
-                return num2;
+                return storedNum;
             }
             set
             {
@@ -641,13 +641,13 @@ namespace LorsaZo
                 {
                     return result;
                 }
-                int num2 = result;
+                int storedNum = result;
                 string str = this.m_dtSubjectSetting.Rows[0]["PDFNum"].ToString();
-                if (!int.TryParse(str, out num2))
+                if (!int.TryParse(str, out storedNum))
                 {
-                    num2 = result;
+                    storedNum = result;
                 }
-                return num2;
+                return storedNum;
             }
             set
             {

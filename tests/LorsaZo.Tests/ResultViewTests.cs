@@ -243,6 +243,7 @@ namespace LorsaZo.Tests
         // 判定結果のページ (ReportListCtl) を、表示したときと同じくグリッドとグラフに結果を読み込んで作る
         static ReportListCtl ResultPage(string db)
         {
+            TestEnvironment.PostToThisThread();
             ReportListCtl page = new ReportListCtl(null, db, new SubjectSetting(db));
             AnalysieReport report = new AnalysieReport(db);
             typeof(ReportListCtl).GetField("m_AnalysieReport", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(page, report);

@@ -88,6 +88,7 @@ namespace LorsaZo.Tests
         static MainForm NewMainForm(params string[] args)
         {
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            TestEnvironment.PostToThisThread();
             MainForm main = new MainForm();
             main.m_strCmdLineParams = args;
             return main;

@@ -252,14 +252,12 @@ namespace LorsaZo
         private void DrawHeader(Graphics g, uint uPageNumber)
         {
             m_fCurrentY = m_iTopMargin;
+            // The page count advances on every page, whether or not page numbers are shown.
+            m_iPageNumber++;
 
             // draw header
             if (m_bViewPageNum)
             {
-                // The page count only advances here, so it stays 0 while page numbers are turned
-                // off.
-                m_iPageNumber++;
-
                 string strPageNumber = "Page " + uPageNumber.ToString();
                 StringFormat strFormat = new StringFormat();
                 strFormat.Trimming = StringTrimming.Word;

@@ -292,14 +292,18 @@ namespace LorsaZo
                     g.FillRectangle(SystemBrushes.Control, labelrect);
                     g.DrawLine(Pens.LightGray, labelrect.Left, labelrect.Top, labelrect.Right, labelrect.Top);
                     string strlabeltext = string.Format("グループ {0}", gc + 1);
-                    g.DrawString(strlabeltext, GetDpiFont(font), Brushes.Black, labelrect, sfmt);
+                    Font dpiFont = GetDpiFont(font);
+                    g.DrawString(strlabeltext, dpiFont, Brushes.Black, labelrect, sfmt);
+                    dpiFont.Dispose();
                 }
                 else if (!bdrawuniquelabel)
                 {
                     g.FillRectangle(SystemBrushes.Control, labelrect);
                     g.DrawLine(Pens.LightGray, labelrect.Left, labelrect.Top, labelrect.Right, labelrect.Top);
                     string strlabeltext = "ユニーク";
-                    g.DrawString(strlabeltext, GetDpiFont(font), Brushes.Black, labelrect, sfmt);
+                    Font dpiFont = GetDpiFont(font);
+                    g.DrawString(strlabeltext, dpiFont, Brushes.Black, labelrect, sfmt);
+                    dpiFont.Dispose();
                     bdrawuniquelabel = true;
                 }
             }
@@ -376,6 +380,7 @@ namespace LorsaZo
                     Pen pen = new Pen(br, 2.0f);
                     g.DrawLine(pen, pt1, pt2);
                     pen.Dispose();
+                    br.Dispose();
                 }
                 else
                 {
@@ -437,6 +442,7 @@ namespace LorsaZo
                 Pen pencur = new Pen(brcur, 4.0f);
                 g.DrawLine(pencur, curpos, curlinept);
                 pencur.Dispose();
+                brcur.Dispose();
                 g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.Default;
             }
 
@@ -556,6 +562,7 @@ namespace LorsaZo
             g.DrawPolygon(framepen1, framepoints);
             br.Dispose();
             framepen1.Dispose();
+            borderbrush.Dispose();
 
             StringFormat sfmt = new StringFormat();
             sfmt.Alignment = StringAlignment.Center;
@@ -565,7 +572,9 @@ namespace LorsaZo
             // which becomes about 10.7 px after GetDpiFont.
             Font font = new Font("Arial", Convert.ToInt32(width * 4 / 10));
             Rectangle rectstr = new Rectangle(posx - 1, posy, width + 2, height);
-            g.DrawString(text, GetDpiFont(font), Brushes.Black, rectstr, sfmt);
+            Font dpiFont = GetDpiFont(font);
+            g.DrawString(text, dpiFont, Brushes.Black, rectstr, sfmt);
+            dpiFont.Dispose();
 
             font.Dispose();
         }

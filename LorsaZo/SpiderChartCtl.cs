@@ -282,14 +282,18 @@ namespace LorsaZo
 					g.FillRectangle(SystemBrushes.Control, rcarea);
 					g.DrawLine(Pens.LightGray, rcarea.Left, rcarea.Top, rcarea.Right, rcarea.Top);
 					string str_group = string.Format("グループ {0}", i+1);
-					g.DrawString(str_group, GetDpiFont(font), Brushes.Black, rcarea, str_format);
+					Font dpiFont = GetDpiFont(font);
+					g.DrawString(str_group, dpiFont, Brushes.Black, rcarea, str_format);
+					dpiFont.Dispose();
 				}
 				else if (uniq_drawned == false)
 				{
 					g.FillRectangle(SystemBrushes.Control, rcarea);
 					g.DrawLine(Pens.LightGray, rcarea.Left, rcarea.Top, rcarea.Right, rcarea.Top);
 					string str_uniq = "ユニーク";
-					g.DrawString(str_uniq, GetDpiFont(font), Brushes.Black, rcarea, str_format);
+					Font dpiFont = GetDpiFont(font);
+					g.DrawString(str_uniq, dpiFont, Brushes.Black, rcarea, str_format);
+					dpiFont.Dispose();
 					uniq_drawned = true;
 				}
 			}
@@ -363,6 +367,7 @@ namespace LorsaZo
 							Pen pen = new Pen(b, 2);
 							g.DrawLine(pen, pt1, pt2);
 							pen.Dispose();
+							b.Dispose();
 						}
 						else
 						{
@@ -424,6 +429,7 @@ namespace LorsaZo
 				Pen pen = new Pen(b, 4);
 				g.DrawLine(pen, rel1_pt1, rel1_pt2);
 				pen.Dispose();
+				b.Dispose();
 				g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.Default;
 			}
 			//-----
@@ -564,6 +570,7 @@ namespace LorsaZo
 			g.DrawPolygon(pen, body_pt4);
 			brush.Dispose();
 			pen.Dispose();
+			brushsadow.Dispose();
 
 			//Draw the text
 			System.Drawing.StringFormat str_format = new System.Drawing.StringFormat();
@@ -572,7 +579,9 @@ namespace LorsaZo
 			// Text size follows the icon width. Width 21 gives 21*4/10 = 8.
 			Font font = new Font("Arial", doc_width * 4 / 10);
 			Rectangle textarea = new Rectangle(doc_left - 1, doc_top + 0, doc_width + 2, doc_height);
-			g.DrawString(text, GetDpiFont(font), Brushes.Black, textarea, str_format);
+			Font dpiFont = GetDpiFont(font);
+			g.DrawString(text, dpiFont, Brushes.Black, textarea, str_format);
+			dpiFont.Dispose();
 			font.Dispose();
 		}
 

@@ -904,6 +904,8 @@ namespace LorsaZo
         /// </summary>
         private void PrintButton_Click(object sender, EventArgs e)
         {
+            // Each job numbers its pages from 1.
+            this.m_iPage = 1u;
             if (this.SetupPrint())
             {
                 DataTable allCopypeList = this.GetAllCopypeList(this.m_strReportDataID);
@@ -914,6 +916,7 @@ namespace LorsaZo
 
         private void PreViewButton_Click(object sender, EventArgs e)
         {
+            this.m_iPage = 1u;
             if (this.SetupPrint())
             {
                 DataTable allCopypeList = this.GetAllCopypeList(this.m_strReportDataID);

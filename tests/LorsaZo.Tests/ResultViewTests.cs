@@ -155,6 +155,38 @@ namespace LorsaZo.Tests
             Assert.Equal(new[] { "True", "", "" }, ticks);
         }
 
+        // 詳細画面で 2 回印刷すると、2 回目も Page 1 から始まり、1 ページ目が 1 回目と同じに描かれる
+        [Fact]
+        public void DetailPrintedTwiceStartsAtPageOne()
+        {
+            string db = CheckedResult();
+            List<PreviewPrintController> jobs = new List<PreviewPrintController>();
+            using (CopypeDetail detail = new CopypeDetail(db, "1", "課題"))
+            {
+                detail.Show();
+                Application.DoEvents();
+                PrintDocument doc = (PrintDocument)Get(detail, "MyPrintDocument");
+                doc.BeginPrint += delegate
+                {
+                    jobs.Add(new PreviewPrintController());
+                    typeof(BitmapPrintController).GetField("m_Printer", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(doc.PrintController, jobs.Last());
+                };
+                Modal(() => Call(detail, "PrintButton_Click"), Accept);
+                Modal(() => Call(detail, "PrintButton_Click"), Accept);
+                detail.Close();
+            }
+            string[] firstPages = jobs.Select(j =>
+            {
+                using (MemoryStream png = new MemoryStream())
+                {
+                    j.GetPreviewPageInfo()[0].Image.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+                    return Convert.ToBase64String(png.ToArray());
+                }
+            }).ToArray();
+            Assert.Equal(2, firstPages.Length);
+            Assert.Equal(firstPages[0], firstPages[1]);
+        }
+
         // CSV出力... → 既定の項目で、コピペ率の高い順に書かれる
         [Fact]
         public void ResultListCsv()

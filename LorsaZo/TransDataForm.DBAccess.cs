@@ -299,14 +299,14 @@ namespace LorsaZo
             try
             {
                 // Cancellation is checked before and after each table. A cancel deletes the partly
-                // built target and returns false, so the source keeps its name.
+                // built target and returns false, so the source keeps its name. A table that fails
+                // to copy also returns false and keeps the source.
                 if (!CheckCancelThread(strNewFilePath))
                 {
                     return false;
                 }
                 //Domains　ドメインと特徴ID
-                MageDataTable(dsReport, strNewFilePath, "Domains", true);
-                if (!CheckCancelThread(strNewFilePath))
+                if (!MageDataTable(dsReport, strNewFilePath, "Domains", true) || !CheckCancelThread(strNewFilePath))
                 {
                     return false;
                 }
@@ -318,8 +318,7 @@ namespace LorsaZo
                 backgroundWorker1.ReportProgress(m_iCount, "");
 
                 //Keywords　キーワードと特徴ID
-                MageDataTable(dsReport, strNewFilePath, "Keywords", true);
-                if (!CheckCancelThread(strNewFilePath))
+                if (!MageDataTable(dsReport, strNewFilePath, "Keywords", true) || !CheckCancelThread(strNewFilePath))
                 {
                     return false;
                 }
@@ -328,8 +327,7 @@ namespace LorsaZo
                 backgroundWorker1.ReportProgress(m_iCount, "");
 
                 //Librarys ライブラリ
-                MageDataTable(dsReport, strNewFilePath,"Librarys",true);
-                if (!CheckCancelThread(strNewFilePath))
+                if (!MageDataTable(dsReport, strNewFilePath,"Librarys",true) || !CheckCancelThread(strNewFilePath))
                 {
                     return false;
                 }
@@ -338,8 +336,7 @@ namespace LorsaZo
                 backgroundWorker1.ReportProgress(m_iCount, "");
 
                 //NowSetting　現在の科目設定
-                MageDataTable(dsReport, strNewFilePath, "NowSetting", true);
-                if (!CheckCancelThread(strNewFilePath))
+                if (!MageDataTable(dsReport, strNewFilePath, "NowSetting", true) || !CheckCancelThread(strNewFilePath))
                 {
                     return false;
                 }
@@ -348,8 +345,7 @@ namespace LorsaZo
                 backgroundWorker1.ReportProgress(m_iCount, "");
 
                 //OldSubject 過去の科目名
-                MageDataTable(dsReport, strNewFilePath, "OldSubject", true);
-                if (!CheckCancelThread(strNewFilePath))
+                if (!MageDataTable(dsReport, strNewFilePath, "OldSubject", true) || !CheckCancelThread(strNewFilePath))
                 {
                     return false;
                 }
@@ -358,8 +354,7 @@ namespace LorsaZo
                 backgroundWorker1.ReportProgress(m_iCount, "");
 
                 //PickKeywords　抽出キーワードリスト
-                MageDataTable(dsReport, strNewFilePath, "PickKeywords", true);
-                if (!CheckCancelThread(strNewFilePath))
+                if (!MageDataTable(dsReport, strNewFilePath, "PickKeywords", true) || !CheckCancelThread(strNewFilePath))
                 {
                     return false;
                 }
@@ -368,7 +363,10 @@ namespace LorsaZo
                 backgroundWorker1.ReportProgress(m_iCount, "");
 
                 //ReportData　メイン
-                MageDataTable(dsReport, strNewFilePath, "ReportData", true);
+                if (!MageDataTable(dsReport, strNewFilePath, "ReportData", true))
+                {
+                    return false;
+                }
                 ChangeReportDataID(dsReport, strNewFilePath, "AmbiguousData.ReportData_ID", "CompData.FromReport_ID", "CompData.ToReport_ID",
                                    "SpiderChartData.FromReportData_ID", "SpiderChartData.ToReportData_ID");
                 if (!CheckCancelThread(strNewFilePath))
@@ -380,8 +378,7 @@ namespace LorsaZo
                 backgroundWorker1.ReportProgress(m_iCount, "");
 
                 //SpiderChartData① Ng_Key
-                MageDataTable(dsReport, strNewFilePath, "SpiderChartData", false);
-                if (!CheckCancelThread(strNewFilePath))
+                if (!MageDataTable(dsReport, strNewFilePath, "SpiderChartData", false) || !CheckCancelThread(strNewFilePath))
                 {
                     return false;
                 }
@@ -390,8 +387,7 @@ namespace LorsaZo
                 backgroundWorker1.ReportProgress(m_iCount, "");
 
                 //Urls　文書ファイルパスと特徴ID
-                MageDataTable(dsReport, strNewFilePath, "Urls", true);
-                if (!CheckCancelThread(strNewFilePath))
+                if (!MageDataTable(dsReport, strNewFilePath, "Urls", true) || !CheckCancelThread(strNewFilePath))
                 {
                     return false;
                 }
@@ -400,8 +396,7 @@ namespace LorsaZo
                 backgroundWorker1.ReportProgress(m_iCount, "");
 
                 //AmbiguousData
-                MageDataTable(dsReport, strNewFilePath, "AmbiguousData", false);
-                if (!CheckCancelThread(strNewFilePath))
+                if (!MageDataTable(dsReport, strNewFilePath, "AmbiguousData", false) || !CheckCancelThread(strNewFilePath))
                 {
                     return false;
                 }
@@ -410,8 +405,7 @@ namespace LorsaZo
                 backgroundWorker1.ReportProgress(m_iCount, "");
 
                 //CompData
-                MageDataTable(dsReport, strNewFilePath, "CompData", false);
-                if (!CheckCancelThread(strNewFilePath))
+                if (!MageDataTable(dsReport, strNewFilePath, "CompData", false) || !CheckCancelThread(strNewFilePath))
                 {
                     return false;
                 }
@@ -457,7 +451,10 @@ namespace LorsaZo
                     return false;
                 }
                 //ReportData　科目情報
-                MageDataTable(dsLibrary, strNewFilePath, "ReportData",false);
+                if (!MageDataTable(dsLibrary, strNewFilePath, "ReportData",false))
+                {
+                    return false;
+                }
                 ChangeReportDataID(dsLibrary, strNewFilePath, "AmbiguousData.ReportData_ID");
 
                 if (!CheckCancelThread(strNewFilePath))
@@ -469,9 +466,7 @@ namespace LorsaZo
                 backgroundWorker1.ReportProgress(m_iCount, "");
 
                 //AmbiguousData
-                MageDataTable(dsLibrary, strNewFilePath, "AmbiguousData", false);
-
-                if (!CheckCancelThread(strNewFilePath))
+                if (!MageDataTable(dsLibrary, strNewFilePath, "AmbiguousData", false) || !CheckCancelThread(strNewFilePath))
                 {
                     return false;
                 }
@@ -596,8 +591,8 @@ namespace LorsaZo
         //---------------------------------------------------------------
         private bool MageDataTable(DataSet dsSetting, string strNewFilePath, string strTableName, bool bAutoNumberFlag)
         {
-            // Returns false when input is missing, when the named table is absent from the
-            // DataSet, or when the copy throws. The callers ignore this result.
+            // Returns false when input is missing or when the copy fails. A table absent from the
+            // DataSet has nothing to copy and counts as done.
             bool bRet = false;
             if (dsSetting == null)
             {
@@ -634,6 +629,10 @@ namespace LorsaZo
                 if (dtTable != null)
                 {
                     bRet = sdf.MageDataTable(dtTable, strTableName, bAutoNumberFlag);
+                }
+                else
+                {
+                    bRet = true;
                 }
             }
             catch (Exception ex)

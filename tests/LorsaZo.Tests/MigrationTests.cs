@@ -86,6 +86,18 @@ namespace LorsaZo.Tests
                 "select r.FileName || ':' || a.AmbiguousData_ID from AmbiguousData a join ReportData r on r.ReportData_ID = a.ReportData_ID"));
         }
 
+        // 旧形式の結果のテーブルが移行先へ書き込めない（移行先に無い列がある）と、移行は失敗を返し、元のファイルは .bak にされない
+        [Fact]
+        public void OldResultIsKeptWhenATableCannotBeCopied()
+        {
+            string dir = FakeMdbExport("Keywords) printf 'ID,Keyword,Weight\\n1,\"温暖化\",3\\n';;\n*) printf 'ID\\n';;\n");
+            string old = Path.Combine(dir, "old.cylr");
+            File.WriteAllText(old, "");
+            TransDataForm form = new TransDataForm();
+
+            Assert.False((bool)Invoke(form, "MargReportData", Invoke(form, "GetReportDataSet", old), DatabaseTests.CopyTemplate("Base_LorsaZo.cylr.sdf")));
+        }
+
         // PATH の先頭に、テーブル名ごとに CSV を出す偽の mdb-export を置く（cases は case 文の枝）
         private static string FakeMdbExport(string cases)
         {

@@ -32,6 +32,9 @@ namespace LorsaZo
 			uint uFlags
 			);
 
+		[System.Runtime.InteropServices.DllImport("user32.dll")]
+		private static extern int DestroyIcon(IntPtr hIcon);		// SHGetFileInfo のアイコンを破棄する
+
 		private const uint SHGFI_ICON = 0x000000100;				// get icon
 		private const uint SHGFI_LARGEICON = 0x000000000;			// large icon
 		private const uint SHGFI_SMALLICON = 0x000000001;			// small icon

@@ -862,8 +862,10 @@ namespace LorsaZo
 				// folders in the list.
 				SHGetFileInfo(Environment.SystemDirectory, 0, ref shfi, Marshal.SizeOf(shfi), SHGFI_ICON | SHGFI_SMALLICON);
 				imglistTree.Images.Add(Icon.FromHandle(shfi.hIcon));
+				DestroyIcon(shfi.hIcon);
 				SHGetFileInfo(Environment.SystemDirectory, 0, ref shfi, Marshal.SizeOf(shfi), SHGFI_ICON | SHGFI_SMALLICON | SHGFI_OPENICON);
 				imglistTree.Images.Add(Icon.FromHandle(shfi.hIcon));
+				DestroyIcon(shfi.hIcon);
 				for (int i = 0; i < rootPaths.Length; i++)
 				{
 					if (rootIcon != null)
@@ -875,8 +877,10 @@ namespace LorsaZo
 					{
 						SHGetFileInfo(rootPaths[i], 0, ref shfi, Marshal.SizeOf(shfi), SHGFI_ICON | SHGFI_SMALLICON);
 						imglistTree.Images.Add(Icon.FromHandle(shfi.hIcon));
+						DestroyIcon(shfi.hIcon);
 						SHGetFileInfo(rootPaths[i], 0, ref shfi, Marshal.SizeOf(shfi), SHGFI_ICON | SHGFI_SMALLICON | SHGFI_OPENICON);
 						imglistTree.Images.Add(Icon.FromHandle(shfi.hIcon));
+						DestroyIcon(shfi.hIcon);
 					}
 					// Each root takes two image slots after the two shared folder icons at 0 and
 					// 1: root i uses closed icon i*2+2 and open icon i*2+3, so root 0 uses 2 and
@@ -996,6 +1000,7 @@ namespace LorsaZo
 					{
 						SHGetFileInfo(file, 0, ref shfi, Marshal.SizeOf(shfi), SHGFI_ICON | SHGFI_SMALLICON);
 						imglistList.Images.Add(Icon.FromHandle(shfi.hIcon));
+						DestroyIcon(shfi.hIcon);
 						// The file icons start at index 1 because index 0 holds the folder icon,
 						// so the n-th file shown uses icon n.
 						iconIndex++;

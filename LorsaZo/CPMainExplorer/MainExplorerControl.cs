@@ -14,6 +14,8 @@ namespace LorsaZo.CPMainExplorer {
 
         [DllImport("shell32.dll")]
         static extern IntPtr SHGetFileInfo(string pszPath, uint dwFileAttributes, ref SHFILEINFO psfi, int cbSizeFileInfo, uint uFlags);
+        [DllImport("user32.dll")]
+        static extern int DestroyIcon(IntPtr hIcon);
         const uint SHGFI_ICON = 0x000000100;			// get icon
         const uint SHGFI_LARGEICON = 0x000000000;       // get large icon
         const uint SHGFI_SMALLICON = 0x000000001;       // get small icon
@@ -925,8 +927,10 @@ namespace LorsaZo.CPMainExplorer {
                 // 0, and the open-folder flag gives slot 1.
                 SHGetFileInfo(Environment.SystemDirectory, 0, ref sfi, Marshal.SizeOf(sfi), SHGFI_ICON | SHGFI_SMALLICON);
                 imglistTree.Images.Add(Icon.FromHandle(sfi.hIcon));
+                DestroyIcon(sfi.hIcon);
                 SHGetFileInfo(Environment.SystemDirectory, 0, ref sfi, Marshal.SizeOf(sfi), SHGFI_ICON | SHGFI_OPENICON | SHGFI_SMALLICON);
                 imglistTree.Images.Add(Icon.FromHandle(sfi.hIcon));
+                DestroyIcon(sfi.hIcon);
                 for (int i = 0; i < rootPaths.Length; i++) {
                     if (rootIcon != null) {
                         imglistTree.Images.Add(rootIcon);
@@ -934,8 +938,10 @@ namespace LorsaZo.CPMainExplorer {
                     } else {
                         SHGetFileInfo(rootPaths[i], 0, ref sfi, Marshal.SizeOf(sfi), SHGFI_ICON | SHGFI_SMALLICON);
                         imglistTree.Images.Add(Icon.FromHandle(sfi.hIcon));
+                        DestroyIcon(sfi.hIcon);
                         SHGetFileInfo(rootPaths[i], 0, ref sfi, Marshal.SizeOf(sfi), SHGFI_ICON | SHGFI_OPENICON | SHGFI_SMALLICON);
                         imglistTree.Images.Add(Icon.FromHandle(sfi.hIcon));
+                        DestroyIcon(sfi.hIcon);
                     }
                     // Image slots 0 and 1 hold the shared closed and open folder icons. Root i
                     // uses slots i*2+2 and i*2+3, so the second root (i = 1) uses slots 4 and 5.
